@@ -1,0 +1,170 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class CraftScript : MonoBehaviour {
+
+	public GameObject panelMaterialItemCraftPrefab;
+	
+	public GameObject contentMaterialsList;
+    public Text textLevel;
+    public Text textExp;
+    public Text textActualPrice;
+    
+    public InputField inputFieldPrice;
+    public Image imageExp;
+    public Image imageExpActual;
+    
+    public GameObject canvas;
+    
+    public GameObject panelSetPriceToCraft;
+    
+	// Use this for initialization
+	void Start () {
+        VerifyTutorial();
+        StopAllCoroutines();
+		StartCoroutine("LoadMaterialsCoroutine");
+        UpdateExperienceBarRefine();        
+	}
+    
+    void VerifyTutorial()
+    {
+        if( PlayerPrefs.GetString( typeof(CraftScript).ToString() , string.Empty ).Equals(string.Empty) )
+        {
+            AppManager.instance.OpenTutorial(  GameObjectUtil.TUTORIAL_SCREEN.CRAFT, canvas );
+            
+            PlayerPrefs.SetString( typeof(CraftScript).ToString() , "s" );
+        }
+    }
+    
+    public void UpdateExperienceBarRefine()
+    {
+        StartCoroutine("UpdateProfessionCoroutine");
+    }
+    
+    private IEnumerator UpdateProfessionCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+        
+        WWW www = new CharacterProfessionObjectWebservice().Get();
+        yield return www;
+
+        CharacterProfessionObject obj = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
+        
+        GameObjectUtil.UpdateExperienceBar( obj.ExpMin+"" , obj.ExpMax+"" , imageExpActual, textExp);
+        
+        textLevel.text = AppManager.instance.CharacterObject.CharacterProfessionObject.Level+"";
+        
+        textActualPrice.text = "Actual price: " + obj.CraftCost + "";
+        
+        AppManager.instance.StopLoadingAnimation();
+    }
+    
+    public void ClickMenu()
+    {
+        SceneUtil.LoadCharacterProfileScene(true);
+    }
+    
+    private IEnumerator LoadMaterialsCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+        GameObjectUtil.CleanItemsPanel(contentMaterialsList);
+
+        WWW www = new CharacterItemMaterialObjectWebservice().Get();
+        yield return www;
+
+        RESULTWebserviceObject obj = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+        
+        if( obj.CharacterItemMaterialObjects != null )
+        {
+            GameObject go = null;
+            for( int i = 0 ; i < obj.CharacterItemMaterialObjects.Count ; i++ )
+            {
+                go = GameObject.Instantiate(panelMaterialItemCraftPrefab);
+                go.GetComponent<PanelMaterialItemCraftPrefabScript>().characterItemMaterialObject = obj.CharacterItemMaterialObjects[i];
+                go.GetComponent<RectTransform>().SetParent( contentMaterialsList.transform , false );
+            }
+        }
+        
+        AppManager.instance.StopLoadingAnimation();
+    }
+    
+    public void UpdateCraftScene()
+    {
+        StartCoroutine("UpdateExperienceBarCraftCoroutine");
+        StartCoroutine("LoadMaterialsCoroutine");
+    }
+    
+    private IEnumerator UpdateExperienceBarCraftCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+        
+        WWW www = new CharacterProfessionObjectWebservice().Get();
+        yield return www;
+
+        CharacterProfessionObject obj = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
+        
+        GameObjectUtil.UpdateExperienceBar( obj.ExpMin+"" , obj.ExpMax+"" , imageExpActual, textExp);
+        
+        textLevel.text = AppManager.instance.CharacterObject.CharacterProfessionObject.Level+"";
+        
+        AppManager.instance.StopLoadingAnimation();
+    }
+    
+    public void ClickSetPrice()
+    {
+        panelSetPriceToCraft.SetActive(true);
+    }
+    
+    public void ClickOkSetPrice()
+    {
+        if( !string.IsNullOrEmpty(inputFieldPrice.text) && int.Parse( inputFieldPrice.text ) > 0 )           
+        {
+            StartCoroutine("SetPriceCoroutine");
+        }
+    }
+    
+    private IEnumerator SetPriceCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+
+        int price = int.Parse( inputFieldPrice.text );
+        
+        WWW www = new CharacterProfessionObjectWebservice().SetCraftCost( price );
+        yield return www;
+
+        RESULTWebserviceObject obj = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+
+        if( obj.Error )
+        {
+            AppManager.instance.StopLoadingAnimation();
+            AppManager.instance.ShowMessage( canvas , obj.Message);
+        }
+        else
+        {
+            textActualPrice.text = "Actual price: " + price + "";
+            
+            inputFieldPrice.text = string.Empty;
+            
+            AppManager.instance.StopLoadingAnimation();
+        }
+    }
+    
+    public void ClickReturnSetPrice()
+    {
+        panelSetPriceToCraft.SetActive(false);
+    }
+    
+   public void OnEndEdit()
+   {
+       if( ! string.IsNullOrEmpty(inputFieldPrice.text) && double.Parse(inputFieldPrice.text) > 100000000 )
+       {
+           inputFieldPrice.text = 100000000 + "";
+       }
+   }
+   
+    public void ClickTutorial()
+    {
+        AppManager.instance.OpenTutorial( GameObjectUtil.TUTORIAL_SCREEN.CRAFT , canvas );
+    }
+}

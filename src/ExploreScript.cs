@@ -1,0 +1,124 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class ExploreScript : MonoBehaviour {
+	
+	public Text textLevel;
+    public Image imageExpActual;
+    public Text textExp;
+    
+    public GameObject content;
+	
+	public GameObject panelExpItemPrefab;
+	public GameObject panelGoldItemPrefab;
+	public GameObject panelCardItemPrefab;
+	public GameObject panelEquipmentItemPrefab;
+	
+	public GameObject canvas;
+	
+	// Use this for initialization
+	void Start () {
+	    VerifyTutorial();
+	    
+	    StartCoroutine("UpdateProfessionCoroutine");
+	}
+	
+    void VerifyTutorial()
+    {
+        if( PlayerPrefs.GetString( typeof(ExploreScript).ToString() , string.Empty ).Equals(string.Empty) )
+        {
+            AppManager.instance.OpenTutorial(  GameObjectUtil.TUTORIAL_SCREEN.EXPLORE, canvas );
+            
+            PlayerPrefs.SetString( typeof(ExploreScript).ToString() , "s" );
+        }
+    }
+    
+    public void ClickMenu()
+    {
+        SceneUtil.LoadCharacterProfileScene(true);
+    }
+    
+    public void ClickButtonExplore()
+    {
+        StartCoroutine("ExploreCoroutine");
+    }
+    
+    private IEnumerator ExploreCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+        
+        WWW www = new CharacterProfessionObjectWebservice().Explore();
+        yield return www;
+
+        POSTWebserviceObject obj = GameObjectUtil.GetPOSTWebserviceObjectDeserialize(www.text);
+        
+        if( obj.Error )
+        {
+            AppManager.instance.ShowMessage( canvas , obj.Message );
+        }
+        else
+        {
+            GameObject go = null;
+            GameObjectUtil.CleanItemsPanel(content);
+            
+            go = GameObject.Instantiate( panelExpItemPrefab );
+            go.GetComponentInChildren<Text>().text = obj.Exp + "";
+            go.GetComponent<RectTransform>().SetParent( content.transform , false );
+                           
+            go = GameObject.Instantiate( panelGoldItemPrefab );
+            go.GetComponentInChildren<Text>().text = obj.Gold + "";
+            go.GetComponent<RectTransform>().SetParent( content.transform , false );
+                  
+            if( obj.CharacterItemEquipmentObjects != null )
+            {
+                for( int i = 0 ; i < obj.CharacterItemEquipmentObjects.Count ; i++ )
+                {
+                    go = GameObject.Instantiate(panelEquipmentItemPrefab);
+                    go.GetComponent<PanelEquipmentItemPrefabScript>().characterItemEquipmentObject = obj.CharacterItemEquipmentObjects[i];
+                    go.GetComponent<RectTransform>().SetParent( content.transform , false );
+                    
+                    yield return new WaitForSeconds(0.1f);
+                }
+            }
+                           
+            if( obj.CharacterItemCardObjects != null )
+            {
+                for( int i = 0 ; i < obj.CharacterItemCardObjects.Count ; i++ )
+                {
+                    go = GameObject.Instantiate(panelCardItemPrefab);
+                    go.GetComponent<PanelInventoryCardItemPrefabScript>().characterItemCardObject = obj.CharacterItemCardObjects[i];
+                    go.GetComponent<PanelInventoryCardItemPrefabScript>().fromScreen = GameObjectUtil.FROM_SCREEN.EXPLORER;
+                    go.GetComponent<RectTransform>().SetParent( content.transform , false );
+                    
+                    yield return new WaitForSeconds(0.1f);
+                }
+            }
+            
+            StartCoroutine("UpdateProfessionCoroutine");
+        }
+        
+        AppManager.instance.StopLoadingAnimation();
+    }
+    
+    private IEnumerator UpdateProfessionCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+        
+        WWW www = new CharacterProfessionObjectWebservice().Get();
+        yield return www;
+
+        CharacterProfessionObject obj = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
+        
+        GameObjectUtil.UpdateExperienceBar( obj.ExpMin+"" , obj.ExpMax+"" , imageExpActual , textExp);
+        
+        textLevel.text = obj.Level+"";
+        
+        AppManager.instance.StopLoadingAnimation();
+    }
+    
+    public void ClickTutorial()
+    {
+        AppManager.instance.OpenTutorial( GameObjectUtil.TUTORIAL_SCREEN.EXPLORE , canvas );
+    }
+}

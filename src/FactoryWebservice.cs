@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+public class FactoryWebservice
+{
+    public FactoryWebservice()
+    {
+        Dictionary<string, string> dictionary = new Dictionary<string, string>();
+        dictionary.Add("Content-Type", "application/json; charset=UTF-8");
+        this.headers = dictionary;
+    }
+
+    public static void SetURL(string url)
+    {
+        FactoryWebservice.URL = ((!(FactoryWebservice.URL == string.Empty)) ? FactoryWebservice.URL : url);
+    }
+
+    public static void Reset()
+    {
+        FactoryWebservice.URL = string.Empty;
+    }
+
+    protected static string URL = Crypt.Decrypt("nXiwN5LT24h3ncgD7SSHoUiOppe4BM5CpxuowhPCL97r+5FIJMy0R+brsGvAaqOYDWE=");
+
+    protected Dictionary<string, string> headers;
+}

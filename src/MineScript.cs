@@ -1,0 +1,92 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MineScript : MonoBehaviour
+{   
+    public Text textLevel;
+    public Image imageExpActual;
+    public Text textExp;
+
+    public GameObject content;
+    public GameObject panelExpItemPrefab;
+    public GameObject panelMaterialItemPrefab;
+
+    public GameObject panelMessagePrefab;
+
+    public GameObject canvas;
+
+    void Start()
+    {
+        VerifyTutorial();
+        StartCoroutine("UpdateCoroutine");
+    }
+
+    private void VerifyTutorial()
+    {
+        if (PlayerPrefs.GetString(typeof(MineScript).ToString(), string.Empty).Equals(string.Empty)){
+            AppManager.instance.OpenTutorial(GameObjectUtil.TUTORIAL_SCREEN.MINE, canvas);
+            PlayerPrefs.SetString(typeof(MineScript).ToString(), "s");
+        }
+    }  
+
+    public void ClickMenu()
+    {
+        SceneUtil.LoadCharacterProfileScene(true);
+    } 
+
+    public void ClickButtonMine()
+    {
+        StopAllCoroutines();
+        StartCoroutine("MineCoroutine");
+    }
+
+    IEnumerator UpdateCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+        var www = new CharacterProfessionObjectWebservice().Get();
+        yield return www;
+
+        var characterProfessionObject = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
+        var expMin = characterProfessionObject.ExpMin;
+        GameObjectUtil.UpdateExperienceBar(expMin.ToString(), characterProfessionObject.ExpMax.ToString(), imageExpActual, textExp);
+        textLevel.text = characterProfessionObject.Level.ToString();
+        AppManager.instance.StopLoadingAnimation();
+    }
+
+    IEnumerator MineCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+        var www = new CharacterProfessionObjectWebservice().Mine();
+        yield return www;
+
+        var postWebserviceObject =  GameObjectUtil.GetPOSTWebserviceObjectDeserialize(www.text);
+
+        if (postWebserviceObject.Error){
+            AppManager.instance.ShowMessage(canvas, postWebserviceObject.Message);
+        }
+        else{
+            GameObject gameObject = null;
+            GameObjectUtil.CleanItemsPanel(content);
+
+            gameObject = Instantiate(panelExpItemPrefab);
+            gameObject.GetComponentInChildren<Text>().text = postWebserviceObject.Exp.ToString();
+            gameObject.GetComponent<RectTransform>().SetParent(content.transform, false);
+            
+            for(int i = 0; i < postWebserviceObject.CharacterItemMaterialObjects.Count; i++){
+                gameObject = Instantiate(panelMaterialItemPrefab);
+                gameObject.GetComponent<PanelMaterialItemPrefabScript>().characterItemMaterialObject = postWebserviceObject.CharacterItemMaterialObjects[i];
+                gameObject.GetComponent<RectTransform>().SetParent(content.transform, false);       
+                yield return new WaitForSeconds(0.1f);        
+            }
+
+            //Atualiza a tela depois que pegar os materiais
+            StartCoroutine("UpdateCoroutine");
+        }
+        AppManager.instance.StopLoadingAnimation();
+    } 
+
+    public void ClickTutorial(){
+        AppManager.instance.OpenTutorial(GameObjectUtil.TUTORIAL_SCREEN.MINE, canvas);
+    }
+}

@@ -1,0 +1,104 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+/// <summary>
+/// Sums the materials chosen for crafting into a craft score and sends them to the server.
+/// </summary>
+public class PanelCraftPowerScript : MonoBehaviour {
+
+	public Text textCraftPower;
+	public Image imagePowerActual;
+	public GameObject panelStatsItemEquipmentCraftedPrefab, panelMain;
+	
+	public CharacterItemMaterialObject 
+		materialWood = new CharacterItemMaterialObject(){ Quantity=0 },
+		materialBronze = new CharacterItemMaterialObject(){ Quantity=0 },
+		materialIron = new CharacterItemMaterialObject(){ Quantity=0 },
+		materialSilver = new CharacterItemMaterialObject(){ Quantity=0 },
+		materialSapphire = new CharacterItemMaterialObject(){ Quantity=0 };
+
+	public void AddMaterial (CharacterItemMaterialObject characterItemMaterialObject){
+		// Item ids map to material slots. Id 7 is silver and 8 is iron, so the cases are not in
+		// slot order. Unknown ids are ignored, but the score is still recomputed.
+		switch (characterItemMaterialObject.ItemMaterialObject.ItemObject.Id) {
+		case 5:
+			// A clone is stored, so later edits on the material row do not change this slot until
+			// AddMaterial is called again.
+			materialWood = characterItemMaterialObject.Clone();
+			break;
+		case 6:
+			materialBronze = characterItemMaterialObject.Clone();
+			break;
+		case 8:
+			materialIron = characterItemMaterialObject.Clone();
+			break;
+		case 7:
+			materialSilver = characterItemMaterialObject.Clone();
+			break;
+		case 9:
+			materialSapphire = characterItemMaterialObject.Clone();
+			break;
+		}
+		ComputePowerCraft ();
+	}
+
+	private void ComputePowerCraft(){
+		int score = GameObjectUtil.GetComputeCraft (materialWood, materialBronze, materialIron, materialSilver, materialSapphire);
+		imagePowerActual.fillAmount = GameObjectUtil.GetCalculationCraft (score);
+		textCraftPower.text = score.ToString ();
+	}
+
+	public void ClickCraft(){
+		// The displayed score is the gate, so crafting needs a positive score first.
+		if (int.Parse (textCraftPower.text) > 0) {
+			StartCoroutine ("CraftCoroutine");
+		}
+	}
+
+	private IEnumerator CraftCoroutine(){
+
+		// The user and character ids are each passed twice, matching the Craft signature.
+		WWW www = new CharacterProfessionObjectWebservice ().Craft(AppManager.instance.UserId, AppManager.instance.CharacterObject.Id,
+				AppManager.instance.UserId, AppManager.instance.CharacterObject.Id, PopulateListMaterials() );
+
+		yield return www;
+		POSTWebserviceObject postWebserviceObject = GameObjectUtil.GetPOSTWebserviceObjectDeserialize(www.text);
+		if(postWebserviceObject.Error){
+			AppManager.instance.ShowMessage(panelMain, postWebserviceObject.Message);
+		} else {
+            Camera.main.gameObject.GetComponent<CraftScript>().UpdateCraftScene();
+			GameObject newPanel = (GameObject)Instantiate(panelStatsItemEquipmentCraftedPrefab);
+			newPanel.GetComponent<PanelStatsItemEquipmentCraftedPrefabScript>().experience = postWebserviceObject.Exp;
+			newPanel.GetComponent<PanelStatsItemEquipmentCraftedPrefabScript>().characterItemEquipmentObject = postWebserviceObject.CharacterItemEquipmentObject;
+			newPanel.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
+			// After a successful craft the gauge is reset. The material slots keep their values.
+			imagePowerActual.fillAmount = 0;
+			textCraftPower.text = "0";
+		}
+	}
+
+	/// <summary>
+	/// Only slots with a positive quantity are sent. Empty or null slots are left out.
+	/// </summary>
+	private List<CharacterItemMaterialObject> PopulateListMaterials(){
+		List<CharacterItemMaterialObject> lstObj = new List<CharacterItemMaterialObject> ();
+		if (materialWood != null && materialWood.Quantity > 0) {
+			lstObj.Add(materialWood);
+		}
+		if (materialBronze != null && materialBronze.Quantity > 0) {
+			lstObj.Add(materialBronze);
+		}
+		if (materialIron != null && materialIron.Quantity > 0) {
+			lstObj.Add(materialIron);
+		}
+		if (materialSilver != null && materialSilver.Quantity > 0) {
+			lstObj.Add(materialSilver);
+		}
+		if (materialSapphire != null && materialSapphire.Quantity > 0) {
+			lstObj.Add(materialSapphire);
+		}
+		return lstObj;
+	}
+}

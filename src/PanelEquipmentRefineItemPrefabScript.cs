@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Row in the refine item list. Selecting it passes its item to the RefineScript on the main
+/// camera.
+/// </summary>
+public class PanelEquipmentRefineItemPrefabScript : MonoBehaviour {
+
+	public Text textDescription;
+	public Image imageItem;
+	public GameObject panelImageRarity;
+	public CharacterItemEquipmentObject characterItemEquipmentObject;
+	[HideInInspector]
+	public int equipmentTypeId;
+
+	void Start () {
+
+		imageItem.sprite = AppManager.instance.equipmentTypeObjectDatabase.Get(equipmentTypeId).EquipmentImage;
+		// With no item the rarity image falls back to rarity id 1.
+		panelImageRarity.GetComponentInChildren<Image>().sprite = AppManager.instance.equipmentRarityObjectDatabase.Get((characterItemEquipmentObject != null) ? characterItemEquipmentObject.EquipmentRarityObject.Id : 1).ItemEquipmentImage;
+		textDescription.text = characterItemEquipmentObject.ToString();
+	}
+
+	public void ClickSelectItem () {
+		Camera.main.gameObject.GetComponent<RefineScript>().SetColorDefaultItemsList();
+		// Color takes 0 to 1 channels, so 100 clamps to full white at 0.65 alpha.
+		// SetColorDefaultItemsList above resets the other rows first.
+		this.gameObject.GetComponent<Image>().color = new Color (100, 100, 100, 0.65f);
+		Camera.main.gameObject.GetComponent<RefineScript>().characterItemEquipmentObject = characterItemEquipmentObject;
+		Camera.main.gameObject.GetComponent<RefineScript>().UpdateItemToRefine();
+	}
+	
+}

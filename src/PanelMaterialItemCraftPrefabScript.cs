@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Row for one material. It splits the owned stock between what is left and what is assigned to the
+/// craft.
+/// </summary>
+public class PanelMaterialItemCraftPrefabScript : MonoBehaviour {
+	
+	public Image imageItem;
+	public Text textQuantity;
+	public InputField inputFieldQuantityToCraft;
+	public CharacterItemMaterialObject characterItemMaterialObject;
+	
+	private GameObject _panelCraftPower;
+	private CharacterItemMaterialObject _characterItemMaterialObjectAux;
+	
+	// Use this for initialization
+	void Start () {
+		_panelCraftPower = GameObject.Find ("PanelCraftPower");
+		imageItem.sprite = AppManager.instance.itemMaterialObjectDatabase.Get (characterItemMaterialObject.ItemMaterialObject.ItemObject.Id).ItemMaterialImage;
+		textQuantity.text = characterItemMaterialObject.Quantity.ToString ();
+		// The clone with a zero quantity is the craft share. It begins empty, so the craft starts
+		// with nothing from this material.
+		_characterItemMaterialObjectAux = characterItemMaterialObject.Clone ();
+		_characterItemMaterialObjectAux.Quantity = 0;
+	}
+	
+	void SetCraftPower(){
+		_panelCraftPower.GetComponent<PanelCraftPowerScript> ().AddMaterial (_characterItemMaterialObjectAux);
+		// Writes back the quantity actually assigned, which replaces any request above the total.
+		inputFieldQuantityToCraft.text = _characterItemMaterialObjectAux.Quantity.ToString ();
+	}
+	
+	public void OnEndEdit(){
+		if (!string.IsNullOrEmpty(inputFieldQuantityToCraft.text)) {
+			// int.Parse throws on non-numeric input. Only an empty field is skipped here.
+			int edittedValue = int.Parse (inputFieldQuantityToCraft.text);
+			// Asking for more than the total available assigns all of it. With stock 3 and share
+			// 2, entering 9 makes the share 5 and the stock 0.
+			if (edittedValue > (characterItemMaterialObject.Quantity + _characterItemMaterialObjectAux.Quantity)) {
+				_characterItemMaterialObjectAux.Quantity += characterItemMaterialObject.Quantity;
+				characterItemMaterialObject.Quantity = 0;
+			} else {
+				// Otherwise the old share is returned to stock and then the new amount is taken
+				// out. With stock 3 and share 2, entering 4 makes the stock 1 and the share 4.
+				characterItemMaterialObject.Quantity += _characterItemMaterialObjectAux.Quantity;
+				_characterItemMaterialObjectAux.Quantity = edittedValue;
+				characterItemMaterialObject.Quantity -= edittedValue;
+			}
+			SetCraftPower();
+		}
+	}
+}

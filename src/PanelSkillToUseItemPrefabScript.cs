@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Icon for a learned skill that opens the slot-assignment popup.
+/// </summary>
+public class PanelSkillToUseItemPrefabScript : MonoBehaviour {
+
+	public GameObject panelSkillToUseDescriptionPrefab;
+	public SkillObject skillObject;
+
+	private GameObject _panelMain;
+
+	/// <summary>
+	/// skillObject must be set before Start, since its Id picks the icon.
+	/// </summary>
+	void Start () {
+		_panelMain = GameObject.Find("PanelMain");
+		this.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = AppManager.instance.skillObjectDatabase.Get(skillObject.Id).SkillImage;
+	}
+
+	public void Click () {
+
+		GameObject panelSkillToUseDescription = Instantiate(panelSkillToUseDescriptionPrefab) as GameObject;
+		panelSkillToUseDescription.GetComponent<PanelSkillToUseDescriptionPrefabScript>().skillObject = skillObject;
+		panelSkillToUseDescription.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
+	}
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ProfessionObjectWebservice : FactoryWebservice
+{
+    private readonly string CLASS_NAME = "profession/";
+
+    public ProfessionObjectWebservice()
+    {
+    }
+
+    public WWW Get()
+    {
+        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/");
+        return www;
+    }
+}

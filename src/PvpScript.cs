@@ -1,0 +1,198 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+/// <summary>
+/// Duel screen: lists opponents, searches a player by name and opens the ranking list; shows its
+/// tutorial once per device.
+/// </summary>
+public class PvpScript : MonoBehaviour
+{
+    public GameObject panelOptionsDuel;
+    public GameObject panelSearchPlayer;
+    public GameObject panelShowRankingList;
+    public GameObject panelPvpCharacterPrefab;
+    public GameObject textNotFoundCharacterPrefab;
+    public Text textPositionCharacter;
+    public GameObject contentDuel;
+    public InputField inputFieldNameSearch;
+    public GameObject panelSearchResult;
+    public GameObject panelMain;
+    public GameObject canvas;
+    
+    /// <summary>
+    /// Set by GetHimselfCoroutine once the own rank is shown; LoadPlayersDuelCoroutine polls it
+    /// before fetching opponents. It is never reset, so later reloads do not wait.
+    /// </summary>
+    private bool finishedGetHimsel;
+
+    // Use this for initialization
+    void Start()
+    {
+        VerifyTutorial();
+
+        LoadPlayersDuel();
+    }
+
+    private void VerifyTutorial()
+    {
+        // The type name is the PlayerPrefs key; any non-empty value marks the tutorial as seen, so
+        // it opens only on the first visit.
+        if (PlayerPrefs.GetString(typeof(PvpScript).ToString(), string.Empty).Equals(string.Empty))
+        {
+            AppManager.instance.OpenTutorial(GameObjectUtil.TUTORIAL_SCREEN.PVP, canvas);
+            PlayerPrefs.SetString(typeof(PvpScript).ToString(), "s");
+        }
+    }
+
+    public void ClickButtonDuel()
+    {
+        LoadPlayersDuel();
+        SetVisibilitePanels(true, false);
+    }
+
+    public void ClickButtonSearch()
+    {
+        SetVisibilitePanels(false, true);
+    }
+
+    public void ClickButtonRanking()
+    {
+        // Each click adds a new ranking panel under panelMain; earlier ones are not removed here.
+        GameObject panelShowRankingList = Instantiate(this.panelShowRankingList);
+        panelShowRankingList.GetComponent<RectTransform>().SetParent(panelMain.transform, false);        
+    }
+
+    public void ClickMenuScene()
+    {
+        SceneUtil.LoadCharacterProfileScene(true);
+    }
+
+    public void ClickSearch()
+    {
+        if (IsValidNameSearch())
+        {
+            // Stops every coroutine on this script, including a duel list load in progress, so
+            // only the latest search fills the result panel.
+            StopAllCoroutines();
+            StartCoroutine("SearchPlayerCoroutine");
+        }
+    }
+
+    private IEnumerator SearchPlayerCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+
+        WWW www = new RankingObjectWebservice().Get(inputFieldNameSearch.text);
+        yield return www;
+
+        // An error reply is expected to carry Error and Message; the not-found prefab shows that
+        // message instead of a character panel.
+        RankingObject rankingObject = (RankingObject)JsonSerializer.Deserialize(typeof(RankingObject), www.text);
+        GameObjectUtil.CleanItemsPanel(panelSearchResult);
+
+        GameObject gameObject = null;
+        if (rankingObject.Error)
+        {
+            AppManager.instance.StopLoadingAnimation();
+            gameObject = Instantiate(textNotFoundCharacterPrefab);
+            gameObject.GetComponentInChildren<Text>().text = rankingObject.Message;
+            gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
+        }
+        else
+        {
+            gameObject = Instantiate(panelPvpCharacterPrefab);
+            gameObject.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObject;
+            gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
+            AppManager.instance.StopLoadingAnimation();
+        }    
+    }
+
+    private bool IsValidNameSearch()
+    {
+        if (string.IsNullOrEmpty(inputFieldNameSearch.text))
+        {
+            ShowMessageError("Character's Name field is empty");
+            return false;
+        }
+
+        if (!StringUtil.IsValidString(inputFieldNameSearch.text))
+        {
+            ShowMessageError("The field Character's Name can not contain accents, numbers, special characters and white space, verify");
+            return false;
+        }
+
+        return true;
+    }
+
+    private void ShowMessageError(string msg)
+    {
+        GameObjectUtil.CleanItemsPanel(panelSearchResult);
+        GameObject gameObject = Instantiate(textNotFoundCharacterPrefab);
+        gameObject.GetComponentInChildren<Text>().text = msg;
+        gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
+    }
+
+    private void SetVisibilitePanels(bool optionsDuel, bool searchPlayer)
+    {
+        panelOptionsDuel.SetActive(optionsDuel);
+        panelSearchPlayer.SetActive(searchPlayer);
+    }
+
+    private void LoadPlayersDuel()
+    {
+        // Both start in the same frame; the second waits on finishedGetHimsel, so the own rank
+        // loads before the opponent list.
+        StartCoroutine("GetHimselfCoroutine");
+        StartCoroutine("LoadPlayersDuelCoroutine");
+    }
+
+    private IEnumerator GetHimselfCoroutine()
+    {
+        AppManager.instance.StartLoadingAnimation(canvas);
+
+        WWW www = new RankingObjectWebservice().GetHimself();
+        yield return www;
+
+        RankingObject rankingObject = (RankingObject)JsonSerializer.Deserialize(typeof(RankingObject), www.text);
+        textPositionCharacter.text = "Ranking: "+ rankingObject.Rank.ToString() + "º    Score: "+ rankingObject.Score;
+
+        // Only reached after a response is parsed; if the request never returns,
+        // LoadPlayersDuelCoroutine keeps polling every half second.
+        finishedGetHimsel = true;       
+    }
+
+    private IEnumerator LoadPlayersDuelCoroutine()
+    {
+        while(!finishedGetHimsel)
+        {
+            yield return new WaitForSeconds(.5f);
+        }
+
+        WWW www = new RankingObjectWebservice().Get();
+        yield return www;
+
+        System.Collections.Generic.List<RankingObject> rankingObjects = (System.Collections.Generic.List<RankingObject>)JsonSerializer.Deserialize(typeof(System.Collections.Generic.List<RankingObject>), www.text);
+        // Cleared after the response arrives so the old list stays visible while loading; a null
+        // list leaves the panel empty.
+        GameObjectUtil.CleanItemsPanel(contentDuel);
+
+        if (rankingObjects != null)
+        {
+            GameObject gameObject = null;
+            for (int i = 0; i < rankingObjects.Count; i++)
+            {
+                gameObject = Instantiate(panelPvpCharacterPrefab);
+                gameObject.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObjects[i];
+                gameObject.GetComponent<RectTransform>().SetParent(contentDuel.transform, false);
+            }
+        }
+
+        AppManager.instance.StopLoadingAnimation();
+    }
+
+    public void ClickTutorial()
+    {
+        AppManager.instance.OpenTutorial(GameObjectUtil.TUTORIAL_SCREEN.PVP, canvas);
+    }
+}

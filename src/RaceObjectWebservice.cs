@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RaceObjectWebservice : FactoryWebservice
+{
+    private readonly string CLASS_NAME = "race/";
+
+    public RaceObjectWebservice()
+    {
+    }
+
+    public WWW Get()
+    {
+        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/");
+        return www;
+    }
+}
