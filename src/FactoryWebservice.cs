@@ -19,7 +19,13 @@ public class FactoryWebservice
         FactoryWebservice.URL = string.Empty;
     }
 
-    protected static string URL = Crypt.Decrypt("nXiwN5LT24h3ncgD7SSHoUiOppe4BM5CpxuowhPCL97r+5FIJMy0R+brsGvAaqOYDWE=");
+    protected static string URL = DecryptOrEmpty("nXiwN5LT24h3ncgD7SSHoUiOppe4BM5CpxuowhPCL97r+5FIJMy0R+brsGvAaqOYDWE=");
 
     protected Dictionary<string, string> headers;
+
+    // The stored cipher text does not decrypt with this key; the address is then left empty for SetURL.
+    private static string DecryptOrEmpty(string message)
+    {
+        try { return Crypt.Decrypt(message); } catch (System.Security.Cryptography.CryptographicException) { return string.Empty; }
+    }
 }

@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    /// <summary>
+    /// The start: builds the scenes, runs the frames and takes the player's taps and typing as
+    /// commands read from standard input, one a line.
+    /// </summary>
+    public static class Program
+    {
+        private const string Usage =
+@"usage: dotnet run --project examples/Player -- <server address, e.g. http://127.0.0.1:5080/>
+commands (one a line; after each the frames run until idle, then '> ok' or '> error: ...'):
+  show                             active objects as a tree: name [components] = text
+  type <object> <text>             set the InputField's text (the rest of the line)
+  toggle <object> on|off           set the Toggle
+  click <object> <Method> [args]   call that public method on the object's first component having it
+  wait <seconds>                   let game time pass
+  quit
+<object> is an active object's name; quote it when it holds spaces (""Main Camera"" or Main\ Camera);
+add #n for the n-th active object of that name (PanelRaceChooserItemPrefab(Clone)#2).
+Lines that are empty or start with # are skipped.";
+
+        private static string _scene;
+
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1 || args[0] == "-h" || args[0] == "--help")
+            {
+                Console.Error.WriteLine(Usage);
+                return 2;
+            }
+            string address = args[0];
+
+            // InternetUtil opens http://www.google.com: send plain-HTTP requests to the stand-in
+            // server as proxy, except those to loopback, which go straight. Set before any
+            // HttpClient or WebClient reads the setting.
+            foreach (var key in new[] { "HTTP_PROXY", "http_proxy" })
+                Environment.SetEnvironmentVariable(key, address);
+            foreach (var key in new[] { "NO_PROXY", "no_proxy" })
+                Environment.SetEnvironmentVariable(key, "127.0.0.1,localhost,::1");
+
+            FactoryWebservice.Reset();
+            FactoryWebservice.SetURL(address);
+            SceneTable.Register(FindAssets());
+
+            EngineHost.LoadScene("SplashScene");
+            EngineHost.RunUntilIdle(5f);   // the splash waits 4 s before it opens login
+            ReportScene();
+
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                    continue;
+                if (line == "quit")
+                    break;
+                string result;
+                try
+                {
+                    result = Run(line);
+                }
+                catch (Exception e)
+                {
+                    result = "error: " + e.Message;
+                }
+                EngineHost.RunUntilIdle();
+                ReportScene();
+                Console.WriteLine("> " + result);
+            }
+            return 0;
+        }
+
+        private static string Run(string line)
+        {
+            string rest;
+            string command = Token(line, out rest);
+            switch (command)
+            {
+                case "show":
+                    foreach (var root in EngineHost.Roots)
+                        Show(root, 0);
+                    return "ok";
+                case "wait":
+                    EngineHost.Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
+                    return "ok";
+                case "type":
+                    Find<InputField>(Token(rest, out rest)).text = rest;
+                    return "ok";
+                case "toggle":
+                    var toggle = Find<Toggle>(Token(rest, out rest));
+                    if (rest != "on" && rest != "off")
+                        return "error: say on or off";
+                    toggle.isOn = rest == "on";
+                    return "ok";
+                case "click":
+                    return Click(FindObject(Token(rest, out rest)), Token(rest, out rest), rest);
+                default:
+                    return "error: unknown command '" + command + "' (show, type, toggle, click, wait, quit)";
+            }
+        }
+
+        private static string Click(GameObject target, string method, string rest)
+        {
+            var args = new List<string>();
+            while (rest.Length > 0)
+                args.Add(Token(rest, out rest));
+            foreach (var component in target.GetComponents())
+            {
+                var info = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                    .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Count);
+                if (info == null)
+                    continue;
+                var parameters = info.GetParameters();
+                var values = new object[args.Count];
+                for (int i = 0; i < values.Length; i++)
+                {
+                    var type = parameters[i].ParameterType;
+                    values[i] = type.IsEnum ? Enum.Parse(type, args[i], true)
+                        : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
+                }
+                try
+                {
+                    info.Invoke(component, values);
+                }
+                catch (TargetInvocationException e)
+                {
+                    // As a button does in Unity: the exception is logged and the game goes on.
+                    var inner = e.InnerException.ToString().Split('\n');
+                    Console.WriteLine("exception in " + component.GetType().Name + "." + method + ": " + inner[0].Trim()
+                        + (inner.Length > 1 ? " " + inner[1].Trim() : ""));
+                }
+                return "ok";
+            }
+            return "error: no public method " + method + " with " + args.Count + " parameter(s) on '" + target.name + "'";
+        }
+
+        /// <summary>Prints an active object and its active children, one a line, indented.</summary>
+        private static void Show(GameObject go, int depth)
+        {
+            if (go == null || !go.activeSelf)
+                return;
+            var line = new StringBuilder(new string(' ', depth * 2)).Append(go.name);
+            var components = go.GetComponents().Where(c => !(c is Transform)).ToList();
+            if (components.Count > 0)
+                line.Append(" [").Append(string.Join(", ", components.Select(c => c.GetType().Name))).Append(']');
+            foreach (var c in components)
+            {
+                if (c is Text text)
+                    line.Append(" = \"").Append(OneLine(text.text)).Append('"');
+                else if (c is InputField input)
+                    line.Append(" = \"").Append(OneLine(input.text)).Append('"');
+                else if (c is Toggle toggle)
+                    line.Append(toggle.isOn ? " = on" : " = off");
+            }
+            Console.WriteLine(line);
+            for (int i = 0; i < go.transform.childCount; i++)
+                Show(go.transform.GetChild(i).gameObject, depth + 1);
+        }
+
+        private static string OneLine(string s)
+        {
+            return (s ?? string.Empty).Replace("\r", "").Replace("\n", "\\n");
+        }
+
+        private static T Find<T>(string name) where T : Component
+        {
+            var go = FindObject(name);
+            // GetComponents, not GetComponent<T>, which would add a T to an object that lacks one.
+            var component = go.GetComponents().OfType<T>().FirstOrDefault();
+            if (component == null)
+                throw new ArgumentException("'" + go.name + "' has no " + typeof(T).Name);
+            return component;
+        }
+
+        /// <summary>The active object of that name ("name#n": the n-th, in the order show prints).</summary>
+        private static GameObject FindObject(string name)
+        {
+            int index = 1;
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int n))
+            {
+                index = n;
+                name = name.Substring(0, hash);
+            }
+            var found = EngineHost.Roots.SelectMany(Active).Where(go => go.name == name).Skip(index - 1).FirstOrDefault();
+            if (found == null)
+                throw new ArgumentException("no active object '" + name + "'" + (index > 1 ? " #" + index : ""));
+            return found;
+        }
+
+        private static IEnumerable<GameObject> Active(GameObject go)
+        {
+            if (go == null || !go.activeSelf)
+                yield break;
+            yield return go;
+            for (int i = 0; i < go.transform.childCount; i++)
+                foreach (var child in Active(go.transform.GetChild(i).gameObject))
+                    yield return child;
+        }
+
+        /// <summary>
+        /// Splits off the first word: "quoted words", or a word whose spaces are escaped with \.
+        /// </summary>
+        private static string Token(string s, out string rest)
+        {
+            s = s.TrimStart();
+            var token = new StringBuilder();
+            int i = 0;
+            if (s.StartsWith("\""))
+            {
+                int end = s.IndexOf('"', 1);
+                if (end < 0)
+                    throw new ArgumentException("missing closing quote");
+                token.Append(s, 1, end - 1);
+                i = end + 1;
+            }
+            else
+            {
+                for (; i < s.Length && s[i] != ' '; i++)
+                {
+                    if (s[i] == '\\' && i + 1 < s.Length)
+                        i++;
+                    token.Append(s[i]);
+                }
+            }
+            rest = i < s.Length ? s.Substring(i + 1) : string.Empty;
+            if (token.Length == 0)
+                throw new ArgumentException("missing argument");
+            return token.ToString();
+        }
+
+        private static void ReportScene()
+        {
+            if (EngineHost.ActiveScene != _scene)
+            {
+                _scene = EngineHost.ActiveScene;
+                Console.WriteLine("scene: " + _scene);
+            }
+        }
+
+        /// <summary>The assets/ folder of the work tree: looked for upwards from here and from the program.</summary>
+        private static string FindAssets()
+        {
+            foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+            {
+                for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+                {
+                    var candidate = Path.Combine(dir.FullName, "assets");
+                    if (File.Exists(Path.Combine(candidate, "itemMaterialObjectDatabase.json")))
+                        return candidate;
+                }
+            }
+            throw new DirectoryNotFoundException("assets/ with the catalogue JSON files not found");
+        }
+    }
+}

@@ -1,0 +1,262 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// What the game's scene files would hold: for each scene its objects, tags and the templates
+/// the scene wiring cannot name by itself. Each scene has an object `Canvas` tagged TagCanvas
+/// with a child `PanelMain`, the objects below whose place or first active state the code relies
+/// on, and last `Main Camera` tagged MainCamera with the scene's main script, whose other fields
+/// the engine wires (scene object of that name, else a new child; *Prefab fields get templates).
+/// </summary>
+public static class SceneTable
+{
+    /// <summary>Scene name → main script, in SceneUtil's spelling; the splash scene comes first.</summary>
+    public static readonly IReadOnlyList<KeyValuePair<string, Type>> Scenes = new[]
+    {
+        Pair("SplashScene", typeof(SplashScript)),
+        Pair("LoginScene", typeof(LoginScript)),
+        Pair("RegisterScene", typeof(RegisterScript)),
+        Pair("CharacterSelectionScene", typeof(CharacterSelectionScript)),
+        Pair("CreateCharacterScene", typeof(CreateCharacterScript)),
+        Pair("CharacterProfileScene", typeof(CharacterProfileScript)),
+        Pair("InventoryScene", typeof(InventoryScript)),
+        Pair("QuestScene", typeof(QuestScript)),
+        Pair("BattleScene", typeof(BattleScript)),
+        Pair("BossScene", typeof(BossScript)),
+        Pair("PvpScene", typeof(PvpScript)),
+        Pair("MerchantScene", typeof(MerchantScript)),
+        Pair("AuctionScene", typeof(AuctionScript)),
+        Pair("CrystalShopScene", typeof(CrystalShopScript)),
+        Pair("SkillScene", typeof(SkillScript)),
+        Pair("ExploreScene", typeof(ExploreScript)),
+        Pair("CraftScene", typeof(CraftScript)),
+        Pair("RefineScene", typeof(RefineScript)),
+        Pair("MineScene", typeof(MineScript)),
+        Pair("AchievementScene", typeof(AchievementsScript)),
+        Pair("TavernaScene", typeof(TabernaScript)),
+        Pair("BlacksmithScene", typeof(BlacksmithScript)),
+        Pair("MessageScene", typeof(MessageScript)),
+        Pair("HistoryScene", typeof(HistoryScript)),
+    };
+
+    /// <summary>Registers every scene, the template tags and the template fields.</summary>
+    public static void Register(string assetsDir)
+    {
+        EngineHost.ScriptAssembly = typeof(AppManager).Assembly;
+
+        // Templates found by tag (AppManager.ShowMessage, the auction, craft and refine panels).
+        EngineHost.TemplateTags["panelMessagePrefab"] = "ErrorMessage";
+        EngineHost.TemplateTags["panelItemsOnSalePrefab"] = "TagPanelItemsOnSalePrefab";
+        EngineHost.TemplateTags["panelCraftPrefab"] = "TagPanelCraftPrefab";
+        EngineHost.TemplateTags["panelRefinePrefab"] = "TagPanelRefinePrefab";
+        EngineHost.TemplateTags["panelShowListToBuy"] = "TagPanelShowListToBuy";
+
+        // Fields that are instantiated but whose name does not end in Prefab.
+        EngineHost.TemplateFields["panelShowListToBuy"] = typeof(PanelShowListToBuyScript);
+        EngineHost.TemplateFields["panelShowRankingList"] = typeof(PanelShowRankingListScript);
+
+        foreach (var scene in Scenes)
+        {
+            string name = scene.Key;
+            Type main = scene.Value;
+            EngineHost.RegisterScene(name, () => Build(name, main, assetsDir));
+        }
+    }
+
+    private static void Build(string scene, Type main, string assetsDir)
+    {
+        var canvas = Obj("Canvas", null);
+        canvas.tag = "TagCanvas";
+        var panelMain = Obj("PanelMain", canvas);
+
+        switch (scene)
+        {
+            case "SplashScene":
+                var appManager = new GameObject("AppManager").AddComponent<AppManager>();
+                LoadDatabases(appManager, assetsDir);
+                break;
+            case "LoginScene":
+                var notice = Obj("PanelNotice", panelMain, false);   // VerifyNotice opens it once
+                Obj("TextNotice", notice, true, typeof(Text));
+                Obj("ScrollbarVertical", notice, true, typeof(Scrollbar));
+                Obj("PanelSelectServer", panelMain);                 // Start sets it
+                Obj("ErrorText", panelMain, false, typeof(Text));    // shown 2 s per error
+                break;
+            case "CharacterSelectionScene":
+                Obj("PanelCharacterChooserContent", panelMain);
+                Obj("PanelConfirmExit", panelMain, false);           // never opened by the code
+                break;
+            case "CreateCharacterScene":
+                // Each chooser opens on its Click and its row hides it again through Find (active only).
+                foreach (var kind in new[] { "Race", "Class", "Profession" })
+                {
+                    Obj("Panel" + kind, panelMain, true, typeof(Text));
+                    Obj("Panel" + kind + "ChooserContent", Obj("Panel" + kind + "Chooser", panelMain, false));
+                }
+                var nameGender = Obj("PanelNameGender", panelMain, false);  // ClickNext opens it
+                Obj("ToggleMale", nameGender, true, typeof(Toggle)).GetComponent<Toggle>().isOn = true;
+                Obj("ToggleFemale", nameGender, true, typeof(Toggle));
+                Obj("InputFieldName", nameGender, true, typeof(InputField));
+                Obj("InputFieldDescriptionCharacter", nameGender, true, typeof(InputField));
+                break;
+            case "CharacterProfileScene":
+                Obj("PanelMenu", panelMain);
+                Obj("PanelStat", panelMain, false);                  // ClickStats opens it
+                break;
+            case "InventoryScene":
+                // LoadMenuScene asks which tab is active; the equipped tab is the first.
+                Tab(panelMain, "PanelShowEquippeds", true, "PanelContentEquippeds");
+                Tab(panelMain, "PanelShowInventory", false, "PanelContentInventory");
+                Tab(panelMain, "PanelShowMaterials", false, "PanelContentMaterials");
+                Tab(panelMain, "PanelShowCards", false, "PanelContentCards");
+                break;
+            case "BattleScene":
+                var result = Obj("PanelShowItensConquered", panelMain, false);  // ClickSkip opens it
+                Obj("PanelResultBattle", result, true, typeof(Image));
+                Obj("ContentGainsItems", result);
+                break;
+            case "PvpScene":
+                Tab(panelMain, "PanelOptionsDuel", true, "ContentDuel");
+                var search = Tab(panelMain, "PanelSearchPlayer", false, "PanelSearchResult");
+                Obj("InputFieldNameSearch", search, true, typeof(InputField));
+                break;
+            case "MerchantScene":
+                // Refresh asks which tab is active; the buy tab is the first.
+                Tab(panelMain, "PanelBuyItems", true, "ContentItemsStock");
+                Tab(panelMain, "PanelSellItems", false, "ContentItemsInventory");
+                break;
+            case "AuctionScene":
+                Obj("PanelBuy", panelMain);
+                Tab(panelMain, "PanelSell", false, "ContentListItemsToSell");
+                break;
+            case "SkillScene":
+                var active = Tab(panelMain, "PanelActiveSkills", true, "PanelStrength");
+                Obj("PanelAgility", active);
+                Obj("PanelIntelligence", active);
+                Tab(panelMain, "PanelPassiveSkills", false, "ContentPassiveSkills");
+                var used = Obj("PanelUsedSkills", panelMain, false);
+                foreach (var child in new[] { "PanelStrengthToUse", "PanelAgilityToUse", "PanelIntelligenceToUse", "PanelSkilOne", "PanelSkillTwo", "PanelSkillThree" })
+                    Obj(child, used);
+                break;
+            case "CraftScene":
+                // Found by name by each material row; ClickCraft parses its power text.
+                var power = Obj("PanelCraftPower", panelMain).AddComponent<PanelCraftPowerScript>();
+                power.textCraftPower.text = "0";
+                Obj("InputFieldPrice", Obj("PanelSetPriceToCraft", panelMain, false), true, typeof(InputField));
+                break;
+            case "RefineScene":
+                var selected = Obj("PanelSelectItemRefine", panelMain, false);  // opens on a chosen item
+                Obj("PanelRarityItem", selected);
+                Obj("ImageTypeItem", selected, true, typeof(Image));
+                Obj("TextNameItem", selected, true, typeof(Text));
+                Obj("TextPercentChance", selected, true, typeof(Text));
+                Obj("PanelFailedRefine", panelMain, false);
+                Obj("InputFieldPrice", Obj("PanelSetPriceToRefine", panelMain, false), true, typeof(InputField));
+                break;
+            case "TavernaScene":
+                Obj("TextConfirmation", Obj("PanelConfirmAction", panelMain, false), true, typeof(Text));
+                break;
+            case "BlacksmithScene":
+                Tab(panelMain, "PanelBlacksmith", true, "ContentBlacksmithList");
+                Tab(panelMain, "PanelFavorite", false, "ContentFavoriteList");
+                Obj("InputFieldUsername", Obj("PanelAddBlacksmith", panelMain, false), true, typeof(InputField));
+                break;
+        }
+
+        var camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        var script = camera.AddComponent(main);
+        if (script is BattleScript battle)
+        {
+            battle.sprite = new[] { new Sprite(), new Sprite() };   // win and loss pictures
+        }
+    }
+
+    private static GameObject Tab(GameObject parent, string name, bool active, string content)
+    {
+        var tab = Obj(name, parent, active);
+        Obj(content, tab);
+        return tab;
+    }
+
+    private static GameObject Obj(string name, GameObject parent, bool active = true, params Type[] components)
+    {
+        var go = new GameObject(name);
+        if (parent != null)
+        {
+            go.transform.SetParent(parent.transform, false);
+        }
+        foreach (var type in components)
+        {
+            go.AddComponent(type);
+        }
+        if (!active)
+        {
+            go.SetActive(false);
+        }
+        return go;
+    }
+
+    /// <summary>
+    /// Fills each ScriptableObject field of AppManager from assets/&lt;fieldName&gt;.json, reading
+    /// public and [SerializeField] fields by name, never properties.
+    /// </summary>
+    private static void LoadDatabases(AppManager appManager, string assetsDir)
+    {
+        var settings = new JsonSerializerSettings
+        {
+            ContractResolver = new FieldResolver(),
+            ObjectCreationHandling = ObjectCreationHandling.Replace,
+        };
+        MethodInfo create = typeof(ScriptableObject).GetMethod("CreateInstance", Type.EmptyTypes);
+        foreach (FieldInfo field in typeof(AppManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            if (!typeof(ScriptableObject).IsAssignableFrom(field.FieldType))
+            {
+                continue;
+            }
+            object database = create.MakeGenericMethod(field.FieldType).Invoke(null, null);
+            JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(assetsDir, field.Name + ".json")), database, settings);
+            field.SetValue(appManager, database);
+        }
+    }
+
+    private sealed class FieldResolver : DefaultContractResolver
+    {
+        protected override List<MemberInfo> GetSerializableMembers(Type objectType)
+        {
+            var members = new List<MemberInfo>();
+            for (Type t = objectType; t != null && t.Assembly != typeof(object).Assembly && t.Assembly != typeof(ScriptableObject).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized)
+                    {
+                        members.Add(f);
+                    }
+                }
+            }
+            return members;
+        }
+
+        protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+        {
+            JsonProperty property = base.CreateProperty(member, memberSerialization);
+            property.Readable = true;
+            property.Writable = true;
+            return property;
+        }
+    }
+
+    private static KeyValuePair<string, Type> Pair(string name, Type main)
+    {
+        return new KeyValuePair<string, Type>(name, main);
+    }
+}

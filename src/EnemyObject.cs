@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// An enemy of the catalogue.
+/// </summary>
+public class EnemyObject {
+	[SerializeField]
+	private int id;
+	[SerializeField]
+	private string name;
+
+	public int Id {
+		get { return id; }
+		set { id = value; }
+	}
+
+	public string Name {
+		get { return name; }
+		set { name = value; }
+	}
+}

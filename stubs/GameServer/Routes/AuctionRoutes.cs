@@ -1,0 +1,297 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    /// <summary>One auction listing: an equipment item, one card or a stack of materials, out of the seller's inventory.</summary>
+    public class Listing
+    {
+        public int Id;
+        public CharState Seller;
+        public int Gold;
+        public int Crystal;
+        public CharacterItemEquipmentObject Equipment;
+        public ItemCardObject Card;
+        public ItemMaterialObject Material;
+        public int Quantity;
+
+        public CharacterItemEquipmentAuctionObject EquipmentView()
+        {
+            CharacterItemEquipmentAuctionObject view = MerchantRoutes.Convert<CharacterItemEquipmentAuctionObject>(Equipment);
+            if (Equipment.CharacterItemEquipmentRefineObject != null)
+            {
+                view.CharacterItemEquipmentAuctionRefineObject = MerchantRoutes.Convert<CharacterItemEquipmentAuctionRefineObject>(Equipment.CharacterItemEquipmentRefineObject);
+            }
+            view.Id = Id;
+            view.UserId = Seller.UserId;
+            view.CharacterId = Seller.Id;
+            view.GoldAuction = Gold;
+            view.CrystalAuction = Crystal;
+            return view;
+        }
+
+        public CharacterItemCardAuctionObject CardView()
+        {
+            return new CharacterItemCardAuctionObject { Id = Id, ItemCardObject = Card, Quantity = Quantity, GoldAuction = Gold, CrystalAuction = Crystal, UserId = Seller.UserId, CharacterId = Seller.Id };
+        }
+
+        public CharacterItemMaterialAuctionObject MaterialView()
+        {
+            return new CharacterItemMaterialAuctionObject { Id = Id, ItemMaterialObject = Material, Quantity = Quantity, GoldAuction = Gold, CrystalAuction = Crystal, UserId = Seller.UserId, CharacterId = Seller.Id };
+        }
+
+        /// <summary>Hands the listed item to a character's inventory.</summary>
+        public void GiveTo(CharState character)
+        {
+            if (Equipment != null)
+            {
+                character.Equipment.Add(Equipment);
+            }
+            else if (Card != null)
+            {
+                character.AddCard(Card, Quantity);
+            }
+            else
+            {
+                character.AddMaterial(Material, Quantity);
+            }
+        }
+    }
+
+    public partial class Store
+    {
+        public List<Listing> Listings = new List<Listing>();
+    }
+
+    /// <summary>characterItemEquipmentAuction/, characterItemCardAuction/, characterItemMaterialAuction/ and characterGeneralAuction/cancel.</summary>
+    public static class AuctionRoutes
+    {
+        private static List<T> Mine<T>(Request request, CharState character, System.Func<Listing, bool> kind, System.Func<Listing, T> view)
+        {
+            List<T> list = request.Store.Listings.Where(l => l.Seller == character && kind(l)).Select(view).ToList();
+            return list.Count == 0 ? null : list;
+        }
+
+        /// <summary>The character's own items and listings, all six lists (a kind with no listing gets null).</summary>
+        private static RESULTWebserviceObject Own(Request request, CharState character)
+        {
+            return new RESULTWebserviceObject
+            {
+                CharacterItemEquipmentObjects = character.Equipment.Where(e => !e.Equiped).ToList(),
+                CharacterItemCardObjects = character.Cards,
+                CharacterItemMaterialObjects = character.Materials,
+                CharacterItemEquipmentAuctionObjects = Mine(request, character, l => l.Equipment != null, l => l.EquipmentView()),
+                CharacterItemCardAuctionObjects = Mine(request, character, l => l.Card != null, l => l.CardView()),
+                CharacterItemMaterialAuctionObjects = Mine(request, character, l => l.Material != null, l => l.MaterialView())
+            };
+        }
+
+        private static RESULTWebserviceObject ToBuy(Request request, System.Func<Listing, bool> match)
+        {
+            CharState character = request.Character;
+            if (character == null)
+            {
+                return Store.Refuse("Character not found");
+            }
+            return new RESULTWebserviceObject
+            {
+                CharacterItemEquipmentObjects = character.Equipment.Where(e => e.Equiped).ToList(),
+                CharacterItemEquipmentAuctionObjects = request.Store.Listings.Where(l => l.Equipment != null && l.Seller.ServerId == character.ServerId && match(l)).Select(l => l.EquipmentView()).ToList(),
+                CharacterItemCardAuctionObjects = request.Store.Listings.Where(l => l.Card != null && l.Seller.ServerId == character.ServerId && match(l)).Select(l => l.CardView()).ToList(),
+                CharacterItemMaterialAuctionObjects = request.Store.Listings.Where(l => l.Material != null && l.Seller.ServerId == character.ServerId && match(l)).Select(l => l.MaterialView()).ToList(),
+                Gold = character.Character.Gold,
+                Crystal = request.Store.FindAccount(character.ServerId, character.UserId).User.Crystal
+            };
+        }
+
+        private static object Put(Request request, Listing listing)
+        {
+            CharState character = request.Character;
+            POSTWebserviceObject post = request.Post;
+            if (post.Gold < 0 || post.Crystal < 0 || post.Gold + post.Crystal <= 0)
+            {
+                return Store.Refuse("Enter a price");
+            }
+            listing.Id = request.Store.NewId();
+            listing.Seller = character;
+            listing.Gold = post.Gold;
+            listing.Crystal = post.Crystal;
+            request.Store.Listings.Add(listing);
+            return Own(request, character);
+        }
+
+        /// <summary>Moves the price from the buyer to the seller and the item to the buyer; null when done, else the refusal.</summary>
+        private static RESULTWebserviceObject Buy(Request request, CharState buyer, int listingId)
+        {
+            Listing listing = request.Store.Listings.Find(l => l.Id == listingId);
+            if (buyer == null || listing == null)
+            {
+                return Store.Refuse("This item is no longer on sale");
+            }
+            if (listing.Seller.ServerId == buyer.ServerId && listing.Seller.UserId == buyer.UserId)
+            {
+                return Store.Refuse("You can not buy your own item");
+            }
+            bool withGold = request.Post.BuyWithGold;
+            int price = withGold ? listing.Gold : listing.Crystal;
+            UserObject buyerUser = request.Store.FindAccount(buyer.ServerId, buyer.UserId).User;
+            if (price <= 0)
+            {
+                return Store.Refuse(withGold ? "This item is not sold for gold" : "This item is not sold for crystals");
+            }
+            if (withGold ? buyer.Character.Gold < price : buyerUser.Crystal < price)
+            {
+                return Store.Refuse(withGold ? "You do not have enough gold" : "You do not have enough crystals");
+            }
+            if (withGold)
+            {
+                buyer.Character.Gold -= price;
+                listing.Seller.Character.Gold += price;
+            }
+            else
+            {
+                buyerUser.Crystal -= price;
+                request.Store.FindAccount(listing.Seller.ServerId, listing.Seller.UserId).User.Crystal += price;
+            }
+            request.Store.Listings.Remove(listing);
+            listing.GiveTo(buyer);
+            return null;
+        }
+
+        private static RESULTWebserviceObject Bought(Request request, RESULTWebserviceObject refusal)
+        {
+            if (refusal != null)
+            {
+                return refusal;
+            }
+            CharState buyer = request.Character;
+            RESULTWebserviceObject result = Own(request, buyer);
+            result.Gold = buyer.Character.Gold;
+            result.Crystal = request.Store.FindAccount(buyer.ServerId, buyer.UserId).User.Crystal;
+            return result;
+        }
+
+        [Route("characterItemEquipmentAuction/get")]
+        public static object GetEquipment(Request request)
+        {
+            return request.Character == null ? Store.Refuse("Character not found") : Own(request, request.Character);
+        }
+
+        [Route("characterItemCardAuction/get")]
+        public static object GetCards(Request request)
+        {
+            return GetEquipment(request);
+        }
+
+        [Route("characterItemMaterialAuction/get")]
+        public static object GetMaterials(Request request)
+        {
+            return GetEquipment(request);
+        }
+
+        [Route("characterItemEquipmentAuction/getToBuy")]
+        public static object GetEquipmentToBuy(Request request)
+        {
+            int type = request.Int(3), rarity = request.Int(4);
+            return ToBuy(request, l => l.Equipment != null && l.Equipment.ItemEquipmentObject.EquipmentTypeObject.Id == type && l.Equipment.EquipmentRarityObject.Id == rarity);
+        }
+
+        [Route("characterItemCardAuction/getToBuy")]
+        public static object GetCardsToBuy(Request request)
+        {
+            bool boss = request.Int(3) == (int)GameObjectUtil.ID_TYPE_CARD.BOOS;
+            return ToBuy(request, l => l.Card != null && request.Catalogue.bossCardIds.Contains(l.Card.ItemObject.Id) == boss);
+        }
+
+        [Route("characterItemMaterialAuction/getToBuy")]
+        public static object GetMaterialsToBuy(Request request)
+        {
+            int material = request.Int(3);
+            return ToBuy(request, l => l.Material != null && l.Material.ItemObject.Id == material);
+        }
+
+        [Route("characterItemEquipmentAuction/putToSell")]
+        public static object PutEquipment(Request request)
+        {
+            CharState character = request.Character;
+            CharacterItemEquipmentObject posted = request.Post.CharacterItemEquipmentObject;
+            CharacterItemEquipmentObject item = character == null || posted == null ? null : character.Equipment.Find(e => e.Id == posted.Id && !e.Equiped);
+            if (item == null)
+            {
+                return Store.Refuse("This item can not be sold");
+            }
+            object result = Put(request, new Listing { Equipment = item, Quantity = 1 });
+            character.Equipment.Remove(item);
+            return result is RESULTWebserviceObject r && !r.Error ? Own(request, character) : result;
+        }
+
+        [Route("characterItemCardAuction/putToSell")]
+        public static object PutCard(Request request)
+        {
+            CharState character = request.Character;
+            CharacterItemCardObject posted = request.Post.CharacterItemCardObject;
+            ItemCardObject card = posted == null || posted.ItemCardObject == null ? null : request.Catalogue.Card(posted.ItemCardObject.ItemObject.Id);
+            if (character == null || card == null || request.Post.Gold + request.Post.Crystal <= 0 || !character.TakeCard(card.ItemObject.Id, 1))
+            {
+                return request.Post.Gold + request.Post.Crystal <= 0 ? Store.Refuse("Enter a price") : Store.Refuse("This card can not be sold");
+            }
+            return Put(request, new Listing { Card = Store.Copy(card), Quantity = 1 });
+        }
+
+        [Route("characterItemMaterialAuction/putToSell")]
+        public static object PutMaterial(Request request)
+        {
+            CharState character = request.Character;
+            CharacterItemMaterialObject posted = request.Post.CharacterItemMaterialObject;
+            int quantity = request.Post.Quantity;
+            ItemMaterialObject material = posted == null || posted.ItemMaterialObject == null ? null : request.Catalogue.Material(posted.ItemMaterialObject.ItemObject.Id);
+            if (character == null || material == null || request.Post.Gold + request.Post.Crystal <= 0 || !character.TakeMaterial(material.ItemObject.Id, quantity))
+            {
+                return request.Post.Gold + request.Post.Crystal <= 0 ? Store.Refuse("Enter a price") : Store.Refuse("You do not have that amount");
+            }
+            return Put(request, new Listing { Material = Store.Copy(material), Quantity = quantity });
+        }
+
+        [Route("characterItemEquipmentAuction/buy")]
+        public static object BuyEquipment(Request request)
+        {
+            CharacterItemEquipmentAuctionObject wanted = request.Post.CharacterItemEquipmentAuctionObject;
+            return Bought(request, Buy(request, request.Character, wanted == null ? 0 : wanted.Id));
+        }
+
+        [Route("characterItemCardAuction/buy")]
+        public static object BuyCard(Request request)
+        {
+            CharacterItemCardAuctionObject wanted = request.Post.CharacterItemCardAuctionObject;
+            return Bought(request, Buy(request, request.Character, wanted == null ? 0 : wanted.Id));
+        }
+
+        [Route("characterItemMaterialAuction/buy")]
+        public static object BuyMaterial(Request request)
+        {
+            CharacterItemMaterialAuctionObject wanted = request.Post.CharacterItemMaterialAuctionObject;
+            return Bought(request, Buy(request, request.Character, wanted == null ? 0 : wanted.Id));
+        }
+
+        /// <summary>Withdraws the character's own listings named in the three lists (others are skipped) and returns the items.</summary>
+        [Route("characterGeneralAuction/cancel")]
+        public static object Cancel(Request request)
+        {
+            CharState character = request.Character;
+            if (character == null)
+            {
+                return Store.Refuse("Character not found");
+            }
+            POSTWebserviceObject post = request.Post;
+            IEnumerable<int> ids = (post.CharacterItemEquipmentAuctionObjects ?? new List<CharacterItemEquipmentAuctionObject>()).Select(l => l.Id)
+                .Concat((post.CharacterItemCardAuctionObjects ?? new List<CharacterItemCardAuctionObject>()).Select(l => l.Id))
+                .Concat((post.CharacterItemMaterialAuctionObjects ?? new List<CharacterItemMaterialAuctionObject>()).Select(l => l.Id));
+            foreach (Listing listing in request.Store.Listings.Where(l => l.Seller == character && ids.Contains(l.Id)).ToList())
+            {
+                request.Store.Listings.Remove(listing);
+                listing.GiveTo(character);
+            }
+            return Own(request, character);
+        }
+    }
+}

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace GameServer
+{
+    /// <summary>Marks a static handler `object Name(Request request)` for a route such as "character/create".</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public class RouteAttribute : Attribute
+    {
+        public RouteAttribute(string path) { Path = path; }
+        public string Path { get; }
+    }
+
+    /// <summary>One request: the path segments after the route, and the JSON body of a POST.</summary>
+    public class Request
+    {
+        public Server Server;
+        public string[] Segments;
+        public string Body;
+
+        public Store Store { get { return Server.Store; } }
+        public Catalogue Catalogue { get { return Server.Catalogue; } }
+        public int Int(int index) { return int.Parse(Segments[index]); }
+
+        private POSTWebserviceObject post;
+        public POSTWebserviceObject Post
+        {
+            get { return post ?? (post = (POSTWebserviceObject)JsonSerializer.Deserialize(typeof(POSTWebserviceObject), Body) ?? new POSTWebserviceObject()); }
+        }
+
+        public T BodyAs<T>() where T : class, new()
+        {
+            return (JsonSerializer.Deserialize(typeof(T), Body) as T) ?? new T();
+        }
+
+        /// <summary>The character named by the POST body's ids, or by the GET path's {server}/{user}/{character}.</summary>
+        public CharState Character
+        {
+            get
+            {
+                if (Body != null)
+                {
+                    return Store.FindCharacter(Post.ServerId, Post.UserObject == null ? 0 : Post.UserObject.Id, Post.CharacterObject == null ? 0 : Post.CharacterObject.Id);
+                }
+                return Store.FindCharacter(Int(0), Int(1), Int(2));
+            }
+        }
+    }
+
+    public class Server
+    {
+        private readonly Dictionary<string, MethodInfo> routes = new Dictionary<string, MethodInfo>();
+        private HttpListener listener;
+
+        public Server(Catalogue catalogue)
+        {
+            Catalogue = catalogue;
+            Store = new Store(catalogue);
+            foreach (MethodInfo method in typeof(Server).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+            {
+                RouteAttribute route = method.GetCustomAttribute<RouteAttribute>();
+                if (route != null)
+                {
+                    routes.Add(route.Path, method);
+                }
+            }
+        }
+
+        public Catalogue Catalogue { get; }
+        public Store Store { get; }
+
+        public void Start(string prefix)
+        {
+            listener = new HttpListener();
+            listener.Prefixes.Add(prefix);
+            listener.Start();
+            Task.Run(() => Listen(listener));
+        }
+
+        public void Stop()
+        {
+            listener.Close();
+        }
+
+        private async Task Listen(HttpListener httpListener)
+        {
+            while (httpListener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = await httpListener.GetContextAsync();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                _ = Task.Run(() => Answer(context));
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            string body = null;
+            if (context.Request.HttpMethod == "POST")
+            {
+                using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                {
+                    body = reader.ReadToEnd();
+                }
+            }
+            string reply = Handle(context.Request.Url.AbsolutePath, body);
+            byte[] bytes = Encoding.UTF8.GetBytes(reply);
+            context.Response.StatusCode = 200;
+            context.Response.ContentType = "application/json; charset=UTF-8";
+            context.Response.ContentLength64 = bytes.Length;
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+
+        /// <summary>Finds the longest route that starts the path and hands the rest of the path to it.
+        /// Any other request gets an empty 200 (the client's connectivity check reaches here).</summary>
+        public string Handle(string path, string body)
+        {
+            string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Select(Uri.UnescapeDataString).ToArray();
+            for (int length = Math.Min(parts.Length, 3); length > 0; length--)
+            {
+                MethodInfo method;
+                if (routes.TryGetValue(string.Join("/", parts.Take(length)), out method))
+                {
+                    Request request = new Request { Server = this, Segments = parts.Skip(length).ToArray(), Body = body };
+                    object result;
+                    lock (Store)
+                    {
+                        try
+                        {
+                            result = method.Invoke(null, new object[] { request });
+                        }
+                        catch (TargetInvocationException e)
+                        {
+                            Console.Error.WriteLine(path + ": " + e.InnerException);
+                            result = Store.Refuse("The server could not do that");
+                        }
+                    }
+                    return result == null ? "null" : JsonSerializer.Serialize(result.GetType(), result);
+                }
+            }
+            return "{}";
+        }
+    }
+}
