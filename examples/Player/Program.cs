@@ -28,6 +28,10 @@ commands (one a line; after each the frames run until idle, then '> ok' or '> er
 add #n for the n-th active object of that name (PanelRaceChooserItemPrefab(Clone)#2).
 Lines that are empty or start with # are skipped.";
 
+        // Game seconds a command's frames run past the last activity (a Start, a reply, a scene load):
+        // short enough that a 2 s error text or a 5 s message is still up for the next `show`.
+        private const float Horizon = 1.5f;
+
         private static string _scene;
 
         public static int Main(string[] args)
@@ -37,8 +41,29 @@ Lines that are empty or start with # are skipped.";
                 Console.Error.WriteLine(Usage);
                 return 2;
             }
-            string address = args[0];
+            Configure(args[0]);
 
+            EngineHost.LoadScene("SplashScene");
+            Console.Write(ReportScene());
+            EngineHost.RunUntilIdle(5f);   // the splash waits 4 s before it opens login
+            Console.Write(ReportScene());
+
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                    continue;
+                if (line == "quit")
+                    break;
+                Console.Write(Execute(line));
+            }
+            return 0;
+        }
+
+        /// <summary>Points the game at the server and registers the scene table.</summary>
+        public static void Configure(string address)
+        {
             // InternetUtil opens http://www.google.com: send plain-HTTP requests to the stand-in
             // server as proxy, except those to loopback, which go straight. Set before any
             // HttpClient or WebClient reads the setting.
@@ -50,33 +75,23 @@ Lines that are empty or start with # are skipped.";
             FactoryWebservice.Reset();
             FactoryWebservice.SetURL(address);
             SceneTable.Register(FindAssets());
+        }
 
-            EngineHost.LoadScene("SplashScene");
-            EngineHost.RunUntilIdle(5f);   // the splash waits 4 s before it opens login
-            ReportScene();
-
-            string line;
-            while ((line = Console.ReadLine()) != null)
+        /// <summary>Runs one command, then the frames until idle; returns what the player prints for it.</summary>
+        public static string Execute(string line)
+        {
+            string result;
+            try
             {
-                line = line.Trim();
-                if (line.Length == 0 || line.StartsWith("#"))
-                    continue;
-                if (line == "quit")
-                    break;
-                string result;
-                try
-                {
-                    result = Run(line);
-                }
-                catch (Exception e)
-                {
-                    result = "error: " + e.Message;
-                }
-                EngineHost.RunUntilIdle();
-                ReportScene();
-                Console.WriteLine("> " + result);
+                result = Run(line);
             }
-            return 0;
+            catch (Exception e)
+            {
+                result = "error: " + e.Message;
+            }
+            EngineHost.RunUntilIdle(Horizon);
+            int cut = result.LastIndexOf('\n') + 1;   // show's tree comes before its last line
+            return result.Substring(0, cut) + ReportScene() + "> " + result.Substring(cut) + "\n";
         }
 
         private static string Run(string line)
@@ -86,9 +101,10 @@ Lines that are empty or start with # are skipped.";
             switch (command)
             {
                 case "show":
+                    var tree = new StringBuilder();
                     foreach (var root in EngineHost.Roots)
-                        Show(root, 0);
-                    return "ok";
+                        Show(root, 0, tree);
+                    return tree + "ok";
                 case "wait":
                     EngineHost.Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
                     return "ok";
@@ -133,10 +149,10 @@ Lines that are empty or start with # are skipped.";
                 }
                 catch (TargetInvocationException e)
                 {
-                    // As a button does in Unity: the exception is logged and the game goes on.
-                    var inner = e.InnerException.ToString().Split('\n');
-                    Console.WriteLine("exception in " + component.GetType().Name + "." + method + ": " + inner[0].Trim()
-                        + (inner.Length > 1 ? " " + inner[1].Trim() : ""));
+                    // As after a button in Unity, the game goes on; the reader sees where it threw.
+                    var lines = e.InnerException.ToString().Split('\n');
+                    string at = lines.FirstOrDefault(l => l.Contains(".cs:line")) ?? "";
+                    return "error: " + component.GetType().Name + "." + method + " threw " + lines[0].Trim() + " " + at.Trim();
                 }
                 return "ok";
             }
@@ -144,7 +160,7 @@ Lines that are empty or start with # are skipped.";
         }
 
         /// <summary>Prints an active object and its active children, one a line, indented.</summary>
-        private static void Show(GameObject go, int depth)
+        private static void Show(GameObject go, int depth, StringBuilder tree)
         {
             if (go == null || !go.activeSelf)
                 return;
@@ -161,9 +177,9 @@ Lines that are empty or start with # are skipped.";
                 else if (c is Toggle toggle)
                     line.Append(toggle.isOn ? " = on" : " = off");
             }
-            Console.WriteLine(line);
+            tree.Append(line).Append('\n');
             for (int i = 0; i < go.transform.childCount; i++)
-                Show(go.transform.GetChild(i).gameObject, depth + 1);
+                Show(go.transform.GetChild(i).gameObject, depth + 1, tree);
         }
 
         private static string OneLine(string s)
@@ -238,13 +254,12 @@ Lines that are empty or start with # are skipped.";
             return token.ToString();
         }
 
-        private static void ReportScene()
+        private static string ReportScene()
         {
-            if (EngineHost.ActiveScene != _scene)
-            {
-                _scene = EngineHost.ActiveScene;
-                Console.WriteLine("scene: " + _scene);
-            }
+            if (EngineHost.ActiveScene == _scene)
+                return "";
+            _scene = EngineHost.ActiveScene;
+            return "scene: " + _scene + "\n";
         }
 
         /// <summary>The assets/ folder of the work tree: looked for upwards from here and from the program.</summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Serialization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -60,6 +59,27 @@ public static class SceneTable
         // Fields that are instantiated but whose name does not end in Prefab.
         EngineHost.TemplateFields["panelShowListToBuy"] = typeof(PanelShowListToBuyScript);
         EngineHost.TemplateFields["panelShowRankingList"] = typeof(PanelShowRankingListScript);
+        // The PvP details panel shows gear and card with the inventory tiles, not the battle's reward tiles.
+        EngineHost.TemplateFields["PanelShowDetailsCharacterScript.panelEquipmentItemPrefab"] = typeof(PanelInventoryItemScript);
+        EngineHost.TemplateFields["PanelShowDetailsCharacterScript.panelCardItemPrefab"] = typeof(PanelInventoryCardItemPrefabScript);
+        // Prefab fields whose script is not named after the field.
+        EngineHost.TemplateFields["textDamageAnimPrefab"] = typeof(TextDamageScript);
+        EngineHost.TemplateFields["panelMessageSkillUpPrefab"] = typeof(PanelSkillUpMessagePrefabScript);
+        // Prefab contents: a card row's equipped marker starts hidden (its Start shows it for the equipped card).
+        EngineHost.TemplateSetup[typeof(PanelInventoryCardItemPrefabScript)] = c => ((PanelInventoryCardItemPrefabScript)c).imageIsEquipped.gameObject.SetActive(false);
+        // The hired blacksmith's craft panel starts at power "0" (ClickCraft parses it); its refine panel's chosen-item
+        // and failure panels start hidden, as in the refine scene.
+        EngineHost.TemplateSetup[typeof(PanelCraftPrefabScript)] = c => ((PanelCraftPrefabScript)c).textCraftPower.text = "0";
+        EngineHost.TemplateSetup[typeof(PanelRefinePrefabScript)] = c =>
+        {
+            ((PanelRefinePrefabScript)c).panelSelectItemRefine.SetActive(false);
+            ((PanelRefinePrefabScript)c).panelFailedRefine.SetActive(false);
+        };
+        // The same field name holds another script in these classes than in BattleScript; these keys
+        // take effect where the engine reads "Class.field" keys before plain field names.
+        EngineHost.TemplateFields["ExploreScript.panelCardItemPrefab"] = typeof(PanelInventoryCardItemPrefabScript);
+        EngineHost.TemplateFields["PanelShowDetailsCharacterScript.panelCardItemPrefab"] = typeof(PanelInventoryCardItemPrefabScript);
+        EngineHost.TemplateFields["PanelShowDetailsCharacterScript.panelEquipmentItemPrefab"] = typeof(PanelInventoryItemScript);
 
         foreach (var scene in Scenes)
         {
@@ -107,7 +127,10 @@ public static class SceneTable
                 break;
             case "CharacterProfileScene":
                 Obj("PanelMenu", panelMain);
-                Obj("PanelStat", panelMain, false);                  // ClickStats opens it
+                var stat = Obj("PanelStat", panelMain, false);       // ClickStats opens it
+                foreach (FieldInfo f in typeof(CharacterProfileScript).GetFields())
+                    if (f.Name.StartsWith("_text"))
+                        Obj(f.Name, stat, true, typeof(Text));
                 break;
             case "InventoryScene":
                 // LoadMenuScene asks which tab is active; the equipped tab is the first.
@@ -146,8 +169,8 @@ public static class SceneTable
                 break;
             case "CraftScene":
                 // Found by name by each material row; ClickCraft parses its power text.
-                var power = Obj("PanelCraftPower", panelMain).AddComponent<PanelCraftPowerScript>();
-                power.textCraftPower.text = "0";
+                var power = Obj("PanelCraftPower", panelMain, true, typeof(PanelCraftPowerScript));
+                Obj("TextCraftPower", power, true, typeof(Text)).GetComponent<Text>().text = "0";
                 Obj("InputFieldPrice", Obj("PanelSetPriceToCraft", panelMain, false), true, typeof(InputField));
                 break;
             case "RefineScene":
@@ -212,7 +235,7 @@ public static class SceneTable
     {
         var settings = new JsonSerializerSettings
         {
-            ContractResolver = new FieldResolver(),
+            ContractResolver = new FieldContractResolver(),   // the engine's: fields only, as Unity
             ObjectCreationHandling = ObjectCreationHandling.Replace,
         };
         MethodInfo create = typeof(ScriptableObject).GetMethod("CreateInstance", Type.EmptyTypes);
@@ -225,33 +248,6 @@ public static class SceneTable
             object database = create.MakeGenericMethod(field.FieldType).Invoke(null, null);
             JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(assetsDir, field.Name + ".json")), database, settings);
             field.SetValue(appManager, database);
-        }
-    }
-
-    private sealed class FieldResolver : DefaultContractResolver
-    {
-        protected override List<MemberInfo> GetSerializableMembers(Type objectType)
-        {
-            var members = new List<MemberInfo>();
-            for (Type t = objectType; t != null && t.Assembly != typeof(object).Assembly && t.Assembly != typeof(ScriptableObject).Assembly; t = t.BaseType)
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized)
-                    {
-                        members.Add(f);
-                    }
-                }
-            }
-            return members;
-        }
-
-        protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
-        {
-            JsonProperty property = base.CreateProperty(member, memberSerialization);
-            property.Readable = true;
-            property.Writable = true;
-            return property;
         }
     }
 

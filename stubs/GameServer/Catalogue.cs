@@ -47,6 +47,8 @@ namespace GameServer
         public List<ActObject> acts;
         public List<PromotionalCode> promotionalCodes;
         public List<CrystalPack> crystalPacks;
+        public ExploreTable explore;
+        public MineTable mine;
         public int startCrystal;
         public int startGold;
         public int startEnergy;

@@ -1,7 +1,6 @@
 // Stand-in for the game's server: a small HTTP server on this machine that answers the routes the
 // client calls, with its state in memory and its catalogue from catalogue.json. Not the real server.
 using System;
-using System.Threading;
 
 namespace GameServer
 {
@@ -13,7 +12,7 @@ namespace GameServer
             Server server = new Server(Catalogue.Load(Catalogue.DefaultPath));
             server.Start(prefix);
             Console.WriteLine("Game server stand-in listening on " + prefix);
-            Thread.Sleep(Timeout.Infinite);
+            server.WaitForShutdown();
         }
     }
 }

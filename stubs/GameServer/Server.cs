@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
@@ -56,7 +59,7 @@ namespace GameServer
     public class Server
     {
         private readonly Dictionary<string, MethodInfo> routes = new Dictionary<string, MethodInfo>();
-        private HttpListener listener;
+        private WebApplication app;
 
         public Server(Catalogue catalogue)
         {
@@ -75,53 +78,43 @@ namespace GameServer
         public Catalogue Catalogue { get; }
         public Store Store { get; }
 
+        /// <summary>Listens on the given address, e.g. http://127.0.0.1:5080/; any Host header is answered, so the
+        /// client's connectivity check, sent here through the proxy setting, gets its 200.</summary>
         public void Start(string prefix)
         {
-            listener = new HttpListener();
-            listener.Prefixes.Add(prefix);
-            listener.Start();
-            Task.Run(() => Listen(listener));
+            WebApplicationBuilder builder = WebApplication.CreateSlimBuilder();
+            builder.Logging.ClearProviders();
+            app = builder.Build();
+            app.Urls.Add(prefix);
+            app.Run(Answer);
+            app.StartAsync().Wait();
+        }
+
+        /// <summary>Returns when the process is asked to stop (Ctrl+C, SIGTERM).</summary>
+        public void WaitForShutdown()
+        {
+            app.WaitForShutdown();
         }
 
         public void Stop()
         {
-            listener.Close();
+            app.StopAsync().Wait();
         }
 
-        private async Task Listen(HttpListener httpListener)
-        {
-            while (httpListener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = await httpListener.GetContextAsync();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                _ = Task.Run(() => Answer(context));
-            }
-        }
-
-        private void Answer(HttpListenerContext context)
+        private async Task Answer(HttpContext context)
         {
             string body = null;
-            if (context.Request.HttpMethod == "POST")
+            if (context.Request.Method == "POST")
             {
-                using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                using (StreamReader reader = new StreamReader(context.Request.Body, Encoding.UTF8))
                 {
-                    body = reader.ReadToEnd();
+                    body = await reader.ReadToEndAsync();
                 }
             }
-            string reply = Handle(context.Request.Url.AbsolutePath, body);
-            byte[] bytes = Encoding.UTF8.GetBytes(reply);
+            string reply = Handle(context.Request.Path.Value, body);
             context.Response.StatusCode = 200;
             context.Response.ContentType = "application/json; charset=UTF-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            await context.Response.WriteAsync(reply);
         }
 
         /// <summary>Finds the longest route that starts the path and hands the rest of the path to it.

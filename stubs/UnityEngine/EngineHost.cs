@@ -29,8 +29,10 @@ namespace UnityEngine
         // Wiring registry: field name -> tag of the template made for that field (panelMessagePrefab -> "ErrorMessage").
         public static readonly Dictionary<string, string> TemplateTags = new Dictionary<string, string>();
         // Wiring registry: field names (not ending in Prefab) that get templates, with the script the template holds;
-        // null means: look up <Field>Script / <Field>PrefabScript.
+        // null means: look up <Field>Script / <Field>PrefabScript. A key "<DeclaringClass>.<field>" names the script for that class's field only.
         public static readonly Dictionary<string, Type> TemplateFields = new Dictionary<string, Type>();
+        // Prefab contents the wiring cannot guess: run on a template's script once it is wired (e.g. a child that starts inactive).
+        public static readonly Dictionary<Type, Action<Component>> TemplateSetup = new Dictionary<Type, Action<Component>>();
         // Where template scripts are looked up by name (the host sets typeof(AppManager).Assembly).
         public static Assembly ScriptAssembly;
 
@@ -310,7 +312,11 @@ namespace UnityEngine
             g.transform.localScale = src.transform.localScale;
             if (parent != null) { g.transform.parentT = parent; parent.children.Add(g.transform); }
             foreach (Component c in src.components)
-                if (!(c is Transform) && !c.destroyed) added.Add(g.AddComponent(c.GetType(), false));
+                if (!(c is Transform) && !c.destroyed)
+                {
+                    added.Add(g.AddComponent(c.GetType(), false));
+                    if (c is UI.Text text) ((UI.Text)added[added.Count - 1]).text = text.text;   // a prefab's own label, e.g. "0"
+                }
             foreach (Transform child in src.transform.children.ToList()) CloneNode(child.go, g.transform, added);
             return g;
         }
@@ -392,10 +398,11 @@ namespace UnityEngine
             if (TemplateTags.TryGetValue(f.Name, out string tag)) t.tag = tag;
             templates[key] = t;
             Assembly asm = ScriptAssembly ?? f.DeclaringType.Assembly;
-            Type script = TemplateFields.TryGetValue(f.Name, out Type given) ? given : null;
+            Type script = TemplateFields.TryGetValue(f.DeclaringType.Name + "." + f.Name, out Type given) || TemplateFields.TryGetValue(f.Name, out given) ? given : null;
             if (script == null) script = asm.GetType(name + "Script");
             if (script == null && name.EndsWith("Prefab")) script = asm.GetType(name.Substring(0, name.Length - 6) + "Script");
             if (script != null && typeof(MonoBehaviour).IsAssignableFrom(script) && !script.IsAbstract) AddWired(t, script, depth);
+            if (script != null && TemplateSetup.TryGetValue(script, out Action<Component> setup)) setup(ComponentOf(t, script, depth));
             if (f.FieldType != typeof(GameObject)) ComponentOf(t, f.FieldType, depth);
             return t;
         }

@@ -86,6 +86,12 @@ namespace GameServer
             };
         }
 
+        private static bool Own(Listing listing, CharState character)
+        {
+            return listing.Seller.ServerId == character.ServerId && listing.Seller.UserId == character.UserId;
+        }
+
+        /// <summary>Other accounts' listings on this server that match (the tutorial: a player's own items are not shown to him).</summary>
         private static RESULTWebserviceObject ToBuy(Request request, System.Func<Listing, bool> match)
         {
             CharState character = request.Character;
@@ -93,24 +99,30 @@ namespace GameServer
             {
                 return Store.Refuse("Character not found");
             }
+            List<Listing> listings = request.Store.Listings.Where(l => l.Seller.ServerId == character.ServerId && !Own(l, character) && match(l)).ToList();
             return new RESULTWebserviceObject
             {
                 CharacterItemEquipmentObjects = character.Equipment.Where(e => e.Equiped).ToList(),
-                CharacterItemEquipmentAuctionObjects = request.Store.Listings.Where(l => l.Equipment != null && l.Seller.ServerId == character.ServerId && match(l)).Select(l => l.EquipmentView()).ToList(),
-                CharacterItemCardAuctionObjects = request.Store.Listings.Where(l => l.Card != null && l.Seller.ServerId == character.ServerId && match(l)).Select(l => l.CardView()).ToList(),
-                CharacterItemMaterialAuctionObjects = request.Store.Listings.Where(l => l.Material != null && l.Seller.ServerId == character.ServerId && match(l)).Select(l => l.MaterialView()).ToList(),
+                CharacterItemEquipmentAuctionObjects = listings.Where(l => l.Equipment != null).Select(l => l.EquipmentView()).ToList(),
+                CharacterItemCardAuctionObjects = listings.Where(l => l.Card != null).Select(l => l.CardView()).ToList(),
+                CharacterItemMaterialAuctionObjects = listings.Where(l => l.Material != null).Select(l => l.MaterialView()).ToList(),
                 Gold = character.Character.Gold,
                 Crystal = request.Store.FindAccount(character.ServerId, character.UserId).User.Crystal
             };
         }
 
-        private static object Put(Request request, Listing listing)
+        /// <summary>Lists an item at the prices posted, once `take` has taken it out of the seller's inventory.</summary>
+        private static object Put(Request request, Listing listing, System.Func<CharState, bool> take, string refusal)
         {
             CharState character = request.Character;
             POSTWebserviceObject post = request.Post;
             if (post.Gold < 0 || post.Crystal < 0 || post.Gold + post.Crystal <= 0)
             {
                 return Store.Refuse("Enter a price");
+            }
+            if (character == null || !take(character))
+            {
+                return Store.Refuse(refusal);
             }
             listing.Id = request.Store.NewId();
             listing.Seller = character;
@@ -128,7 +140,7 @@ namespace GameServer
             {
                 return Store.Refuse("This item is no longer on sale");
             }
-            if (listing.Seller.ServerId == buyer.ServerId && listing.Seller.UserId == buyer.UserId)
+            if (Own(listing, buyer))
             {
                 return Store.Refuse("You can not buy your own item");
             }
@@ -213,43 +225,26 @@ namespace GameServer
         [Route("characterItemEquipmentAuction/putToSell")]
         public static object PutEquipment(Request request)
         {
-            CharState character = request.Character;
             CharacterItemEquipmentObject posted = request.Post.CharacterItemEquipmentObject;
-            CharacterItemEquipmentObject item = character == null || posted == null ? null : character.Equipment.Find(e => e.Id == posted.Id && !e.Equiped);
-            if (item == null)
-            {
-                return Store.Refuse("This item can not be sold");
-            }
-            object result = Put(request, new Listing { Equipment = item, Quantity = 1 });
-            character.Equipment.Remove(item);
-            return result is RESULTWebserviceObject r && !r.Error ? Own(request, character) : result;
+            CharacterItemEquipmentObject item = request.Character == null || posted == null ? null : request.Character.Equipment.Find(e => e.Id == posted.Id && !e.Equiped);
+            return Put(request, new Listing { Equipment = item, Quantity = 1 }, c => item != null && c.Equipment.Remove(item), "This item can not be sold");
         }
 
         [Route("characterItemCardAuction/putToSell")]
         public static object PutCard(Request request)
         {
-            CharState character = request.Character;
             CharacterItemCardObject posted = request.Post.CharacterItemCardObject;
             ItemCardObject card = posted == null || posted.ItemCardObject == null ? null : request.Catalogue.Card(posted.ItemCardObject.ItemObject.Id);
-            if (character == null || card == null || request.Post.Gold + request.Post.Crystal <= 0 || !character.TakeCard(card.ItemObject.Id, 1))
-            {
-                return request.Post.Gold + request.Post.Crystal <= 0 ? Store.Refuse("Enter a price") : Store.Refuse("This card can not be sold");
-            }
-            return Put(request, new Listing { Card = Store.Copy(card), Quantity = 1 });
+            return Put(request, new Listing { Card = card == null ? null : Store.Copy(card), Quantity = 1 }, c => card != null && c.TakeCard(card.ItemObject.Id, 1), "This card can not be sold");
         }
 
         [Route("characterItemMaterialAuction/putToSell")]
         public static object PutMaterial(Request request)
         {
-            CharState character = request.Character;
             CharacterItemMaterialObject posted = request.Post.CharacterItemMaterialObject;
-            int quantity = request.Post.Quantity;
             ItemMaterialObject material = posted == null || posted.ItemMaterialObject == null ? null : request.Catalogue.Material(posted.ItemMaterialObject.ItemObject.Id);
-            if (character == null || material == null || request.Post.Gold + request.Post.Crystal <= 0 || !character.TakeMaterial(material.ItemObject.Id, quantity))
-            {
-                return request.Post.Gold + request.Post.Crystal <= 0 ? Store.Refuse("Enter a price") : Store.Refuse("You do not have that amount");
-            }
-            return Put(request, new Listing { Material = Store.Copy(material), Quantity = quantity });
+            int quantity = request.Post.Quantity;
+            return Put(request, new Listing { Material = material == null ? null : Store.Copy(material), Quantity = quantity }, c => material != null && c.TakeMaterial(material.ItemObject.Id, quantity), "You do not have that amount");
         }
 
         [Route("characterItemEquipmentAuction/buy")]

@@ -1,0 +1,94 @@
+using System;
+
+namespace GameServer
+{
+    /// <summary>character/ tavern routes: beer for gold and wine for crystals give energy back; crystals buy a skill reset.</summary>
+    public static class TavernRoutes
+    {
+        public const int BeerGoldPerLevel = 120;
+        public const int BeerEnergy = 30;
+        public const int WineCrystals = 12;
+        public const int ResetSkillCrystals = 50;
+
+        /// <summary>The balances the tavern shows: gold on the character, crystals of the account at the top.</summary>
+        private static RESULTWebserviceObject Balances(CharState character, UserObject user)
+        {
+            return new RESULTWebserviceObject { CharacterObject = character.Character, Gold = character.Character.Gold, Crystal = user.Crystal, SkillPoint = character.SkillPoints };
+        }
+
+        private static UserObject User(Request request, CharState character)
+        {
+            return request.Store.FindAccount(character.ServerId, character.UserId).User;
+        }
+
+        private static void GiveEnergy(CharState character, int energy)
+        {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            character.RecoverEnergy(now);
+            character.Character.EnergyMin = Math.Min(CharState.FullEnergy, character.Character.EnergyMin + energy);
+            character.RecoverEnergy(now);
+        }
+
+        [Route("character/getTavernInformation")]
+        public static object GetTavernInformation(Request request)
+        {
+            CharState character = request.Character;
+            return character == null ? Store.Refuse("Character not found") : Balances(character, User(request, character));
+        }
+
+        [Route("character/buyBeer")]
+        public static object BuyBeer(Request request)
+        {
+            CharState character = request.Character;
+            if (character == null)
+            {
+                return Store.Refuse("Character not found");
+            }
+            int price = character.Character.Level * BeerGoldPerLevel;
+            if (character.Character.Gold < price)
+            {
+                return Store.Refuse("You do not have enough gold");
+            }
+            character.Character.Gold -= price;
+            GiveEnergy(character, BeerEnergy);
+            return Balances(character, User(request, character));
+        }
+
+        [Route("character/buyWine")]
+        public static object BuyWine(Request request)
+        {
+            CharState character = request.Character;
+            UserObject user = character == null ? null : User(request, character);
+            if (user == null)
+            {
+                return Store.Refuse("Character not found");
+            }
+            if (user.Crystal < WineCrystals)
+            {
+                return Store.Refuse("You do not have enough crystals");
+            }
+            user.Crystal -= WineCrystals;
+            GiveEnergy(character, CharState.FullEnergy);
+            return Balances(character, user);
+        }
+
+        /// <summary>Forgets every learned skill, so all the points the level gives are free again.</summary>
+        [Route("character/resetSkillPoints")]
+        public static object ResetSkillPoints(Request request)
+        {
+            CharState character = request.Character;
+            UserObject user = character == null ? null : User(request, character);
+            if (user == null)
+            {
+                return Store.Refuse("Character not found");
+            }
+            if (user.Crystal < ResetSkillCrystals)
+            {
+                return Store.Refuse("You do not have enough crystals");
+            }
+            user.Crystal -= ResetSkillCrystals;
+            character.Skills.Clear();
+            return Balances(character, user);
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>A character's own profession (jobs 46-51): CraftScript, RefineScript, ExploreScript, MineScript and their panels.</summary>
+public class ProfessionTests
+{
+    private readonly GameSession game = new GameSession();
+
+    private CharState Me(int profession)
+    {
+        CharState me = BlacksmithTests.Me(game.NewCharacter(profession));
+        ProfessionRoutes.Random = new BlacksmithTests.Fixed(0);
+        return me;
+    }
+
+    [Fact]
+    public void BlacksmithCraftsFromOwnMaterialsForFree()
+    {
+        CharState me = Me(1);
+        game.Do("click \"Main Camera\" ClickCraft");
+        game.Do("type InputFieldQuantityToCraft#1 9");
+        game.Do("click PanelMaterialItemCraftPrefab(Clone)#1 OnEndEdit");
+        game.Do("type InputFieldQuantityToCraft#3 5");
+        game.Do("click PanelMaterialItemCraftPrefab(Clone)#3 OnEndEdit");
+        Assert.Contains("TextCraftPower [Text] = \"25\"", game.Show());
+        game.Do("click PanelCraftPower ClickCraft");
+        string made = game.Show();
+        Assert.Contains("TextNameEquip [Text] = \"" + me.Character.Name + "'s Leather Cap\"", made);
+        Assert.Contains("TextHpValue [Text] = \"13\"", made);
+        Assert.Contains("TextExperience [Text] = \"12\"", made);
+        Assert.Contains("TextExp [Text] = \"12 / 100\"", made);
+        Assert.Equal(500, me.Character.Gold);
+        Assert.Equal(43, me.Character.EnergyMin, 0);
+        Assert.Single(me.Materials);
+    }
+
+    [Fact]
+    public void BlacksmithSetsCappedCraftPrice()
+    {
+        CharState me = Me(1);
+        game.Do("click \"Main Camera\" ClickCraft");
+        game.Do("click \"Main Camera\" ClickSetPrice");
+        game.Do("type InputFieldPrice 300000000");
+        game.Do("click \"Main Camera\" OnEndEdit");
+        game.Do("click \"Main Camera\" ClickOkSetPrice");
+        Assert.Contains("TextActualPrice [Text] = \"Actual price: 100000000\"", game.Show());
+        Assert.Equal(100000000, me.Profession.CraftCost);
+    }
+
+    [Fact]
+    public void BlacksmithRefinesOwnItemOrShowsTheFailure()
+    {
+        CharState me = Me(1);
+        game.Do("click \"Main Camera\" ClickRefine");
+        game.Do("click PanelEquipmentRefineItemPrefab(Clone)#1 ClickSelectItem");
+        Assert.Contains("TextPercentChance [Text] = \"100%\"", game.Show());
+        game.Do("click \"Main Camera\" ClickRefine");
+        Assert.Contains("TextArmorValue [Text] = \"2 ( + 1 )\"", game.Show());
+        Assert.Equal(11, me.Equipment[0].Hp);
+
+        ProfessionRoutes.Random = new BlacksmithTests.Fixed(0.99);
+        game.Do("click PanelStatsItemRefinedPrefab(Clone) ClickReturn");
+        game.Do("click PanelEquipmentRefineItemPrefab(Clone)#1 ClickSelectItem");
+        Player.Program.Run("click \"Main Camera\" ClickRefine");
+        EngineHost.RunUntilIdle(0.5f);
+        string failed = game.Show();
+        Assert.Contains("PanelFailedRefine", failed);
+        Assert.Contains("TextExp [Text] = \"25 / 100\"", failed);
+        Assert.Equal(500, me.Character.Gold);
+        Assert.Equal(30, me.Character.EnergyMin, 0);
+    }
+
+    [Fact]
+    public void BlacksmithSetsRefinePrice()
+    {
+        CharState me = Me(1);
+        game.Do("click \"Main Camera\" ClickRefine");
+        game.Do("click \"Main Camera\" ClickSetPrice");
+        game.Do("type InputFieldPrice 75");
+        game.Do("click \"Main Camera\" ClickOkSetPrice");
+        Assert.Contains("TextActualPrice [Text] = \"Actual price: 75\"", game.Show());
+        Assert.Equal(75, me.Profession.RefineCost);
+    }
+
+    [Fact]
+    public void AdventurerExploresForExpGoldAndDropsUntilEnergyRunsOut()
+    {
+        CharState me = Me(2);
+        game.Do("click \"Main Camera\" ClickExplore");
+        game.Do("click \"Main Camera\" ClickButtonExplore");
+        string found = game.Show();
+        Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"16\"", found);
+        Assert.Contains("PanelGoldItemPrefab(Clone) [Text] = \"25\"", found);
+        Assert.Contains("DescriptionItem [Text] = \"Leather Vest\"", found);
+        Assert.Contains("DescriptionCard [Text] = \"Goblin Card\"", found);
+        Assert.Contains("TextExp [Text] = \"20 / 100\"", found);
+        Assert.Equal(525, me.Character.Gold);
+        Assert.Equal(16, me.Character.ExpMin, 0);
+        Assert.Equal(4, me.Equipment.Count);
+        Assert.Equal(2, me.Cards.Find(c => c.ItemCardObject.ItemObject.Id == 21).Quantity);
+
+        me.Character.EnergyMin = 6;
+        game.Do("click \"Main Camera\" ClickButtonExplore");
+        Assert.Contains("Insufficient energy!", game.Show());
+        Assert.Equal(525, me.Character.Gold);
+    }
+
+    [Fact]
+    public void MinerMinesMaterialsAndLevelsUp()
+    {
+        CharState me = Me(3);
+        me.Profession.ExpMin = 90;
+        game.Do("click \"Main Camera\" ClickMine");
+        game.Do("click \"Main Camera\" ClickButtonMine");
+        string found = game.Show();
+        Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"15\"", found);
+        Assert.Contains("Quantity [Text] = \"4\"", found);
+        Assert.Contains("TextLevel [Text] = \"2\"", found);
+        Assert.Contains("TextExp [Text] = \"5 / 200\"", found);
+        Assert.Equal(9, me.Materials.Find(m => m.ItemMaterialObject.ItemObject.Id == 5).Quantity);
+        Assert.Equal(46, me.Character.EnergyMin, 0);
+    }
+}
