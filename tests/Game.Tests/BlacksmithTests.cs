@@ -117,8 +117,8 @@ public class BlacksmithTests
         ProfessionRoutes.Random = new Fixed(0.99);
         game.Do("click PanelItemEquipmentRefineBlacksmithPrefab(Clone)#1 Click");
         Assert.Contains("TextPercentChance [Text] = \"50%\"", game.Show());
-        Player.Program.Run("click PanelRefinePrefab(Clone) ClickRefineItem");
-        EngineHost.RunUntilIdle(1f);
+        GameObject.FindWithTag("TagPanelRefinePrefab").GetComponent<PanelRefinePrefabScript>().ClickRefineItem();
+        EngineHost.RunUntilIdle(1f);   // the banner shows for 1.5 s
         string failed = game.Show();
         Assert.Contains("PanelFailedRefine", failed);
         Assert.Contains("TextGold [Text] = \"400\"", failed);
@@ -133,6 +133,7 @@ public class BlacksmithTests
         CharState me = Me(game.NewCharacter());
         me.Character.Gold = 49;
         Hire(smith, "ClickRefine");
+        game.Do("wait 5");   // one message at a time: "User ... added" goes first
         game.Do("click PanelItemEquipmentRefineBlacksmithPrefab(Clone)#1 Click");
         game.Do("click PanelRefinePrefab(Clone) ClickRefineItem");
         Assert.Contains("You do not have enough gold", game.Show());

@@ -62,8 +62,8 @@ public class ProfessionTests
         ProfessionRoutes.Random = new BlacksmithTests.Fixed(0.99);
         game.Do("click PanelStatsItemRefinedPrefab(Clone) ClickReturn");
         game.Do("click PanelEquipmentRefineItemPrefab(Clone)#1 ClickSelectItem");
-        Player.Program.Run("click \"Main Camera\" ClickRefine");
-        EngineHost.RunUntilIdle(0.5f);
+        Camera.main.GetComponent<RefineScript>().ClickRefine();
+        EngineHost.RunUntilIdle(0.5f);   // the banner shows for 1 s
         string failed = game.Show();
         Assert.Contains("PanelFailedRefine", failed);
         Assert.Contains("TextExp [Text] = \"25 / 100\"", failed);
@@ -87,6 +87,7 @@ public class ProfessionTests
     public void AdventurerExploresForExpGoldAndDropsUntilEnergyRunsOut()
     {
         CharState me = Me(2);
+        int items = me.Equipment.Count;
         game.Do("click \"Main Camera\" ClickExplore");
         game.Do("click \"Main Camera\" ClickButtonExplore");
         string found = game.Show();
@@ -97,7 +98,7 @@ public class ProfessionTests
         Assert.Contains("TextExp [Text] = \"20 / 100\"", found);
         Assert.Equal(525, me.Character.Gold);
         Assert.Equal(16, me.Character.ExpMin, 0);
-        Assert.Equal(4, me.Equipment.Count);
+        Assert.Equal(items + 1, me.Equipment.Count);
         Assert.Equal(2, me.Cards.Find(c => c.ItemCardObject.ItemObject.Id == 21).Quantity);
 
         me.Character.EnergyMin = 6;

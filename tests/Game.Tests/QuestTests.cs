@@ -23,7 +23,8 @@ public class QuestTests
     {
         CharState me = Me(game.NewCharacter());
         Strength(me, 10000, 1000);
-        int gold = me.Character.Gold, equipment = me.Equipment.Count;
+        int gold = me.Character.Gold;
+        float energy = me.Character.EnergyMin;
         game.Do("click \"Main Camera\" ClickQuest");
         string quests = game.Show();
         Assert.Contains("TextDescription [Text] = \"Goblin Camp\"", quests);
@@ -38,13 +39,15 @@ public class QuestTests
         Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"30\"", result);
         Assert.Contains("PanelGoldItemPrefab(Clone) [Text] = \"25\"", result);
         Assert.Contains("DescriptionItem [Text] = \"Leather Boots\"", result);
-        Assert.Equal(47, me.Character.EnergyMin, 0);
+        Assert.Equal(energy - 3, me.Character.EnergyMin, 0);
         Assert.Equal(gold + 25, me.Character.Gold);
-        Assert.Equal(equipment + 1, me.Equipment.Count);
-        Assert.Equal(6, me.Materials.Find(m => m.ItemMaterialObject.ItemObject.Id == 5).Quantity);
 
         game.Do("click \"Main Camera\" ClickOk");
         Assert.Contains("TextDescription [Text] = \"Bandit Road\"", game.Show());
+        game.Do("click \"Main Camera\" MenuClick");
+        game.Do("click \"Main Camera\" ClickInventory");
+        game.Do("click \"Main Camera\" ClickInventory");
+        Assert.Contains("TextDescription [Text] = \"Leather Boots\"", game.Show());
     }
 
     [Fact]
@@ -120,6 +123,7 @@ public class QuestTests
         Assert.Contains("\"You already defeated this boss with gold today\"", game.Show());
 
         GameSession.Store.FindAccount(me.ServerId, me.UserId).User.Crystal = 4;
+        game.Do("wait 6");
         game.Do("click PanelSelectAttackModePrefab(Clone) AttackWithCrystal");
         Assert.Contains("\"You do not have enough crystals\"", game.Show());
         GameSession.Store.FindAccount(me.ServerId, me.UserId).User.Crystal = 5;

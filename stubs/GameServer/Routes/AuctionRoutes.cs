@@ -132,9 +132,10 @@ namespace GameServer
             return Own(request, character);
         }
 
-        /// <summary>Moves the price from the buyer to the seller and the item to the buyer; null when done, else the refusal.</summary>
-        private static RESULTWebserviceObject Buy(Request request, CharState buyer, int listingId)
+        /// <summary>Moves the price from the buyer to the seller and the item to the buyer; replies with the buyer's balances and items.</summary>
+        private static object Buy(Request request, int listingId)
         {
+            CharState buyer = request.Character;
             Listing listing = request.Store.Listings.Find(l => l.Id == listingId);
             if (buyer == null || listing == null)
             {
@@ -167,19 +168,9 @@ namespace GameServer
             }
             request.Store.Listings.Remove(listing);
             listing.GiveTo(buyer);
-            return null;
-        }
-
-        private static RESULTWebserviceObject Bought(Request request, RESULTWebserviceObject refusal)
-        {
-            if (refusal != null)
-            {
-                return refusal;
-            }
-            CharState buyer = request.Character;
             RESULTWebserviceObject result = Own(request, buyer);
             result.Gold = buyer.Character.Gold;
-            result.Crystal = request.Store.FindAccount(buyer.ServerId, buyer.UserId).User.Crystal;
+            result.Crystal = buyerUser.Crystal;
             return result;
         }
 
@@ -251,21 +242,21 @@ namespace GameServer
         public static object BuyEquipment(Request request)
         {
             CharacterItemEquipmentAuctionObject wanted = request.Post.CharacterItemEquipmentAuctionObject;
-            return Bought(request, Buy(request, request.Character, wanted == null ? 0 : wanted.Id));
+            return Buy(request, wanted == null ? 0 : wanted.Id);
         }
 
         [Route("characterItemCardAuction/buy")]
         public static object BuyCard(Request request)
         {
             CharacterItemCardAuctionObject wanted = request.Post.CharacterItemCardAuctionObject;
-            return Bought(request, Buy(request, request.Character, wanted == null ? 0 : wanted.Id));
+            return Buy(request, wanted == null ? 0 : wanted.Id);
         }
 
         [Route("characterItemMaterialAuction/buy")]
         public static object BuyMaterial(Request request)
         {
             CharacterItemMaterialAuctionObject wanted = request.Post.CharacterItemMaterialAuctionObject;
-            return Bought(request, Buy(request, request.Character, wanted == null ? 0 : wanted.Id));
+            return Buy(request, wanted == null ? 0 : wanted.Id);
         }
 
         /// <summary>Withdraws the character's own listings named in the three lists (others are skipped) and returns the items.</summary>
