@@ -59,9 +59,6 @@ public static class SceneTable
         // Fields that are instantiated but whose name does not end in Prefab.
         EngineHost.TemplateFields["panelShowListToBuy"] = typeof(PanelShowListToBuyScript);
         EngineHost.TemplateFields["panelShowRankingList"] = typeof(PanelShowRankingListScript);
-        // The PvP details panel shows gear and card with the inventory tiles, not the battle's reward tiles.
-        EngineHost.TemplateFields["PanelShowDetailsCharacterScript.panelEquipmentItemPrefab"] = typeof(PanelInventoryItemScript);
-        EngineHost.TemplateFields["PanelShowDetailsCharacterScript.panelCardItemPrefab"] = typeof(PanelInventoryCardItemPrefabScript);
         // Prefab fields whose script is not named after the field.
         EngineHost.TemplateFields["textDamageAnimPrefab"] = typeof(TextDamageScript);
         EngineHost.TemplateFields["panelMessageSkillUpPrefab"] = typeof(PanelSkillUpMessagePrefabScript);

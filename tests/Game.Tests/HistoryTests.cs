@@ -9,7 +9,8 @@ public class HistoryTests
     [Fact]
     public void ActIsReadAndTheVoteIsKeptForTheCharacter()
     {
-        CharState me = GameSession.Store.Characters.Find(c => c.Character.Name == game.NewCharacter());
+        string name = game.NewCharacter();
+        CharState me = GameSession.Store.Characters.Find(c => c.Character.Name == name);
         int votes = GameSession.Store.Catalogue.acts[0].Vote2;
         game.Do("click \"Main Camera\" ClickHistory");
         game.Do("click ButtonActItemPrefab(Clone) ActClick");

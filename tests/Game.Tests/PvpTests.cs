@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
 
@@ -35,7 +38,7 @@ public class PvpTests
         string duel = game.Show();
         Assert.Contains("TextPositionCharacter [Text] = \"Ranking: " + Rank(me) + "º    Score: 1000\"", duel);
         int others = GameSession.Store.Characters.Count(c => c.ServerId == me.ServerId) - 1;
-        Assert.Equal(System.Math.Min(3, others), duel.Split("[PanelPvpCharacterScript]").Length - 1);
+        Assert.Equal(Math.Min(3, others), duel.Split("[PanelPvpCharacterScript]").Length - 1);
         Assert.DoesNotContain("= \"" + names[1] + "\"", duel);
 
         game.Do("click \"Main Camera\" ClickButtonSearch");
@@ -53,7 +56,7 @@ public class PvpTests
     public void RankingListPagesByRangeAroundMyRankAndJumpsToAPosition()
     {
         CharState me = Char(game.NewCharacter());
-        me.Score = 0;
+        me.Score = 0;   // last, on a server filled up to 120 characters
         for (int i = GameSession.Store.Characters.Count(c => c.ServerId == me.ServerId); i < 120; i++)
         {
             CharacterObject filler = Store.Copy(me.Character);
@@ -79,10 +82,10 @@ public class PvpTests
         Assert.Contains("[PanelPvpCharacterTopItemPrefabScript, Image]", game.Show());
     }
 
-    private System.Collections.Generic.IEnumerable<int> Ranks()
+    private IEnumerable<int> Ranks()
     {
         string list = game.Show().Split("PanelShowRankingList(Clone)")[1];
-        return System.Text.RegularExpressions.Regex.Matches(list, "Ranking: (\\d+)º\"").Select(m => int.Parse(m.Groups[1].Value));
+        return Regex.Matches(list, "Ranking: (\\d+)º\"").Select(m => int.Parse(m.Groups[1].Value));
     }
 
     [Fact]
