@@ -124,7 +124,13 @@ namespace GameServer
         /// <summary>A fresh copy of a catalogue object, so that what a character owns never shares the catalogue's instance.</summary>
         public static T Copy<T>(T value)
         {
-            return (T)JsonSerializer.Deserialize(typeof(T), JsonSerializer.Serialize(typeof(T), value));
+            return Convert<T>(value);
+        }
+
+        /// <summary>Copies an object into another class with the same field names (equipment, merchant and auction items).</summary>
+        public static T Convert<T>(object value)
+        {
+            return (T)JsonSerializer.Deserialize(typeof(T), JsonSerializer.Serialize(value.GetType(), value));
         }
 
         /// <summary>A new equipment item from the catalogue for a character, with its own id.</summary>

@@ -17,10 +17,10 @@ namespace GameServer
 
         public CharacterItemEquipmentAuctionObject EquipmentView()
         {
-            CharacterItemEquipmentAuctionObject view = MerchantRoutes.Convert<CharacterItemEquipmentAuctionObject>(Equipment);
+            CharacterItemEquipmentAuctionObject view = Store.Convert<CharacterItemEquipmentAuctionObject>(Equipment);
             if (Equipment.CharacterItemEquipmentRefineObject != null)
             {
-                view.CharacterItemEquipmentAuctionRefineObject = MerchantRoutes.Convert<CharacterItemEquipmentAuctionRefineObject>(Equipment.CharacterItemEquipmentRefineObject);
+                view.CharacterItemEquipmentAuctionRefineObject = Store.Convert<CharacterItemEquipmentAuctionRefineObject>(Equipment.CharacterItemEquipmentRefineObject);
             }
             view.Id = Id;
             view.UserId = Seller.UserId;

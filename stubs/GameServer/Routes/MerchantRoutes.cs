@@ -17,18 +17,12 @@ namespace GameServer
         public const int NewStockCrystals = 10;
         private static readonly Random random = new Random();
 
-        /// <summary>Copies an object into another class with the same field names (equipment, merchant and auction items).</summary>
-        public static T Convert<T>(object value)
-        {
-            return (T)JsonSerializer.Deserialize(typeof(T), JsonSerializer.Serialize(value.GetType(), value));
-        }
-
         private static List<CharacterItemEquipmentMerchantObject> Stock(Request request, CharState character)
         {
             if (character.MerchantStock == null || character.MerchantStockDay != DateTime.UtcNow.Date)
             {
                 character.MerchantStock = request.Catalogue.equipment.Where(e => !e.ItemEquipmentObject.BossDrop).OrderBy(e => random.Next()).Take(StockSize)
-                    .Select(e => { CharacterItemEquipmentMerchantObject item = Convert<CharacterItemEquipmentMerchantObject>(e); item.Id = request.Store.NewId(); return item; }).ToList();
+                    .Select(e => { CharacterItemEquipmentMerchantObject item = Store.Convert<CharacterItemEquipmentMerchantObject>(e); item.Id = request.Store.NewId(); return item; }).ToList();
                 character.MerchantStockDay = DateTime.UtcNow.Date;
             }
             return character.MerchantStock;
@@ -67,7 +61,7 @@ namespace GameServer
             }
             character.Character.Gold -= item.Gold;
             character.MerchantStock.Remove(item);
-            CharacterItemEquipmentObject bought = Convert<CharacterItemEquipmentObject>(item);
+            CharacterItemEquipmentObject bought = Store.Convert<CharacterItemEquipmentObject>(item);
             bought.Id = request.Store.NewId();
             character.Equipment.Add(bought);
             return new RESULTWebserviceObject { Gold = character.Character.Gold };
