@@ -1,3 +1,4 @@
+// Part of the stand-in for the game's server (stubs/GameServer), not the real server.
 namespace GameServer
 {
     /// <summary>user/: accounts, one set per server id.</summary>
