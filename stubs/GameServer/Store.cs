@@ -107,6 +107,12 @@ namespace GameServer
             return Accounts.Find(a => a.ServerId == serverId && a.User.Id == userId);
         }
 
+        /// <summary>The account a character belongs to; crystals live there.</summary>
+        public UserObject UserOf(CharState character)
+        {
+            return FindAccount(character.ServerId, character.UserId).User;
+        }
+
         public CharState FindCharacter(int serverId, int userId, int characterId)
         {
             return Characters.Find(c => c.ServerId == serverId && c.UserId == userId && c.Id == characterId);

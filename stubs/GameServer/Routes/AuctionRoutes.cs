@@ -108,7 +108,7 @@ namespace GameServer
                 CharacterItemCardAuctionObjects = listings.Where(l => l.Card != null).Select(l => l.CardView()).ToList(),
                 CharacterItemMaterialAuctionObjects = listings.Where(l => l.Material != null).Select(l => l.MaterialView()).ToList(),
                 Gold = character.Character.Gold,
-                Crystal = request.Store.FindAccount(character.ServerId, character.UserId).User.Crystal
+                Crystal = request.Store.UserOf(character).Crystal
             };
         }
 
@@ -148,7 +148,7 @@ namespace GameServer
             }
             bool withGold = request.Post.BuyWithGold;
             int price = withGold ? listing.Gold : listing.Crystal;
-            UserObject buyerUser = request.Store.FindAccount(buyer.ServerId, buyer.UserId).User;
+            UserObject buyerUser = request.Store.UserOf(buyer);
             if (price <= 0)
             {
                 return Store.Refuse(withGold ? "This item is not sold for gold" : "This item is not sold for crystals");
@@ -165,7 +165,7 @@ namespace GameServer
             else
             {
                 buyerUser.Crystal -= price;
-                request.Store.FindAccount(listing.Seller.ServerId, listing.Seller.UserId).User.Crystal += price;
+                request.Store.UserOf(listing.Seller).Crystal += price;
             }
             request.Store.Listings.Remove(listing);
             listing.GiveTo(buyer);

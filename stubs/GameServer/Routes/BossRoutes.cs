@@ -57,7 +57,7 @@ namespace GameServer
             {
                 return new BattleObject { Error = true, Message = "You already defeated this boss with " + (post.WithGold ? "gold" : "crystals") + " today" };
             }
-            UserObject user = request.Store.FindAccount(character.ServerId, character.UserId).User;
+            UserObject user = request.Store.UserOf(character);
             if (post.WithGold ? character.Character.Gold < boss.GoldCost : user.Crystal < boss.CrystalCost)
             {
                 return new BattleObject { Error = true, Message = post.WithGold ? "You do not have enough gold" : "You do not have enough crystals" };

@@ -157,9 +157,7 @@ namespace GameServer
             {
                 return Store.Refuse("Character not found");
             }
-            UserObject user = Store.Copy(account.User);
-            user.Password = null;
-            return new RESULTWebserviceObject { UserObject = user, CharacterObject = state.Character };
+            return new RESULTWebserviceObject { UserObject = UserRoutes.Reply(account.User), CharacterObject = state.Character };
         }
 
         [Route("character/getEnergyTime")]

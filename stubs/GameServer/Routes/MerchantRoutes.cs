@@ -42,7 +42,7 @@ namespace GameServer
                 CharacterItemEquipmentMerchantObjects = Stock(request, character),
                 CharacterItemEquipmentObjects = character.Equipment.Where(e => e.Equiped).ToList(),
                 Gold = character.Character.Gold,
-                Crystal = request.Store.FindAccount(character.ServerId, character.UserId).User.Crystal
+                Crystal = request.Store.UserOf(character).Crystal
             };
         }
 
@@ -76,7 +76,7 @@ namespace GameServer
             {
                 return Store.Refuse("Character not found");
             }
-            UserObject user = request.Store.FindAccount(character.ServerId, character.UserId).User;
+            UserObject user = request.Store.UserOf(character);
             if (user.Crystal < NewStockCrystals)
             {
                 return Store.Refuse("You need " + NewStockCrystals + " crystals for a new stock");

@@ -17,11 +17,6 @@ namespace GameServer
             return new RESULTWebserviceObject { CharacterObject = character.Character, Gold = character.Character.Gold, Crystal = user.Crystal, SkillPoint = character.SkillPoints };
         }
 
-        private static UserObject User(Request request, CharState character)
-        {
-            return request.Store.FindAccount(character.ServerId, character.UserId).User;
-        }
-
         private static void GiveEnergy(CharState character, int energy)
         {
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
@@ -34,7 +29,7 @@ namespace GameServer
         public static object GetTavernInformation(Request request)
         {
             CharState character = request.Character;
-            return character == null ? Store.Refuse("Character not found") : Balances(character, User(request, character));
+            return character == null ? Store.Refuse("Character not found") : Balances(character, request.Store.UserOf(character));
         }
 
         [Route("character/buyBeer")]
@@ -52,14 +47,14 @@ namespace GameServer
             }
             character.Character.Gold -= price;
             GiveEnergy(character, BeerEnergy);
-            return Balances(character, User(request, character));
+            return Balances(character, request.Store.UserOf(character));
         }
 
         [Route("character/buyWine")]
         public static object BuyWine(Request request)
         {
             CharState character = request.Character;
-            UserObject user = character == null ? null : User(request, character);
+            UserObject user = character == null ? null : request.Store.UserOf(character);
             if (user == null)
             {
                 return Store.Refuse("Character not found");
@@ -78,7 +73,7 @@ namespace GameServer
         public static object ResetSkillPoints(Request request)
         {
             CharState character = request.Character;
-            UserObject user = character == null ? null : User(request, character);
+            UserObject user = character == null ? null : request.Store.UserOf(character);
             if (user == null)
             {
                 return Store.Refuse("Character not found");

@@ -31,7 +31,7 @@ namespace GameServer
         }
 
         /// <summary>The account as the client may see it: no password.</summary>
-        private static UserObject Reply(UserObject user)
+        public static UserObject Reply(UserObject user)
         {
             UserObject reply = Store.Copy(user);
             reply.Password = null;
