@@ -18,10 +18,10 @@ namespace Player
         private const string Usage =
 @"usage: dotnet run --project examples/Player -- <server address, e.g. http://127.0.0.1:5080/>
 commands (one a line; after each the frames run until idle, then '> ok' or '> error: ...'):
-  show                             active objects as a tree: name [components] = text
+  show                             active objects as a tree: name [components] = text or picture
   type <object> <text>             set the InputField's text (the rest of the line)
   toggle <object> on|off           set the Toggle
-  click <object> <Method> [args]   call that public method on the object's first component having it
+  click <object> <Method>          call that public parameterless method on the object's first component having it
   wait <seconds>                   let game time pass
   quit
 <object> is an active object's name; quote it when it holds spaces (""Main Camera"" or Main\ Camera);
@@ -118,34 +118,22 @@ Lines that are empty or start with # are skipped.";
                     toggle.isOn = rest == "on";
                     return "ok";
                 case "click":
-                    return Click(FindObject(Token(rest, out rest)), Token(rest, out rest), rest);
+                    return Click(FindObject(Token(rest, out rest)), Token(rest, out rest));
                 default:
                     return "error: unknown command '" + command + "' (show, type, toggle, click, wait, quit)";
             }
         }
 
-        private static string Click(GameObject target, string method, string rest)
+        private static string Click(GameObject target, string method)
         {
-            var args = new List<string>();
-            while (rest.Length > 0)
-                args.Add(Token(rest, out rest));
             foreach (var component in target.GetComponents())
             {
-                var info = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                    .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Count);
+                var info = component.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public, Type.EmptyTypes);
                 if (info == null)
                     continue;
-                var parameters = info.GetParameters();
-                var values = new object[args.Count];
-                for (int i = 0; i < values.Length; i++)
-                {
-                    var type = parameters[i].ParameterType;
-                    values[i] = type.IsEnum ? Enum.Parse(type, args[i], true)
-                        : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
-                }
                 try
                 {
-                    info.Invoke(component, values);
+                    info.Invoke(component, null);
                 }
                 catch (TargetInvocationException e)
                 {
@@ -156,7 +144,7 @@ Lines that are empty or start with # are skipped.";
                 }
                 return "ok";
             }
-            return "error: no public method " + method + " with " + args.Count + " parameter(s) on '" + target.name + "'";
+            return "error: no public parameterless method " + method + " on '" + target.name + "'";
         }
 
         /// <summary>Prints an active object and its active children, one a line, indented.</summary>
@@ -176,6 +164,8 @@ Lines that are empty or start with # are skipped.";
                     line.Append(" = \"").Append(OneLine(input.text)).Append('"');
                 else if (c is Toggle toggle)
                     line.Append(toggle.isOn ? " = on" : " = off");
+                else if (c is Image image && image.sprite != null)
+                    line.Append(" = picture \"").Append(image.sprite.name).Append('"');
             }
             tree.Append(line).Append('\n');
             for (int i = 0; i < go.transform.childCount; i++)

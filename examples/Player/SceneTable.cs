@@ -72,6 +72,14 @@ public static class SceneTable
             ((PanelRefinePrefabScript)c).panelSelectItemRefine.SetActive(false);
             ((PanelRefinePrefabScript)c).panelFailedRefine.SetActive(false);
         };
+        // Confirmations and the quantity field start hidden: the code opens them.
+        EngineHost.TemplateSetup[typeof(PanelWriteMessagePrefabScript)] = c => ((PanelWriteMessagePrefabScript)c).panelConfirm.SetActive(false);
+        EngineHost.TemplateSetup[typeof(PanelSelectCharacterOptionsPrefabScript)] = c => ((PanelSelectCharacterOptionsPrefabScript)c).panelConfirmDelete.SetActive(false);
+        EngineHost.TemplateSetup[typeof(PanelSellInfoValueItemPrefabScript)] = c => ((PanelSellInfoValueItemPrefabScript)c).panelQuantity.SetActive(false);
+        // An on-sale row's toggle calls the row's change handler.
+        EngineHost.TemplateSetup[typeof(PanelItemEquipmentOnSalePrefabScript)] = c => ((PanelItemEquipmentOnSalePrefabScript)c).toggleToCancel.onValueChanged.AddListener(on => ((PanelItemEquipmentOnSalePrefabScript)c).CheckCancelSale());
+        EngineHost.TemplateSetup[typeof(PanelItemCardOnSalePrefabScript)] = c => ((PanelItemCardOnSalePrefabScript)c).toggleToCancel.onValueChanged.AddListener(on => ((PanelItemCardOnSalePrefabScript)c).CheckCancelSale());
+        EngineHost.TemplateSetup[typeof(PanelItemMaterialOnSalePrefabScript)] = c => ((PanelItemMaterialOnSalePrefabScript)c).toggleToCancel.onValueChanged.AddListener(on => ((PanelItemMaterialOnSalePrefabScript)c).CheckCancelSale());
         // The same field name holds another script in these classes than in BattleScript; these keys
         // take effect where the engine reads "Class.field" keys before plain field names.
         EngineHost.TemplateFields["ExploreScript.panelCardItemPrefab"] = typeof(PanelInventoryCardItemPrefabScript);
@@ -107,6 +115,7 @@ public static class SceneTable
                 break;
             case "CharacterSelectionScene":
                 Obj("PanelCharacterChooserContent", panelMain);
+                Obj("HaveMaxCharacter", panelMain, false, typeof(Text)).GetComponent<Text>().text = "You have reached the maximum of 4 characters";
                 Obj("PanelConfirmExit", panelMain, false);           // never opened by the code
                 break;
             case "CreateCharacterScene":
@@ -195,7 +204,7 @@ public static class SceneTable
         var script = camera.AddComponent(main);
         if (script is BattleScript battle)
         {
-            battle.sprite = new[] { new Sprite(), new Sprite() };   // win and loss pictures
+            battle.sprite = new[] { new Sprite { name = "Victory" }, new Sprite { name = "Defeat" } };
         }
     }
 
@@ -235,14 +244,13 @@ public static class SceneTable
             ContractResolver = new FieldContractResolver(),   // the engine's: fields only, as Unity
             ObjectCreationHandling = ObjectCreationHandling.Replace,
         };
-        MethodInfo create = typeof(ScriptableObject).GetMethod("CreateInstance", Type.EmptyTypes);
         foreach (FieldInfo field in typeof(AppManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
         {
             if (!typeof(ScriptableObject).IsAssignableFrom(field.FieldType))
             {
                 continue;
             }
-            object database = create.MakeGenericMethod(field.FieldType).Invoke(null, null);
+            object database = ScriptableObject.CreateInstance(field.FieldType);
             JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(assetsDir, field.Name + ".json")), database, settings);
             field.SetValue(appManager, database);
         }

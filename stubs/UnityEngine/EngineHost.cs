@@ -31,22 +31,19 @@ namespace UnityEngine
         // Wiring registry: field names (not ending in Prefab) that get templates, with the script the template holds;
         // null means: look up <Field>Script / <Field>PrefabScript. A key "<DeclaringClass>.<field>" names the script for that class's field only.
         public static readonly Dictionary<string, Type> TemplateFields = new Dictionary<string, Type>();
-        // Prefab contents the wiring cannot guess: run on a template's script once it is wired (e.g. a child that starts inactive).
+        // Prefab contents the wiring cannot guess (e.g. a child that starts inactive, a listener): run on a template's
+        // script once it is wired, and on that script in every copy.
         public static readonly Dictionary<Type, Action<Component>> TemplateSetup = new Dictionary<Type, Action<Component>>();
         // Where template scripts are looked up by name (the host sets typeof(AppManager).Assembly).
         public static Assembly ScriptAssembly;
 
         public static string ActiveScene { get; private set; }
         internal static double Now { get { return now; } }
-        internal static int FrameCount { get { return frame; } }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
         // Root objects of the current scene plus the kept ones (not templates, not destroyed).
         public static IEnumerable<GameObject> Roots { get { return SceneObjects().Where(g => g.Parent == null).ToList(); } }
-
-        // An active object by name, as GameObject.Find.
-        public static GameObject Find(string name) { return GameObject.Find(name); }
 
         // Builds the named scene at once, after destroying all but the kept objects.
         public static void LoadScene(string name)
@@ -70,15 +67,11 @@ namespace UnityEngine
 
         internal static void RequestSceneLoad(string name) { pendingScene = name; }
 
-        // One frame of dt game seconds: Start()s, Update()s, coroutine steps, then Destroy()s and a scene load.
-        public static void Frame(float dt = 0.1f) { FrameTo(now + Math.Max(0f, dt)); }
-
         static void FrameTo(double time)
         {
             frame++;
             Time.deltaTime = (float)(time - now);
             now = time;
-            Time.time = (float)now;
             for (int i = 0; i < startQueue.Count; i++)
             {
                 if (startQueuedAt[i] >= frame) continue;
@@ -118,11 +111,12 @@ namespace UnityEngine
             }
         }
 
-        // Frames until nothing is pending: no WWW, no Start, no destroy or scene load, no coroutine ready, and no
+        // One frame, then frames until nothing is pending: no WWW, no Start, no destroy or scene load, no coroutine ready, and no
         // WaitForSeconds wake before `horizon` game seconds after the call began or after the last activity
         // (a Start, a WWW reply, a scene load); game time jumps to the next wake instead of waiting for it.
         public static void RunUntilIdle(float horizon = 3f, double realTimeoutSeconds = 30)
         {
+            FrameTo(now + 0.1);
             lastActivity = now;
             Run(() => lastActivity + horizon, false, Stopwatch.StartNew(), realTimeoutSeconds);
         }
@@ -170,7 +164,7 @@ namespace UnityEngine
             lock (pendingWWW) pendingWWW.Clear();
             PlayerPrefs.Clear();
             pendingScene = null; ActiveScene = null; deferredJoins = null;
-            frame = 0; now = lastActivity = 0; Time.time = 0; Time.deltaTime = 0;
+            frame = 0; now = lastActivity = 0; Time.deltaTime = 0;
         }
 
         // ---- objects ----
@@ -293,13 +287,15 @@ namespace UnityEngine
         // ---- Instantiate ----
 
         // A copy of the hierarchy: names ("(Clone)" on the root), tags, active flags and component types (new
-        // instances); then wiring of the copy's scripts, then Awake/OnEnable where active. A root of the scene.
+        // instances); then wiring of the copy's scripts and their TemplateSetup, then Awake/OnEnable where active.
+        // A root of the scene.
         internal static GameObject Clone(GameObject original)
         {
             var added = new List<Component>();
             GameObject copy = CloneNode(original, null, added);
             copy.name = original.name + "(Clone)";
             foreach (Component c in added) Wire(c, 0);
+            foreach (Component c in added) if (TemplateSetup.TryGetValue(c.GetType(), out Action<Component> setup)) setup(c);
             if (deferredJoins != null) { deferredJoins.AddRange(added); return copy; }
             foreach (Component c in added) if (c is MonoBehaviour mb) Enable(mb);
             return copy;

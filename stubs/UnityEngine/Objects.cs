@@ -56,7 +56,6 @@ namespace UnityEngine
         public string name { get; set; }
         public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -131,8 +130,6 @@ namespace UnityEngine
             return EngineHost.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
         public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-        public override string ToString() { return name; }
     }
 
     public class Component : Object
@@ -152,7 +149,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         internal Transform() { }
 
-        public Transform parent { get { return parentT; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
@@ -183,15 +179,13 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
         public static ScriptableObject CreateInstance(Type t) { return (ScriptableObject)Activator.CreateInstance(t, true); }
     }
 
-    // A blank placeholder: the stand-in draws nothing.
+    // A blank placeholder, named after its entry in assets/: the stand-in draws nothing.
     public sealed class Sprite : Object
     {
-        public string name { get; set; }
-        public override string ToString() { return name ?? "Sprite"; }
+        public string name;
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

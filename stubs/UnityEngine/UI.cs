@@ -48,7 +48,21 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public bool isOn { get; set; }
+        public class ToggleEvent : Events.UnityEvent<bool> { }
+
+        bool _isOn;
+        // Setting a new value notifies onValueChanged, as in Unity.
+        public bool isOn
+        {
+            get { return _isOn; }
+            set
+            {
+                if (value == _isOn) return;
+                _isOn = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
     }
 
     public class InputField : Selectable

@@ -22,7 +22,6 @@ namespace UnityEngine
         volatile bool done;
         string _text = "", _error;
 
-        public string url { get; }
         public bool isDone { get { return done; } }
         // The reply's body; empty until the reply is in, and when the request failed.
         public string text { get { return done ? _text : ""; } }
@@ -34,7 +33,6 @@ namespace UnityEngine
         // With postData a POST of that body and headers (Content-Type goes on the content), else a GET.
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
             if (postData != null)
             {

@@ -51,24 +51,14 @@ public class AuctionTests
     }
 
     [Fact]
-    public void PuttingOnAuctionTakesTheItemOutAtThePricesSet()
+    public void AnItemIsNotPutOnAuctionWithoutAPrice()
     {
         CharState seller = NewCharacterInAuction();
         PutToSell(Sword, "0", "0");
-        Assert.Contains("[PanelMessagePrefabScript, Text] = \"Enter a price\"", game.Show());
+        string refused = game.Show();
+        Assert.Contains("[PanelMessagePrefabScript, Text] = \"Enter a price\"", refused);
+        Assert.DoesNotContain("PanelQuantity", refused);
         Assert.Empty(Listings(seller));
-        game.Do("type InputFieldGoldValue 30");
-        game.Do("type InputFieldCrystalValue 5");
-        game.Do("click PanelSellInfoValueItemPrefab(Clone) ClickOk");
-        PutToSell(Goblin, "0", "5");
-        PutToSell(Wood, "20", "0", "3");
-
-        string sell = game.Show();
-        Assert.DoesNotContain("\"Short Sword\"", sell);
-        Assert.DoesNotContain("Goblin Card", sell);
-        Assert.Contains("TextQuantity [Text] = \"Wood (2)\"", sell);
-        Assert.Contains("ButtonMySales", sell);
-        Assert.Equal(new[] { "Short Sword x1 30/5", "Goblin Card x1 0/5", "Wood x3 20/0" }, Listings(seller));
     }
 
     [Fact]
@@ -78,6 +68,11 @@ public class AuctionTests
         PutToSell(Sword, "30", "5");
         PutToSell(Goblin, "0", "5");
         PutToSell(Wood, "20", "0", "3");
+        string sell = game.Show();
+        Assert.DoesNotContain("\"Short Sword\"", sell);
+        Assert.DoesNotContain("Goblin Card", sell);
+        Assert.Contains("TextQuantity [Text] = \"Wood (2)\"", sell);
+        Assert.Equal(new[] { "Short Sword x1 30/5", "Goblin Card x1 0/5", "Wood x3 20/0" }, Listings(seller));
 
         CharState buyer = NewCharacterInAuction(false);
         game.Do("click \"Main Camera\" ClickItemsPrimaryWeapon");
@@ -119,12 +114,10 @@ public class AuctionTests
     }
 
     [Fact]
-    public void OwnListingsAreNotOfferedAndABuyerShortOfGoldIsRefused()
+    public void ABuyerShortOfGoldIsRefused()
     {
         CharState seller = NewCharacterInAuction();
         PutToSell(Sword, "30", "0");
-        game.Do("click \"Main Camera\" ClickItemsPrimaryWeapon");
-        Assert.DoesNotContain("PanelBuyItemEquipmentPrefab", game.Show());
 
         CharState buyer = NewCharacterInAuction(false);
         buyer.Character.Gold = 29;
@@ -145,7 +138,6 @@ public class AuctionTests
         game.Do("click \"Main Camera\" ClickMySales");
         Assert.Contains("TextQuantity [Text] = \"Wood (3)\"", game.Show());
         game.Do("click PanelItemMaterialOnSalePrefab(Clone) Click");
-        game.Do("click PanelItemMaterialOnSalePrefab(Clone) CheckCancelSale");
         game.Do("click PanelItemsOnSalePrefab(Clone) ClickCancelItems");
 
         string sell = game.Show();

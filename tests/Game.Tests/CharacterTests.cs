@@ -23,7 +23,16 @@ public class CharacterTests
         game.Register(user, "Secret123");
         game.Login(user, "Secret123");
         Assert.DoesNotContain("PanelCharacterChooserItemPrefab", game.Show());
-        game.CreateCharacter("", 2, 3, 3);
+        game.Do("click \"Main Camera\" ClickCreateNewCharacter");
+        game.Do("click \"Main Camera\" ClickPanelRace");
+        game.Do("click PanelRaceChooserItemPrefab(Clone)#2 Click");
+        Assert.Contains("PanelRace [Text] = \"Elf\"", game.Show());
+        game.Do("click \"Main Camera\" ClickPanelClass");
+        game.Do("click PanelClassChooserItemPrefab(Clone)#3 Click");
+        game.Do("click \"Main Camera\" ClickPanelProfession");
+        game.Do("click PanelProfessionChooserItemPrefab(Clone)#3 Click");
+        game.Do("click \"Main Camera\" ClickNext");
+        game.Do("click \"Main Camera\" ClickCreate");
         Assert.Contains("Character's Name field is empty", game.Show());
         game.Do("wait 6");
         game.Do("type InputFieldName Two Words");
@@ -57,7 +66,7 @@ public class CharacterTests
         string list = game.Show();
         Assert.Equal(4, Regex.Matches(list, "PanelCharacterChooserItemPrefab").Count);
         Assert.DoesNotContain("ButtonCreate", list);
-        Assert.Contains("HaveMaxCharacter", list);
+        Assert.Contains("HaveMaxCharacter [Text] = \"You have reached the maximum of 4 characters\"", list);
     }
 
     [Fact]
@@ -87,6 +96,7 @@ public class CharacterTests
         game.Do("click \"Main Camera\" ClickLogoff");
         Assert.Equal("CharacterSelectionScene", game.Scene);
         game.Do("click PanelCharacterChooserItemPrefab(Clone) Click");
+        Assert.DoesNotContain("PanelConfirmDelete", game.Show());
         game.Do("click PanelSelectCharacterOptionsPrefab(Clone) ClickDeleteCharacter");
         game.Do("click PanelSelectCharacterOptionsPrefab(Clone) ClickConfirmYesDelete");
         Assert.Equal("CharacterSelectionScene", game.Scene);

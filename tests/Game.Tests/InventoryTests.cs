@@ -113,7 +113,7 @@ public class InventoryTests
         Assert.Equal(new[] { "Wolf Card" }, me.Cards.Where(c => c.Equiped).Select(c => c.ItemCardObject.ItemObject.Name));
         string cards = game.Show();
         Assert.DoesNotContain("PanelInventoryStatsCardPrefab(Clone)", cards);
-        Assert.Matches("Wolf Card \\(x1\\)\"\\s+ImageCard \\[Image\\]\\s+ImageIsEquipped", cards);
+        Assert.Matches("Wolf Card \\(x1\\)\"\\s+ImageCard \\[Image\\] = picture \"Wolf Card\"\\s+ImageIsEquipped", cards);
         Assert.Single(cards.Split("ImageIsEquipped").Skip(1));
 
         game.Do("click PanelInventoryCardItemPrefab(Clone)#2 Click");

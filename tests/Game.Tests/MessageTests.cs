@@ -18,7 +18,9 @@ public class MessageTests
         game.Do("click \"Main Camera\" SendMessageClick");
         game.Do("type InputFieldPlayerName Nobodyhere");
         game.Do("click PanelWriteMessagePrefab(Clone) SendClick");
-        Assert.Contains("= \"Subject field is empty\"", game.Show());
+        string refused = game.Show();
+        Assert.Contains("= \"Subject field is empty\"", refused);
+        Assert.DoesNotContain("PanelConfirm", refused);
         game.Do("wait 6");
         game.Do("type InputFieldMessageTitle Duel");
         game.Do("type InputFieldMessage Meet me at the arena tonight");
