@@ -97,11 +97,6 @@ namespace GameServer
             app.WaitForShutdown();
         }
 
-        public void Stop()
-        {
-            app.StopAsync().Wait();
-        }
-
         private async Task Answer(HttpContext context)
         {
             string body = null;
