@@ -34,18 +34,6 @@ namespace GameServer
             {
                 return Store.Refuse("Act not found");
             }
-            if (act.Finished)
-            {
-                return Store.Refuse("The vote on this act is closed");
-            }
-            if (vote.VoteOption != 1 && vote.VoteOption != 2)
-            {
-                return Store.Refuse("Choose one of the two options");
-            }
-            if (character.Votes.Exists(v => v.ActObject.Id == act.Id))
-            {
-                return Store.Refuse("You already voted on this act");
-            }
             if (vote.VoteOption == 1)
             {
                 act.Vote1++;

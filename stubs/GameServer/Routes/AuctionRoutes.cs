@@ -142,10 +142,6 @@ namespace GameServer
             {
                 return Store.Refuse("This item is no longer on sale");
             }
-            if (Own(listing, buyer))
-            {
-                return Store.Refuse("You can not buy your own item");
-            }
             bool withGold = request.Post.BuyWithGold;
             int price = withGold ? listing.Gold : listing.Crystal;
             UserObject buyerUser = request.Store.UserOf(buyer);

@@ -39,10 +39,6 @@ namespace GameServer
             {
                 return Store.Refuse("Item not found");
             }
-            if (character.Character.Level < item.Level)
-            {
-                return Store.Refuse(MessagesUtil.GetMessageNeedLevelToEquip(item.Level));
-            }
             int type = item.ItemEquipmentObject.EquipmentTypeObject.Id;
             character.Equipment.ForEach(e => e.Equiped = e.Equiped && e.ItemEquipmentObject.EquipmentTypeObject.Id != type);
             item.Equiped = true;

@@ -19,8 +19,6 @@ namespace GameServer
     /// <summary>characterSkill/: learning skills with skill points and putting learned active skills in the three battle slots.</summary>
     public static class SkillRoutes
     {
-        public const int Slots = 3;
-
         /// <summary>The catalogue, the learned skills and the free points: every skill reply carries them, on a refusal too.</summary>
         private static RESULTWebserviceObject Skills(Request request, CharState character, string refusal = null)
         {
@@ -54,10 +52,6 @@ namespace GameServer
             {
                 return Skills(request, character, "Skill not found");
             }
-            if (character.Skills.Exists(s => s.SkillObject.Id == skill.Id))
-            {
-                return Skills(request, character, "You have already learned this skill");
-            }
             if (character.SkillPoints <= 0)
             {
                 return Skills(request, character, MessagesUtil.ERROR_SKILL_POINTS_NOT_ENOUGH);
@@ -78,10 +72,6 @@ namespace GameServer
             {
                 return Skills(request, character, "Learn this active skill first");
             }
-            if (slot < 1 || slot > Slots)
-            {
-                return Skills(request, character, "Choose slot 1, 2 or 3");
-            }
             character.Skills.ForEach(s => s.Slot = s.Slot == slot ? 0 : s.Slot);
             learned.Slot = slot;
             return Skills(request, character);
@@ -92,7 +82,7 @@ namespace GameServer
         {
             CharState character = request.Character;
             int slot = request.Post.Slot;
-            CharacterSkillObject used = character == null || slot < 1 ? null : character.Skills.Find(s => s.Slot == slot);
+            CharacterSkillObject used = character == null ? null : character.Skills.Find(s => s.Slot == slot);
             if (used == null)
             {
                 return Skills(request, character, "This slot is empty");
