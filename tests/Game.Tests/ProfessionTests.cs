@@ -91,20 +91,20 @@ public class ProfessionTests
         game.Do("click \"Main Camera\" ClickExplore");
         game.Do("click \"Main Camera\" ClickButtonExplore");
         string found = game.Show();
-        Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"16\"", found);
-        Assert.Contains("PanelGoldItemPrefab(Clone) [Text] = \"25\"", found);
+        Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"15\"", found);
+        Assert.Contains("PanelGoldItemPrefab(Clone) [Text] = \"20\"", found);
         Assert.Contains("DescriptionItem [Text] = \"Leather Vest\"", found);
         Assert.Contains("DescriptionCard [Text] = \"Goblin Card\"", found);
         Assert.Contains("TextExp [Text] = \"20 / 100\"", found);
-        Assert.Equal(525, me.Character.Gold);
-        Assert.Equal(16, me.Character.ExpMin, 0);
+        Assert.Equal(520, me.Character.Gold);
+        Assert.Equal(15, me.Character.ExpMin, 0);
         Assert.Equal(items + 1, me.Equipment.Count);
         Assert.Equal(2, me.Cards.Find(c => c.ItemCardObject.ItemObject.Id == 21).Quantity);
 
         me.Character.EnergyMin = 6;
         game.Do("click \"Main Camera\" ClickButtonExplore");
         Assert.Contains("Insufficient energy!", game.Show());
-        Assert.Equal(525, me.Character.Gold);
+        Assert.Equal(520, me.Character.Gold);
     }
 
     [Fact]

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace GameServer
 {
-    /// <summary>What an adventurer's explore gives (catalogue.json "explore"); chances in percent, raised by the profession level.</summary>
+    /// <summary>What an adventurer's explore gives (catalogue.json "explore"); chances in percent.</summary>
     public class ExploreTable
     {
         public int exp;
@@ -18,7 +18,7 @@ namespace GameServer
         public int professionExp;
     }
 
-    /// <summary>A material a miner can find: its weight among the others (rarer ones gain weight with the level) and how many come at once.</summary>
+    /// <summary>A material a miner can find: its weight among the others and how many come at once.</summary>
     public class MineDrop
     {
         public int id;
@@ -87,19 +87,18 @@ namespace GameServer
             {
                 return Fail("Insufficient energy!");
             }
-            int level = state.Profession.Level;
             POSTWebserviceObject result = new POSTWebserviceObject
             {
-                Exp = table.exp + level, Gold = Random.Next(table.goldMin, table.goldMax + 1) + 5 * level,
+                Exp = table.exp, Gold = Random.Next(table.goldMin, table.goldMax + 1),
                 CharacterItemEquipmentObjects = new List<CharacterItemEquipmentObject>(), CharacterItemCardObjects = new List<CharacterItemCardObject>()
             };
-            if (Random.Next(100) < table.equipmentChance + level)
+            if (Random.Next(100) < table.equipmentChance)
             {
                 CharacterItemEquipmentObject item = request.Store.NewEquipment(request.Catalogue.Equipment(table.equipmentIds[Random.Next(table.equipmentIds.Count)]));
                 state.Equipment.Add(item);
                 result.CharacterItemEquipmentObjects.Add(item);
             }
-            if (Random.Next(100) < table.cardChance + level)
+            if (Random.Next(100) < table.cardChance)
             {
                 ItemCardObject card = request.Catalogue.Card(table.cardIds[Random.Next(table.cardIds.Count)]);
                 state.AddCard(card, 1);
@@ -124,15 +123,14 @@ namespace GameServer
             {
                 return Fail("Insufficient energy!");
             }
-            int level = state.Profession.Level;
             List<CharacterItemMaterialObject> found = new List<CharacterItemMaterialObject>();
             for (int draw = 0; draw < table.draws; draw++)
             {
-                int roll = Random.Next(table.materials.Select((m, i) => m.weight + level * i).Sum());
+                int roll = Random.Next(table.materials.Sum(m => m.weight));
                 int index = 0;
-                while (roll >= table.materials[index].weight + level * index)
+                while (roll >= table.materials[index].weight)
                 {
-                    roll -= table.materials[index].weight + level * index;
+                    roll -= table.materials[index].weight;
                     index++;
                 }
                 MineDrop drop = table.materials[index];
