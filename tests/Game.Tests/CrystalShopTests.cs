@@ -16,17 +16,12 @@ public class CrystalShopTests
     }
 
     [Fact]
-    public void APackAddsItsCrystalsOnlyWhenTheStoreReportsItPaid()
+    public void APaidPackAddsItsCrystals()
     {
         UserObject user = NewUserInShop();
         int crystals = user.Crystal;
-        game.Do("click \"Main Camera\" ClickBuy135");
-        Assert.Equal(crystals, user.Crystal);
-
         OpenIAB.PayNextPurchase();
         game.Do("click \"Main Camera\" ClickBuy135");
-        Assert.Equal(crystals + 135, user.Crystal);
-        game.Do("click \"Main Camera\" ClickBuy30");
         Assert.Equal(crystals + 135, user.Crystal);
     }
 

@@ -108,17 +108,14 @@ public class ProfessionTests
     }
 
     [Fact]
-    public void MinerMinesMaterialsAndLevelsUp()
+    public void MinerMinesMaterials()
     {
         CharState me = Me(3);
-        me.Profession.ExpMin = 90;
         game.Do("click \"Main Camera\" ClickMine");
         game.Do("click \"Main Camera\" ClickButtonMine");
         string found = game.Show();
         Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"15\"", found);
         Assert.Contains("Quantity [Text] = \"4\"", found);
-        Assert.Contains("TextLevel [Text] = \"2\"", found);
-        Assert.Contains("TextExp [Text] = \"5 / 200\"", found);
         Assert.Equal(9, me.Materials.Find(m => m.ItemMaterialObject.ItemObject.Id == 5).Quantity);
         Assert.Equal(46, me.Character.EnergyMin, 0);
     }

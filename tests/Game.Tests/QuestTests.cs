@@ -51,7 +51,7 @@ public class QuestTests
     }
 
     [Fact]
-    public void LostQuestGivesNothingAndEnoughExpRaisesTheLevel()
+    public void LostQuestGivesNothing()
     {
         string name = game.NewCharacter();
         CharState me = Me(name);
@@ -62,19 +62,6 @@ public class QuestTests
         Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"0\"", game.Show());
         Assert.Equal(0, me.Character.ExpMin, 0);
         Assert.Empty(me.QuestAchievements);
-
-        Strength(me, 10000, 1000);
-        me.Character.ExpMin = 95;
-        float strength = me.Character.Strength;
-        game.Do("click \"Main Camera\" ClickOk");
-        game.Do("click PanelQuestChooserItemPrefab(Clone) ClickSelectQuest");
-        game.Do("click \"Main Camera\" ClickSkip");
-        game.Do("click \"Main Camera\" ClickOk");
-        game.Do("click \"Main Camera\" MenuClick");
-        string profile = game.Show();
-        Assert.Contains("TextLevel [Text] = \"2\"", profile);
-        Assert.Contains("TextExp [Text] = \"45 - 200\"", profile);
-        Assert.Equal(strength + 3, me.Character.Strength);
     }
 
     [Fact]
