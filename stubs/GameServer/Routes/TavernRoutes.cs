@@ -53,24 +53,18 @@ namespace GameServer
         [Route("character/buyWine")]
         public static object BuyWine(Request request)
         {
-            CharState character = request.Character;
-            UserObject user = character == null ? null : request.Store.UserOf(character);
-            if (user == null)
-            {
-                return Store.Refuse("Character not found");
-            }
-            if (user.Crystal < WineCrystals)
-            {
-                return Store.Refuse("You do not have enough crystals");
-            }
-            user.Crystal -= WineCrystals;
-            GiveEnergy(character, CharState.FullEnergy);
-            return Balances(character, user);
+            return PayCrystals(request, WineCrystals, character => GiveEnergy(character, CharState.FullEnergy));
         }
 
         /// <summary>Forgets every learned skill, so all the points the level gives are free again.</summary>
         [Route("character/resetSkillPoints")]
         public static object ResetSkillPoints(Request request)
+        {
+            return PayCrystals(request, ResetSkillCrystals, character => character.Skills.Clear());
+        }
+
+        /// <summary>Takes the crystals from the character's account, then gives what they buy.</summary>
+        private static object PayCrystals(Request request, int crystals, Action<CharState> give)
         {
             CharState character = request.Character;
             UserObject user = character == null ? null : request.Store.UserOf(character);
@@ -78,12 +72,12 @@ namespace GameServer
             {
                 return Store.Refuse("Character not found");
             }
-            if (user.Crystal < ResetSkillCrystals)
+            if (user.Crystal < crystals)
             {
                 return Store.Refuse("You do not have enough crystals");
             }
-            user.Crystal -= ResetSkillCrystals;
-            character.Skills.Clear();
+            user.Crystal -= crystals;
+            give(character);
             return Balances(character, user);
         }
     }
