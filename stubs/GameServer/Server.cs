@@ -13,8 +13,8 @@ using System.Threading.Tasks;
 
 namespace GameServer
 {
-    /// <summary>Marks a static handler `object Name(Request request)` for a route such as "character/create".</summary>
-    [AttributeUsage(AttributeTargets.Method)]
+    /// <summary>Marks a static handler `object Name(Request request)` for a route such as "character/create" (one or more).</summary>
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public class RouteAttribute : Attribute
     {
         public RouteAttribute(string path) { Path = path; }
@@ -55,6 +55,19 @@ namespace GameServer
                 return Store.FindCharacter(Int(0), Int(1), Int(2));
             }
         }
+
+        /// <summary>The character named by the POST body's target ids (a duel's defender, a blacksmith's customer).</summary>
+        public CharState Target
+        {
+            get { return Post.TargetUserObject == null || Post.TargetCharacterObject == null ? null : Store.FindCharacter(Post.ServerId, Post.TargetUserObject.Id, Post.TargetCharacterObject.Id); }
+        }
+
+        /// <summary>The posted equipment item among the given character's items, or null.</summary>
+        public CharacterItemEquipmentObject PostedEquipment(CharState character)
+        {
+            CharacterItemEquipmentObject posted = Post.CharacterItemEquipmentObject;
+            return character == null || posted == null ? null : character.Equipment.Find(e => e.Id == posted.Id);
+        }
     }
 
     public class Server
@@ -68,8 +81,7 @@ namespace GameServer
             Store = new Store(catalogue);
             foreach (MethodInfo method in typeof(Server).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
             {
-                RouteAttribute route = method.GetCustomAttribute<RouteAttribute>();
-                if (route != null)
+                foreach (RouteAttribute route in method.GetCustomAttributes<RouteAttribute>())
                 {
                     routes.Add(route.Path, method);
                 }

@@ -134,15 +134,20 @@ namespace GameServer
         }
 
         /// <summary>Moves the price from the buyer to the seller and the item to the buyer; replies with the buyer's balances and items.</summary>
-        private static object Buy(Request request, int listingId)
+        [Route("characterItemEquipmentAuction/buy")]
+        [Route("characterItemCardAuction/buy")]
+        [Route("characterItemMaterialAuction/buy")]
+        public static object Buy(Request request)
         {
             CharState buyer = request.Character;
+            POSTWebserviceObject post = request.Post;
+            int listingId = post.CharacterItemEquipmentAuctionObject?.Id ?? post.CharacterItemCardAuctionObject?.Id ?? post.CharacterItemMaterialAuctionObject?.Id ?? 0;
             Listing listing = request.Store.Listings.Find(l => l.Id == listingId);
             if (buyer == null || listing == null)
             {
                 return Store.Refuse("This item is no longer on sale");
             }
-            bool withGold = request.Post.BuyWithGold;
+            bool withGold = post.BuyWithGold;
             int price = withGold ? listing.Gold : listing.Crystal;
             UserObject buyerUser = request.Store.UserOf(buyer);
             if (price <= 0)
@@ -172,21 +177,11 @@ namespace GameServer
         }
 
         [Route("characterItemEquipmentAuction/get")]
-        public static object GetEquipment(Request request)
+        [Route("characterItemCardAuction/get")]
+        [Route("characterItemMaterialAuction/get")]
+        public static object Get(Request request)
         {
             return request.Character == null ? Store.Refuse("Character not found") : Own(request, request.Character);
-        }
-
-        [Route("characterItemCardAuction/get")]
-        public static object GetCards(Request request)
-        {
-            return GetEquipment(request);
-        }
-
-        [Route("characterItemMaterialAuction/get")]
-        public static object GetMaterials(Request request)
-        {
-            return GetEquipment(request);
         }
 
         [Route("characterItemEquipmentAuction/getToBuy")]
@@ -213,9 +208,8 @@ namespace GameServer
         [Route("characterItemEquipmentAuction/putToSell")]
         public static object PutEquipment(Request request)
         {
-            CharacterItemEquipmentObject posted = request.Post.CharacterItemEquipmentObject;
-            CharacterItemEquipmentObject item = request.Character == null || posted == null ? null : request.Character.Equipment.Find(e => e.Id == posted.Id && !e.Equiped);
-            return Put(request, new Listing { Equipment = item, Quantity = 1 }, c => item != null && c.Equipment.Remove(item), "This item can not be sold");
+            CharacterItemEquipmentObject item = request.PostedEquipment(request.Character);
+            return Put(request, new Listing { Equipment = item, Quantity = 1 }, c => item != null && !item.Equiped && c.Equipment.Remove(item), "This item can not be sold");
         }
 
         [Route("characterItemCardAuction/putToSell")]
@@ -233,27 +227,6 @@ namespace GameServer
             ItemMaterialObject material = posted == null || posted.ItemMaterialObject == null ? null : request.Catalogue.Material(posted.ItemMaterialObject.ItemObject.Id);
             int quantity = request.Post.Quantity;
             return Put(request, new Listing { Material = material == null ? null : Store.Copy(material), Quantity = quantity }, c => material != null && c.TakeMaterial(material.ItemObject.Id, quantity), "You do not have that amount");
-        }
-
-        [Route("characterItemEquipmentAuction/buy")]
-        public static object BuyEquipment(Request request)
-        {
-            CharacterItemEquipmentAuctionObject wanted = request.Post.CharacterItemEquipmentAuctionObject;
-            return Buy(request, wanted == null ? 0 : wanted.Id);
-        }
-
-        [Route("characterItemCardAuction/buy")]
-        public static object BuyCard(Request request)
-        {
-            CharacterItemCardAuctionObject wanted = request.Post.CharacterItemCardAuctionObject;
-            return Buy(request, wanted == null ? 0 : wanted.Id);
-        }
-
-        [Route("characterItemMaterialAuction/buy")]
-        public static object BuyMaterial(Request request)
-        {
-            CharacterItemMaterialAuctionObject wanted = request.Post.CharacterItemMaterialAuctionObject;
-            return Buy(request, wanted == null ? 0 : wanted.Id);
         }
 
         /// <summary>Withdraws the character's own listings named in the three lists (others are skipped) and returns the items.</summary>

@@ -47,13 +47,6 @@ namespace GameServer
             };
         }
 
-        private static CharState Target(Request request)
-        {
-            POSTWebserviceObject post = request.Post;
-            return post.TargetUserObject == null || post.TargetCharacterObject == null ? null
-                : request.Store.FindCharacter(post.ServerId, post.TargetUserObject.Id, post.TargetCharacterObject.Id);
-        }
-
         /// <summary>Every item with a refine state (level 0 until refined): the refine screens read its level.</summary>
         private static List<CharacterItemEquipmentObject> Refinable(CharState state)
         {
@@ -90,24 +83,24 @@ namespace GameServer
         [Route("characterProfession/setCraftCost")]
         public static object SetCraftCost(Request request)
         {
-            CharState state = request.Character;
-            if (state == null || !state.IsBlacksmith || request.Post.Gold <= 0)
-            {
-                return Store.Refuse("Only a blacksmith sets a price, above 0");
-            }
-            state.Profession.CraftCost = request.Post.Gold;
-            return new RESULTWebserviceObject();
+            return SetCost(request, p => p.CraftCost = request.Post.Gold);
         }
 
         [Route("characterProfession/setRefineCost")]
         public static object SetRefineCost(Request request)
+        {
+            return SetCost(request, p => p.RefineCost = request.Post.Gold);
+        }
+
+        /// <summary>Sets one of the blacksmith's prices for work for others.</summary>
+        private static object SetCost(Request request, Action<CharacterProfessionObject> set)
         {
             CharState state = request.Character;
             if (state == null || !state.IsBlacksmith || request.Post.Gold <= 0)
             {
                 return Store.Refuse("Only a blacksmith sets a price, above 0");
             }
-            state.Profession.RefineCost = request.Post.Gold;
+            set(state.Profession);
             return new RESULTWebserviceObject();
         }
 
@@ -133,7 +126,7 @@ namespace GameServer
         [Route("characterProfession/craft")]
         public static object Craft(Request request)
         {
-            CharState smith = request.Character, customer = Target(request);
+            CharState smith = request.Character, customer = request.Target;
             int gold = customer == null ? 0 : customer.Character.Gold;
             if (smith == null || customer == null || !smith.IsBlacksmith || (smith != customer && smith.UserId == customer.UserId))
             {
@@ -190,9 +183,8 @@ namespace GameServer
         [Route("characterProfession/refine")]
         public static object Refine(Request request)
         {
-            CharState smith = request.Character, customer = Target(request);
-            CharacterItemEquipmentObject sent = request.Post.CharacterItemEquipmentObject;
-            CharacterItemEquipmentObject item = customer == null || sent == null ? null : customer.Equipment.Find(e => e.Id == sent.Id);
+            CharState smith = request.Character, customer = request.Target;
+            CharacterItemEquipmentObject item = request.PostedEquipment(customer);
             int gold = customer == null ? 0 : customer.Character.Gold;
             if (smith == null || item == null || !smith.IsBlacksmith || (smith != customer && smith.UserId == customer.UserId))
             {
@@ -246,7 +238,7 @@ namespace GameServer
         [Route("characterFavoriteBlacksmith/addFavorite")]
         public static object AddFavorite(Request request)
         {
-            return Favorite(request, Target(request), false);
+            return Favorite(request, request.Target, false);
         }
 
         [Route("characterFavoriteBlacksmith/addFavoriteByName")]

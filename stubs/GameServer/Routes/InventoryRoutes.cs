@@ -33,8 +33,7 @@ namespace GameServer
         public static object Equip(Request request)
         {
             CharState character = request.Character;
-            CharacterItemEquipmentObject posted = request.Post.CharacterItemEquipmentObject;
-            CharacterItemEquipmentObject item = character == null || posted == null ? null : character.Equipment.Find(e => e.Id == posted.Id);
+            CharacterItemEquipmentObject item = request.PostedEquipment(character);
             if (item == null)
             {
                 return Store.Refuse("Item not found");
@@ -48,10 +47,8 @@ namespace GameServer
         [Route("characterItemEquipment/unequip")]
         public static object Unequip(Request request)
         {
-            CharState character = request.Character;
-            CharacterItemEquipmentObject posted = request.Post.CharacterItemEquipmentObject;
-            CharacterItemEquipmentObject item = character == null || posted == null ? null : character.Equipment.Find(e => e.Id == posted.Id && e.Equiped);
-            if (item == null)
+            CharacterItemEquipmentObject item = request.PostedEquipment(request.Character);
+            if (item == null || !item.Equiped)
             {
                 return Store.Refuse("This item is not equipped");
             }

@@ -90,8 +90,7 @@ namespace GameServer
         public static object Sell(Request request)
         {
             CharState character = request.Character;
-            CharacterItemEquipmentObject posted = request.Post.CharacterItemEquipmentObject;
-            CharacterItemEquipmentObject item = character == null || posted == null ? null : character.Equipment.Find(e => e.Id == posted.Id);
+            CharacterItemEquipmentObject item = request.PostedEquipment(character);
             if (item == null)
             {
                 return Store.Refuse("Item not found");

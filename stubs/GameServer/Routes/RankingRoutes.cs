@@ -77,10 +77,7 @@ namespace GameServer
         [Route("ranking/attack")]
         public static object Attack(Request request)
         {
-            POSTWebserviceObject post = request.Post;
-            CharState me = request.Character;
-            CharState target = post.TargetUserObject == null || post.TargetCharacterObject == null ? null
-                : request.Store.FindCharacter(post.ServerId, post.TargetUserObject.Id, post.TargetCharacterObject.Id);
+            CharState me = request.Character, target = request.Target;
             if (me == null || target == null)
             {
                 return new BattleObject { Error = true, Message = "Character not found" };
