@@ -15,6 +15,8 @@ public class MessageTests
         game.Do("click \"Main Camera\" ClickLogoff");
         string sender = game.NewCharacter();
         game.Do("click \"Main Camera\" ClickMessage");
+        game.Do("click \"Main Camera\" SystemClick");
+        Assert.Contains("TextInitMessage [Text] = \"Welcome to the game...\"", game.Show());
         game.Do("click \"Main Camera\" SendMessageClick");
         game.Do("type InputFieldPlayerName Nobodyhere");
         game.Do("click PanelWriteMessagePrefab(Clone) SendClick");
@@ -46,7 +48,7 @@ public class MessageTests
         game.Do("click PanelWriteMessagePrefab(Clone) SendClick");
         game.Do("click PanelWriteMessagePrefab(Clone) YesConfirmClick");
         Assert.DoesNotContain("PanelViewMessagePrefab(Clone)", game.Show());
-        CharacterMessageObject reply = GameSession.Store.Characters.Find(c => c.Character.Name == sender).Messages[0];
+        CharacterMessageObject reply = GameSession.Store.Characters.Find(c => c.Character.Name == sender).Messages[^1];
         Assert.Equal(new object[] { receiver, "Re Duel", "I will be there", 1 }, new object[] { reply.CharacterNameSender, reply.Subject, reply.Text, reply.MessageTypeObject.Id });
     }
 }

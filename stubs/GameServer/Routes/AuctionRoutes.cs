@@ -170,6 +170,7 @@ namespace GameServer
             }
             request.Store.Listings.Remove(listing);
             listing.GiveTo(buyer);
+            listing.Seller.Receive(MessageKind.Auction, buyer, "Item sold", "Sold for " + price + (withGold ? " gold" : " crystals"));
             RESULTWebserviceObject result = Own(request, buyer);
             result.Gold = buyer.Character.Gold;
             result.Crystal = buyerUser.Crystal;

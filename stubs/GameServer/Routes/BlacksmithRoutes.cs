@@ -104,7 +104,7 @@ namespace GameServer
             return new RESULTWebserviceObject();
         }
 
-        /// <summary>Pays the energy and, for another account's blacksmith, the price; null when done, else why not.</summary>
+        /// <summary>Pays the energy and, for another account's blacksmith, the price, which the blacksmith is told of; null when done, else why not.</summary>
         private static string Pay(CharState smith, CharState customer, int price, int energy)
         {
             price = customer == smith ? 0 : price;
@@ -118,6 +118,10 @@ namespace GameServer
             }
             customer.Character.Gold -= price;
             smith.Character.Gold += price;
+            if (customer != smith)
+            {
+                smith.Receive(MessageKind.Blacksmith, customer, "Hired", "Hired for " + price + " gold");
+            }
             return null;
         }
 

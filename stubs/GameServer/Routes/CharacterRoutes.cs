@@ -132,6 +132,7 @@ namespace GameServer
             {
                 state.AddCard(catalogue.Card(itemId), 1);
             }
+            state.Receive(MessageKind.System, null, "Welcome", "Welcome to the game");
             request.Store.Characters.Add(state);
             return new RESULTWebserviceObject { CharacterObject = character };
         }

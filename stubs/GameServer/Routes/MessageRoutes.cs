@@ -4,16 +4,27 @@ using System.Linq;
 
 namespace GameServer
 {
+    /// <summary>A message's type, as MessageTypeObject's id.</summary>
+    public enum MessageKind { Player = 1, Auction, Pvp, Blacksmith, System }
+
     public partial class CharState
     {
         public List<CharacterMessageObject> Messages = new List<CharacterMessageObject>();
+
+        /// <summary>Adds a message from a character, or from the game when from is null.</summary>
+        public void Receive(MessageKind kind, CharState from, string subject, string text)
+        {
+            Messages.Add(new CharacterMessageObject
+            {
+                MessageTypeObject = new MessageTypeObject { Id = (int)kind }, UserId = UserId, CharacterId = Id, Subject = subject, Text = text,
+                UserIdSender = from == null ? 0 : from.UserId, CharacterIdSender = from == null ? 0 : from.Id, CharacterNameSender = from == null ? null : from.Character.Name
+            });
+        }
     }
 
-    /// <summary>characterMessage/: a character's messages by type (1 player, 2 auction, 3 pvp, 4 blacksmith, 5 system).</summary>
+    /// <summary>characterMessage/: a character's messages by type.</summary>
     public static class MessageRoutes
     {
-        public const int PlayerMessage = 1;
-
         /// <summary>{s}/{u}/{c}/{type}: that type's messages, newest first.</summary>
         [Route("characterMessage/get")]
         public static object Get(Request request)
@@ -39,12 +50,7 @@ namespace GameServer
                 return Store.Refuse("Character not found");
             }
             CharacterMessageObject sent = post.CharacterMessageObject ?? new CharacterMessageObject();
-            target.Messages.Add(new CharacterMessageObject
-            {
-                Id = request.Store.NewId(), MessageTypeObject = new MessageTypeObject { Id = PlayerMessage },
-                UserIdSender = sender.UserId, CharacterIdSender = sender.Id, CharacterNameSender = sender.Character.Name,
-                Subject = sent.Subject, Text = sent.Text ?? string.Empty, UserId = target.UserId, CharacterId = target.Id
-            });
+            target.Receive(MessageKind.Player, sender, sent.Subject, sent.Text ?? string.Empty);
             return new RESULTWebserviceObject();
         }
     }

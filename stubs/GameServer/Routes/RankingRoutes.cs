@@ -98,6 +98,7 @@ namespace GameServer
             loser.Score -= lost;
             loser.Defeats++;
             battle.ScorePoints = battle.Won ? WinScore : -lost;
+            target.Receive(MessageKind.Pvp, me, "Duel", me.Character.Name + (battle.Won ? " attacked you and won" : " attacked you and lost"));
             return battle;
         }
     }
