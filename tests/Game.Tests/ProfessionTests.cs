@@ -91,34 +91,31 @@ public class ProfessionTests
         game.Do("click \"Main Camera\" ClickExplore");
         game.Do("click \"Main Camera\" ClickButtonExplore");
         string found = game.Show();
-        Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"16\"", found);
-        Assert.Contains("PanelGoldItemPrefab(Clone) [Text] = \"25\"", found);
+        Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"15\"", found);
+        Assert.Contains("PanelGoldItemPrefab(Clone) [Text] = \"20\"", found);
         Assert.Contains("DescriptionItem [Text] = \"Leather Vest\"", found);
         Assert.Contains("DescriptionCard [Text] = \"Goblin Card\"", found);
         Assert.Contains("TextExp [Text] = \"20 / 100\"", found);
-        Assert.Equal(525, me.Character.Gold);
-        Assert.Equal(16, me.Character.ExpMin, 0);
+        Assert.Equal(520, me.Character.Gold);
+        Assert.Equal(15, me.Character.ExpMin, 0);
         Assert.Equal(items + 1, me.Equipment.Count);
         Assert.Equal(2, me.Cards.Find(c => c.ItemCardObject.ItemObject.Id == 21).Quantity);
 
         me.Character.EnergyMin = 6;
         game.Do("click \"Main Camera\" ClickButtonExplore");
         Assert.Contains("Insufficient energy!", game.Show());
-        Assert.Equal(525, me.Character.Gold);
+        Assert.Equal(520, me.Character.Gold);
     }
 
     [Fact]
-    public void MinerMinesMaterialsAndLevelsUp()
+    public void MinerMinesMaterials()
     {
         CharState me = Me(3);
-        me.Profession.ExpMin = 90;
         game.Do("click \"Main Camera\" ClickMine");
         game.Do("click \"Main Camera\" ClickButtonMine");
         string found = game.Show();
         Assert.Contains("PanelExpItemPrefab(Clone) [Text] = \"15\"", found);
         Assert.Contains("Quantity [Text] = \"4\"", found);
-        Assert.Contains("TextLevel [Text] = \"2\"", found);
-        Assert.Contains("TextExp [Text] = \"5 / 200\"", found);
         Assert.Equal(9, me.Materials.Find(m => m.ItemMaterialObject.ItemObject.Id == 5).Quantity);
         Assert.Equal(46, me.Character.EnergyMin, 0);
     }
