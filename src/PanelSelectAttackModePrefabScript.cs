@@ -26,15 +26,11 @@ public class PanelSelectAttackModePrefabScript : MonoBehaviour {
 		backGround.sprite = AppManager.instance.bossObjectDatabase.Get(bossObject.Id).ImageBoss;
 		if (characterBossObject != null) {
 			// Cooldowns are stored as Unix epoch milliseconds, so the difference is milliseconds
-			// left. A value already in the past gives zero or less, and no countdown starts.
-			timeLeftWithGold = characterBossObject.TimeToAttackGold - ((float)(System.DateTime.UtcNow - new System.DateTime (1970, 1, 1)).TotalMilliseconds);
-			timeLeftWithCrystal = characterBossObject.TimeToAttackCrystal - ((float)(System.DateTime.UtcNow - new System.DateTime (1970, 1, 1)).TotalMilliseconds);
-			if (timeLeftWithGold > 0) {
-				StartCoroutine ("UpdateTimeLeftAttackWithGold");
-			}
-			if (timeLeftWithCrystal > 0) {
-				StartCoroutine ("UpdateTimeLeftAttackWithCrystal");
-			}
+			// left. A value already in the past gives zero or less, and "You can attack" shows at once.
+			timeLeftWithGold = (float)(characterBossObject.TimeToAttackGold - (System.DateTime.UtcNow - new System.DateTime (1970, 1, 1)).TotalMilliseconds);
+			timeLeftWithCrystal = (float)(characterBossObject.TimeToAttackCrystal - (System.DateTime.UtcNow - new System.DateTime (1970, 1, 1)).TotalMilliseconds);
+			StartCoroutine ("UpdateTimeLeftAttackWithGold");
+			StartCoroutine ("UpdateTimeLeftAttackWithCrystal");
 
 			textPriceGold.text = characterBossObject.BossObject.GoldCost.ToString ();
 			textPriceCrystal.text = characterBossObject.BossObject.CrystalCost.ToString ();

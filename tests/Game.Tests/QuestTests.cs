@@ -1,3 +1,5 @@
+using System;
+using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
 
@@ -118,6 +120,10 @@ public class QuestTests
         game.Do("click PanelBossItemPrefab(Clone) Click");
         Assert.Contains("TextDescItem [Text] = \"Lich Amulet\"", game.Show());
         game.Do("click PanelInfoBossPrefab(Clone) AttackClick");
+        string modes = game.Show();
+        TimeSpan left = DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow;
+        Assert.InRange(TimeSpan.Parse(Regex.Match(modes, "AttackWithGold \\[Text\\] = \"(.+)\"").Groups[1].Value), left.Add(TimeSpan.FromSeconds(-5)), left);
+        Assert.Contains("TextTimeLeftAttackWithCrystal [Text] = \"You can attack\"", modes);
         game.Do("click PanelSelectAttackModePrefab(Clone) AttackWithGold");
         Assert.Equal("BossScene", game.Scene);
         Assert.Contains("\"You already defeated this boss with gold today\"", game.Show());
