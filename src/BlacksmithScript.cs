@@ -206,12 +206,14 @@ public class BlacksmithScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the favourite panel is redrawn; the entry is not put back into the blacksmith list.
+    /// Moves the entry from favourites back to the blacksmith list and redraws both panels.
     /// </summary>
     public void RemoveFavoriteCharacterProfession(CharacterProfessionObject charProf)
     {
         this.characterProfessionObjectsFavoriteBlacksmith.Remove(charProf);
+        this.characterProfessionObject.Add(charProf);
 
+        LoadBlacksmithsList();
         LoadFavoriteBlacksmithList();
     }
 

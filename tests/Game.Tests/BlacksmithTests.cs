@@ -74,6 +74,8 @@ public class BlacksmithTests
         game.Do("click PanelItemBlacksmithPrefab(Clone)#1 ClickRemoveFavorite");
         Assert.Equal(0, Row(game.Show(), first.Character.Name));
         Assert.Equal(new[] { second.Id }, me.FavoriteBlacksmiths);
+        game.Do("click \"Main Camera\" ClickTabBlacksmith");
+        Assert.NotEqual(0, Row(game.Show(), first.Character.Name));
     }
 
     [Fact]
