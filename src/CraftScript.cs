@@ -53,7 +53,7 @@ public class CraftScript : MonoBehaviour {
         
         GameObjectUtil.UpdateExperienceBar( obj.ExpMin+"" , obj.ExpMax+"" , imageExpActual, textExp);
         
-        textLevel.text = AppManager.instance.CharacterObject.CharacterProfessionObject.Level+"";
+        textLevel.text = obj.Level+"";
         
         textActualPrice.text = "Actual price: " + obj.CraftCost + "";
         
@@ -106,7 +106,7 @@ public class CraftScript : MonoBehaviour {
         
         GameObjectUtil.UpdateExperienceBar( obj.ExpMin+"" , obj.ExpMax+"" , imageExpActual, textExp);
         
-        textLevel.text = AppManager.instance.CharacterObject.CharacterProfessionObject.Level+"";
+        textLevel.text = obj.Level+"";
         
         AppManager.instance.StopLoadingAnimation();
     }

@@ -73,9 +73,14 @@ public class PanelCraftPowerScript : MonoBehaviour {
 			newPanel.GetComponent<PanelStatsItemEquipmentCraftedPrefabScript>().experience = postWebserviceObject.Exp;
 			newPanel.GetComponent<PanelStatsItemEquipmentCraftedPrefabScript>().characterItemEquipmentObject = postWebserviceObject.CharacterItemEquipmentObject;
 			newPanel.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
-			// After a successful craft the gauge is reset. The material slots keep their values.
+			// After a successful craft the gauge and the material slots are reset.
 			imagePowerActual.fillAmount = 0;
 			textCraftPower.text = "0";
+			materialWood = new CharacterItemMaterialObject(){ Quantity=0 };
+			materialBronze = new CharacterItemMaterialObject(){ Quantity=0 };
+			materialIron = new CharacterItemMaterialObject(){ Quantity=0 };
+			materialSilver = new CharacterItemMaterialObject(){ Quantity=0 };
+			materialSapphire = new CharacterItemMaterialObject(){ Quantity=0 };
 		}
 	}
 

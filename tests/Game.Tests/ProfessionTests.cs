@@ -33,6 +33,17 @@ public class ProfessionTests
         Assert.Equal(500, me.Character.Gold);
         Assert.Equal(43, me.Character.EnergyMin, 0);
         Assert.Single(me.Materials);
+
+        me.Profession.ExpMin = 90;
+        game.Do("click PanelStatsItemEquipmentCraftedPrefab(Clone) ClickReturn");
+        game.Do("type InputFieldQuantityToCraft#1 1");
+        game.Do("click PanelMaterialItemCraftPrefab(Clone)#1 OnEndEdit");
+        Assert.Contains("TextCraftPower [Text] = \"2\"", game.Show());
+        game.Do("click PanelCraftPower ClickCraft");
+        Assert.Contains("TextLevel [Text] = \"2\"", game.Show());
+        game.Do("click \"Main Camera\" ClickMenu");
+        game.Do("click \"Main Camera\" ClickCraft");
+        Assert.Contains("TextLevel [Text] = \"2\"", game.Show());
     }
 
     [Fact]
