@@ -23,9 +23,18 @@ public class FactoryWebservice
 
     protected Dictionary<string, string> headers;
 
-    // The stored cipher text does not decrypt with this key; the address is then left empty for SetURL.
+    /// <summary>
+    /// The stored cipher text does not decrypt with this key; the address is then left empty for SetURL.
+    /// </summary>
     private static string DecryptOrEmpty(string message)
     {
-        try { return Crypt.Decrypt(message); } catch (System.Security.Cryptography.CryptographicException) { return string.Empty; }
+        try
+        {
+            return Crypt.Decrypt(message);
+        }
+        catch (System.Security.Cryptography.CryptographicException)
+        {
+            return string.Empty;
+        }
     }
 }
