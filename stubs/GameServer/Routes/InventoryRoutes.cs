@@ -1,5 +1,4 @@
 // Part of the stand-in for the game's server (stubs/GameServer), not the real server.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
