@@ -41,6 +41,24 @@ public sealed class GameSession
 
     public static Store Store { get { return server.Store; } }
 
+    /// <summary>Points the game's server setting at a loopback port where nothing listens, so every request
+    /// fails as on a lost connection; ServerUp() points it back.</summary>
+    public void ServerDown()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        FactoryWebservice.Reset();
+        FactoryWebservice.SetURL("http://127.0.0.1:" + port + "/");
+    }
+
+    public void ServerUp()
+    {
+        FactoryWebservice.Reset();
+        FactoryWebservice.SetURL(Url);
+    }
+
     public string Scene { get { return EngineHost.ActiveScene; } }
 
     /// <summary>Runs one Player command, then frames until idle; returns what the Player prints for it.</summary>
