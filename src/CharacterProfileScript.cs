@@ -114,7 +114,10 @@ public class CharacterProfileScript : MonoBehaviour
             yield return www;
 
             RESULTWebserviceObject result = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
-            AppManager.instance.RefreshProfile(result);
+            if (result != null)
+                AppManager.instance.RefreshProfile(result);
+            else
+                AppManager.instance.ShowMessage(canvas, MessagesUtil.FAIL_CONNECT_SERVER);
         }
 
         this.characterObject = AppManager.instance.CharacterObject;
@@ -139,6 +142,11 @@ public class CharacterProfileScript : MonoBehaviour
         WWW www = new CharacterObjectWebservice().GetEnergyTime();
         yield return www;
         CharacterObject characterObj = (CharacterObject)JsonSerializer.Deserialize(typeof(CharacterObject), www.text);
+        if (characterObj == null)
+        {
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+            yield break;
+        }
 
         this._energyMin = characterObj.EnergyMin;
         
@@ -187,6 +195,12 @@ public class CharacterProfileScript : MonoBehaviour
         yield return www;
 
         CharacterObject characterObject = (CharacterObject)JsonSerializer.Deserialize(typeof(CharacterObject), www.text);
+        if (characterObject == null)
+        {
+            AppManager.instance.StopLoadingAnimation();
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+            yield break;
+        }
 
         this._textGenderValue.text = "Gender: " + characterObject.GenderObject.Name;
         this._textRaceValue.text = "Race: " + characterObject.RaceObject.Name;

@@ -104,6 +104,11 @@ public class CreateCharacterScript : MonoBehaviour {
         yield return www;
 
         _raceObjects = (List<RaceObject>) JsonSerializer.Deserialize(typeof(List<RaceObject>), www.text);
+        if( _raceObjects == null )
+        {
+            AppManager.instance.ShowMessage( canvas, MessagesUtil.FAIL_CONNECT_SERVER );
+            _raceObjects = new List<RaceObject>();
+        }
         
         GameObject go = null;
         for( int i = 0 ; i < _raceObjects.Count ; i++ )
@@ -122,6 +127,11 @@ public class CreateCharacterScript : MonoBehaviour {
         yield return www;
 
         _classObjects = (List<ClassObject>) JsonSerializer.Deserialize(typeof(List<ClassObject>), www.text);
+        if( _classObjects == null )
+        {
+            AppManager.instance.ShowMessage( canvas, MessagesUtil.FAIL_CONNECT_SERVER );
+            _classObjects = new List<ClassObject>();
+        }
         
         GameObject go = null;
         for( int i = 0 ; i < _classObjects.Count ; i++ )
@@ -140,6 +150,11 @@ public class CreateCharacterScript : MonoBehaviour {
         yield return www;
 
         _professionObjects = (List<ProfessionObject>) JsonSerializer.Deserialize(typeof(List<ProfessionObject>), www.text);
+        if( _professionObjects == null )
+        {
+            AppManager.instance.ShowMessage( canvas, MessagesUtil.FAIL_CONNECT_SERVER );
+            _professionObjects = new List<ProfessionObject>();
+        }
         
         GameObject go = null;
         for( int i = 0 ; i < _professionObjects.Count ; i++ )
@@ -215,7 +230,8 @@ public class CreateCharacterScript : MonoBehaviour {
     
     public void ClickCreate()
     {
-        if( IsValidNameCharacter() )
+        // A click while the create request is in flight is ignored, so that request is not cut off.
+        if( www == null && IsValidNameCharacter() )
         {
             StopCoroutine("CreateCharacter");
             StartCoroutine("CreateCharacter");   

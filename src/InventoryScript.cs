@@ -133,7 +133,7 @@ public class InventoryScript : MonoBehaviour
         yield return www;
         
         var resultWebservice = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
-        var characterItemEquipmentObjects = resultWebservice.CharacterItemEquipmentObjects;
+        var characterItemEquipmentObjects = resultWebservice != null ? resultWebservice.CharacterItemEquipmentObjects : null;
 
         CleanAllPanels();
         
@@ -167,7 +167,7 @@ public class InventoryScript : MonoBehaviour
         yield return www;
         
         var resultWebservice = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
-        var characterItemMaterialObjects = resultWebservice.CharacterItemMaterialObjects;
+        var characterItemMaterialObjects = resultWebservice != null ? resultWebservice.CharacterItemMaterialObjects : null;
 
         CleanAllPanels();
         
@@ -230,6 +230,8 @@ public class InventoryScript : MonoBehaviour
             LoadItemsEquippeds();
         }else if(panelShowInventory.activeSelf){
             LoadItemsInventory();
+        }else if(panelShowMaterials.activeSelf){
+            LoadItemsMaterials();
         }else if(panelShowCards.activeSelf){
             LoadItemsCard();
         }

@@ -73,7 +73,8 @@ public class LoginScript : MonoBehaviour {
                 AppManager.instance.Login(userObject);
                 SceneUtil.LoadCharacterSelectionScene();
                 PlayerPrefs.SetString(PLAYER_PREFS_LOGIN, inputFieldUsername.text);
-                PlayerPrefs.SetString(PLAYER_PREFS_PASSWORD, inputFieldPassword.text);
+                // Only the user name is remembered; the password is not kept on the device.
+                PlayerPrefs.DeleteKey(PLAYER_PREFS_PASSWORD);
             }else{
                 ThrowErrorText(userObject.WsMessage);
             }

@@ -17,7 +17,8 @@ public class PanelSkillItemPrefabScript : MonoBehaviour {
 	void Start () {
 		VerifyIsAlreadyLearn();
 		_panelMain = GameObject.Find("PanelMain");
-		this.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = AppManager.instance.skillObjectDatabase.Get(skillObject.Id).SkillImage;
+		SkillObjectResource skillObjectResource = AppManager.instance.skillObjectDatabase.Get(skillObject.Id);
+		this.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = skillObjectResource != null ? skillObjectResource.SkillImage : null;
 	}
 
 	private void VerifyIsAlreadyLearn () {

@@ -15,7 +15,8 @@ public class PanelSkillToUseItemPrefabScript : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		_panelMain = GameObject.Find("PanelMain");
-		this.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = AppManager.instance.skillObjectDatabase.Get(skillObject.Id).SkillImage;
+		SkillObjectResource skillObjectResource = AppManager.instance.skillObjectDatabase.Get(skillObject.Id);
+		this.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = skillObjectResource != null ? skillObjectResource.SkillImage : null;
 	}
 
 	public void Click () {

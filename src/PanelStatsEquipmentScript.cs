@@ -31,6 +31,7 @@ public class PanelStatsEquipmentScript : MonoBehaviour {
     public Text textLevelRequired;
     public Button ButtonEquip;
     private GameObject _canvas;
+    private bool _isSending;
 
     void Start() {
         _canvas = GameObject.FindWithTag("TagCanvas");
@@ -103,8 +104,10 @@ public class PanelStatsEquipmentScript : MonoBehaviour {
             return;
         }
 
-        // Stopping the previous run first keeps a second click from sending a parallel request
-        // with its own loading animation.
+        // A click while a request is in flight is ignored, so no parallel request is sent.
+        if(_isSending) {
+            return;
+        }
         StopCoroutine("EquipCoroutine");
         StartCoroutine("EquipCoroutine");
     }
@@ -142,13 +145,15 @@ public class PanelStatsEquipmentScript : MonoBehaviour {
         // www stays null for a level failure and for PVP or EXPLORER, so nothing is sent and the
         // coroutine ends. In those cases only the level failure stops the loading animation.
         if(www != null) {
+            _isSending = true;
             yield return www;
 
             RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+            _isSending = false;
 
-            if(resultWebserviceObject.Error) {
+            if(resultWebserviceObject == null || resultWebserviceObject.Error) {
                 AppManager.instance.StopLoadingAnimation();
-                AppManager.instance.ShowMessage(_canvas, resultWebserviceObject.Message);
+                AppManager.instance.ShowMessage(_canvas, resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);
             }
             else {
                 // Deleta as sprites e refaz - Para não comprometer nada

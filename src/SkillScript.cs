@@ -72,10 +72,10 @@ public class SkillScript : MonoBehaviour
 
         RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
         // On error the lists keep whatever they showed before; skill points are not updated.
-        if (resultWebserviceObject.Error)
+        if (resultWebserviceObject == null || resultWebserviceObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();
-            AppManager.instance.ShowMessage(canvas, resultWebserviceObject.Message);
+            AppManager.instance.ShowMessage(canvas, resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);
         }
         else
         {
@@ -221,6 +221,9 @@ public class SkillScript : MonoBehaviour
         GameObjectUtil.CleanItemsPanel(panelStrengthToUse);
         GameObjectUtil.CleanItemsPanel(panelAgilityToUse);
         GameObjectUtil.CleanItemsPanel(panelIntelligenceToUse);
+        panelStrengthToUse.transform.DetachChildren();
+        panelAgilityToUse.transform.DetachChildren();
+        panelIntelligenceToUse.transform.DetachChildren();
 
         GameObject spawnObject = null;
         for (int i = 0; i < skillObjects.Count; ++i)
@@ -261,9 +264,9 @@ public class SkillScript : MonoBehaviour
             // Slot 0 means learned but not equipped; values above 3 match no case and are ignored.
             if (characterSkillObjects[i].Slot > 0)
             {
-                // Throws if the local skill database lacks this Id, which leaves slots partly
-                // drawn.
-                Sprite spriteSkillObject = AppManager.instance.skillObjectDatabase.Get(characterSkillObjects[i].SkillObject.Id).SkillImage;
+                // A skill missing from the local skill database fills its slot with no picture.
+                SkillObjectResource skillObjectResource = AppManager.instance.skillObjectDatabase.Get(characterSkillObjects[i].SkillObject.Id);
+                Sprite spriteSkillObject = skillObjectResource != null ? skillObjectResource.SkillImage : null;
                 switch(characterSkillObjects[i].Slot)
                 {
                     case 1:
@@ -282,8 +285,7 @@ public class SkillScript : MonoBehaviour
             }
         }
 
-        // childCount includes items from CleanItemsPanel that are still pending destruction, so a
-        // panel emptied in the same frame can stay visible.
+        // The old items were detached above, so childCount counts only the items just added.
         if(panelStrengthToUse.transform.childCount == 0)
         {
             panelStrengthToUse.SetActive(false);
@@ -364,10 +366,10 @@ public class SkillScript : MonoBehaviour
         yield return www;
 
         RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
-        if (resultWebserviceObject.Error)
+        if (resultWebserviceObject == null || resultWebserviceObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();
-            AppManager.instance.ShowMessage(canvas, resultWebserviceObject.Message);
+            AppManager.instance.ShowMessage(canvas, resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);
         }
         else
         {

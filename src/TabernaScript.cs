@@ -25,8 +25,8 @@ public class TabernaScript : MonoBehaviour
     enum ACTION { UNDEFINED, BUY_WINE, RESET_SKILLS };
     ACTION action;
     /// <summary>
-    /// Non-null while a request is in flight; ClickYesConfirmAction and LoadDataCoroutine use it to
-    /// refuse starting a second request.
+    /// Non-null while a request is in flight; ClickDrinkBeer, ClickYesConfirmAction and
+    /// LoadDataCoroutine use it to refuse starting a second request.
     /// </summary>
     WWW www;
 
@@ -59,11 +59,11 @@ public class TabernaScript : MonoBehaviour
             // Cleared right after reading the reply so other actions may start again, on error
             // too.
             www = null;
-            if (resultWebserviceObject.Error)
+            if (resultWebserviceObject == null || resultWebserviceObject.Error)
             {
                 AppManager.instance.StopLoadingAnimation();
                 isError = true;
-                AppManager.instance.ShowMessage(canvas, resultWebserviceObject.Message);
+                AppManager.instance.ShowMessage(canvas, resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);
             }
             else
             {
@@ -104,10 +104,13 @@ public class TabernaScript : MonoBehaviour
 
     public void ClickDrinkBeer()
     {
-        // StopCoroutine with a new enumerator matches no running routine, so this does not cancel
-        // an earlier purchase; a fast double tap sends two buy requests.
-        StopCoroutine(BuyBeerCoroutine());
-        StartCoroutine(BuyBeerCoroutine());
+        // Taps are dropped while any request runs. StopCoroutine with a new enumerator matches no
+        // running routine, so it cancels nothing.
+        if (www == null)
+        {
+            StopCoroutine(BuyBeerCoroutine());
+            StartCoroutine(BuyBeerCoroutine());
+        }
     }
 
     IEnumerator BuyBeerCoroutine()
@@ -119,10 +122,10 @@ public class TabernaScript : MonoBehaviour
 
         RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
         www = null;
-        if (resultWebserviceObject.Error)
+        if (resultWebserviceObject == null || resultWebserviceObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();
-            AppManager.instance.ShowMessage(canvas, resultWebserviceObject.Message);
+            AppManager.instance.ShowMessage(canvas, resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);
         }
         else
         {
@@ -170,10 +173,10 @@ public class TabernaScript : MonoBehaviour
 
         RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
         www = null;
-        if (resultWebserviceObject.Error)
+        if (resultWebserviceObject == null || resultWebserviceObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();
-            AppManager.instance.ShowMessage(canvas, resultWebserviceObject.Message);
+            AppManager.instance.ShowMessage(canvas, resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);
         }
         else
         {
@@ -191,10 +194,10 @@ public class TabernaScript : MonoBehaviour
 
         RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
         www = null;
-        if (resultWebserviceObject.Error)
+        if (resultWebserviceObject == null || resultWebserviceObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();
-            AppManager.instance.ShowMessage(canvas, resultWebserviceObject.Message);
+            AppManager.instance.ShowMessage(canvas, resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);
         }
         else
         {

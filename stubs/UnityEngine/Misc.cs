@@ -30,6 +30,7 @@ namespace UnityEngine
         public static void SetString(string key, string value) { values[key] = value; }
         public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; }
+        public static void DeleteKey(string key) { values.Remove(key); }
         internal static void Clear() { values.Clear(); }
     }
 

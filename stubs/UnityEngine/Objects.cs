@@ -151,6 +151,7 @@ namespace UnityEngine
 
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
+        public void DetachChildren() { while (children.Count > 0) children[0].SetParent(null); }
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
 
         public void SetParent(Transform parent) { SetParent(parent, true); }

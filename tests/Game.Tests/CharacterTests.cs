@@ -89,6 +89,37 @@ public class CharacterTests
     }
 
     [Fact]
+    public void ALostConnectionIsShownAndLeavesTheScreensUsable()
+    {
+        GameSession game = new GameSession();
+        string name = game.NewCharacter();
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickStats");
+        game.ServerUp();
+        string stats = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", stats);
+        Assert.Contains("\"Fail to connect server\"", stats);
+
+        game.Do("wait 6");
+        game.Do("click \"Main Camera\" ClickSkills");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickMenu");
+        game.ServerUp();
+        string profile = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", profile);
+        Assert.Contains("TextName [Text] = \"" + name + "\"", profile);
+
+        game.Do("wait 6");
+        game.Do("click \"Main Camera\" ClickLogoff");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickCreateNewCharacter");
+        game.ServerUp();
+        Assert.Contains("\"Fail to connect server\"", game.Show());
+        game.Do("click \"Main Camera\" ClickCancel");
+        Assert.Equal("CharacterSelectionScene", game.Scene);
+    }
+
+    [Fact]
     public void SwitchCharacterLogOffAndDelete()
     {
         GameSession game = new GameSession();

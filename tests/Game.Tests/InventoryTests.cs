@@ -89,6 +89,33 @@ public class InventoryTests
     }
 
     [Fact]
+    public void ALostConnectionIsShownAndTheInventoryStaysUsable()
+    {
+        CharState me = NewCharacterInInventory();
+        game.Do("click \"Main Camera\" ClickInventory");
+        game.Do("click PanelInventoryItemPrefab(Clone)#1 ClickShowStatsItem");
+        game.ServerDown();
+        game.Do("click PanelStatsEquipmentPrefab(Clone) ClickEquip");
+        game.ServerUp();
+        string shown = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
+        Assert.Contains("\"Fail to connect server\"", shown);
+        game.Do("click PanelStatsEquipmentPrefab(Clone) ClickEquip");
+        Assert.True(Item(me, "Leather Cap").Equiped);
+
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickInventory");
+        game.ServerUp();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickMaterials");
+        game.ServerUp();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+        game.Do("click \"Main Camera\" ClickMaterials");
+        Assert.Equal(3, game.Show().Split("Quantity [Text] = \"5\"").Length - 1);
+    }
+
+    [Fact]
     public void AnItemAboveTheCharactersLevelIsNotEquipped()
     {
         CharState me = NewCharacterInInventory();

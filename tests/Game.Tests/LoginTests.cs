@@ -56,5 +56,10 @@ public class LoginTests
         game.Login(user, "Secret123");
         Assert.Equal("CharacterSelectionScene", game.Scene);
         Assert.True(AppManager.instance.UserId > 0);
+
+        game.Do("click \"Main Camera\" ClickLogoff");
+        string again = game.Show();
+        Assert.Contains("InputFieldUsername [InputField] = \"" + user + "\"", again);
+        Assert.DoesNotContain("Secret123", again);
     }
 }

@@ -91,6 +91,20 @@ public class SkillTests
     }
 
     [Fact]
+    public void ASlottedSkillWithoutLocalArtworkLeavesTheOtherSlotsDrawn()
+    {
+        CharState me = NewCharacter();
+        me.Skills.Add(new CharacterSkillObject { SkillObject = new SkillObject { Id = 99, Name = "Newcomer", Active = true }, Slot = 1 });
+        Learned(me, 4);
+        me.Skills[1].Slot = 2;
+        game.Do("click \"Main Camera\" ClickSkills");
+        game.Do("click \"Main Camera\" ClickPanelUsedSkills");
+        string used = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", used);
+        Assert.Contains("PanelSkillTwo [Image] = picture \"Quick Stab\"", used);
+    }
+
+    [Fact]
     public void BeerCostsLevelTimesGoldAndGivesEnergy()
     {
         CharState me = NewCharacter();
@@ -107,6 +121,35 @@ public class SkillTests
         string refused = game.Show();
         Assert.Contains("\"You do not have enough gold\"", refused);
         Assert.Contains("TextQuantityGold [Text] = \"140\"", refused);
+    }
+
+    [Fact]
+    public void ALostConnectionInSkillsOrTavernIsShownAndTheScreenStaysUsable()
+    {
+        NewCharacter();
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickSkills");
+        game.ServerUp();
+        string skills = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", skills);
+        Assert.Contains("\"Fail to connect server\"", skills);
+
+        game.Do("wait 6");
+        game.Do("click \"Main Camera\" ClickMenu");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickTaberna");
+        game.ServerUp();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+        game.Do("wait 6");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickDrinkBeer");
+        game.ServerUp();
+        string tavern = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", tavern);
+        Assert.Contains("\"Fail to connect server\"", tavern);
+        game.Do("wait 6");
+        game.Do("click \"Main Camera\" ClickDrinkBeer");
+        Assert.Contains("TextQuantityGold [Text] = \"380\"", game.Show());
     }
 
     [Fact]
