@@ -188,11 +188,13 @@ public class AuctionScript : MonoBehaviour {
 		WWW www = new CharacterItemEquipmentAuctionObjectWebservice ().Get ();
 		yield return www;
 
-		// If deserialization throws, the finish flag below is never set and WaitLoadData keeps
-		// polling with the loading animation running.
+		// A failed request or an error reply leaves both lists as they were (null on the first load);
+		// the finish flag is still set, so WaitLoadData draws what there is and stops the animation.
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
-		characterItemEquipmentObjects = resultWebserviceObject.CharacterItemEquipmentObjects;
-		characterItemEquipmentAuctionObjects = resultWebserviceObject.CharacterItemEquipmentAuctionObjects;
+		if (resultWebserviceObject != null && !resultWebserviceObject.Error) {
+			characterItemEquipmentObjects = resultWebserviceObject.CharacterItemEquipmentObjects;
+			characterItemEquipmentAuctionObjects = resultWebserviceObject.CharacterItemEquipmentAuctionObjects;
+		}
 		// Set last so WaitLoadData never reads the lists before this coroutine has assigned them.
 		isFinishLoadEquipments = true;
 	}
@@ -202,8 +204,10 @@ public class AuctionScript : MonoBehaviour {
 		yield return www;
 
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
-		characterItemCardObjects = resultWebserviceObject.CharacterItemCardObjects;
-		characterItemCardAuctionObjects = resultWebserviceObject.CharacterItemCardAuctionObjects;
+		if (resultWebserviceObject != null && !resultWebserviceObject.Error) {
+			characterItemCardObjects = resultWebserviceObject.CharacterItemCardObjects;
+			characterItemCardAuctionObjects = resultWebserviceObject.CharacterItemCardAuctionObjects;
+		}
 		isFinishLoadCards = true;
 	}
 
@@ -212,8 +216,10 @@ public class AuctionScript : MonoBehaviour {
 		yield return www;
 
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
-		characterItemMaterialObjects = resultWebserviceObject.CharacterItemMaterialObjects;
-		characterItemMaterialAuctionObjects = resultWebserviceObject.CharacterItemMaterialAuctionObjects;
+		if (resultWebserviceObject != null && !resultWebserviceObject.Error) {
+			characterItemMaterialObjects = resultWebserviceObject.CharacterItemMaterialObjects;
+			characterItemMaterialAuctionObjects = resultWebserviceObject.CharacterItemMaterialAuctionObjects;
+		}
 		isFinishLoadMaterials = true;
 	}
 

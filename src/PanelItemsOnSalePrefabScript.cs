@@ -113,7 +113,9 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 		
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 		
-		if (resultWebserviceObject.Error) {
+		if (resultWebserviceObject == null) {
+			AppManager.instance.ShowMessage (GameObject.Find ("PanelMain"), MessagesUtil.FAIL_CONNECT_SERVER);
+		} else if (resultWebserviceObject.Error) {
 			// On an error the rows and selections stay as they were, so the user can try again.
 			AppManager.instance.ShowMessage (GameObject.Find ("PanelMain"), resultWebserviceObject.Message);
 		} else {
@@ -121,19 +123,22 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 			RefreshItemsMySale(resultWebserviceObject);
 		}
 		
-		// Runs on both branches, so the loading animation always stops after a reply.
+		// Runs on every branch, so the loading animation always stops after a reply or a failure.
 		AppManager.instance.StopLoadingAnimation ();
 	}
 
 	/// <summary>
 	/// Replaces the source lists with the server's, clears the rows and rebuilds them. The cancel
-	/// lists themselves are not cleared here.
+	/// lists are emptied too, since the rebuilt rows start unticked.
 	/// </summary>
 	private void RefreshItemsMySale (RESULTWebserviceObject resultWebserviceObject)
 	{
 		characterItemEquipmentAuctionObjects = resultWebserviceObject.CharacterItemEquipmentAuctionObjects;
 		characterItemCardAuctionObjects = resultWebserviceObject.CharacterItemCardAuctionObjects;
 		characterItemMaterialAuctionObjects = resultWebserviceObject.CharacterItemMaterialAuctionObjects;
+		characterItemEquipmentAuctionObjectsToCancel.Clear ();
+		characterItemCardAuctionObjectsToCancel.Clear ();
+		characterItemMaterialAuctionObjectsToCancel.Clear ();
 
 		GameObjectUtil.CleanItemsPanel (contentListItemsOnSales);
 

@@ -74,8 +74,9 @@ public class PanelSellInfoValueItemPrefabScript : MonoBehaviour
 			_priceCrystal = int.Parse(inputFieldCrystalValue.text);
 		}
 
-		// At least one currency must be above zero. For example, gold 0 and crystal 5 is accepted.
-		if (_priceGold > 0 || _priceCrystal > 0) {
+		// Neither currency may be below zero and at least one must be above it. For example, gold 0
+		// and crystal 5 is accepted, gold -5 and crystal 5 is not.
+		if (_priceGold >= 0 && _priceCrystal >= 0 && (_priceGold > 0 || _priceCrystal > 0)) {
 
 			if (characterItemEquipmentObject != null) {
 				SellEquipment ();
@@ -167,15 +168,17 @@ public class PanelSellInfoValueItemPrefabScript : MonoBehaviour
 		
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 
-		if (resultWebserviceObject.Error) {
+		if (resultWebserviceObject == null) {
+			AppManager.instance.ShowMessage (_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+		} else if (resultWebserviceObject.Error) {
 			AppManager.instance.ShowMessage (_canvas, resultWebserviceObject.Message);
 
 		} else {
 			Camera.main.gameObject.GetComponent<AuctionScript>().RefreshItemsEquipmentAuctionOfList(resultWebserviceObject.CharacterItemEquipmentObjects, resultWebserviceObject.CharacterItemEquipmentAuctionObjects);
 		}
 		
-		// Both screens close even when the server reports an error. The message is shown on the
-		// canvas, which survives.
+		// Both screens close even when the request fails or the server reports an error. The
+		// message is shown on the canvas, which survives.
 		ExecuteBeforeExit ();
 		
 		AppManager.instance.StopLoadingAnimation ();
@@ -190,7 +193,9 @@ public class PanelSellInfoValueItemPrefabScript : MonoBehaviour
 		
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 
-		if (resultWebserviceObject.Error) {
+		if (resultWebserviceObject == null) {
+			AppManager.instance.ShowMessage (_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+		} else if (resultWebserviceObject.Error) {
 			AppManager.instance.ShowMessage (_canvas, resultWebserviceObject.Message);
 
 		} else {
@@ -212,7 +217,9 @@ public class PanelSellInfoValueItemPrefabScript : MonoBehaviour
 		
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 		
-		if (resultWebserviceObject.Error) {
+		if (resultWebserviceObject == null) {
+			AppManager.instance.ShowMessage (_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+		} else if (resultWebserviceObject.Error) {
 			AppManager.instance.ShowMessage (_canvas, resultWebserviceObject.Message);
 			
 		} else {

@@ -79,11 +79,12 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 
-		// This is assigned before the error check, so a failed reply can still overwrite the
-		// equipped list.
-		characterItemEquipmentObjectsEquippeds = resultWebserviceObject.CharacterItemEquipmentObjects;
-
-		if(resultWebserviceObject.Error)
+		if(resultWebserviceObject == null)
+		{
+			AppManager.instance.StopLoadingAnimation();
+			AppManager.instance.ShowMessage(_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+		}
+		else if(resultWebserviceObject.Error)
 		{	
 			// The animation is stopped on each branch separately, because the success branch must
 			// first build the list.
@@ -92,6 +93,8 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 		}
 		else
 		{
+			// Only a good reply replaces the equipped list, so a failed one keeps the comparisons.
+			characterItemEquipmentObjectsEquippeds = resultWebserviceObject.CharacterItemEquipmentObjects;
 			characterItemEquipmentAuctionObjects = resultWebserviceObject.CharacterItemEquipmentAuctionObjects;
 			SetGoldCrystal(resultWebserviceObject.Gold,resultWebserviceObject.Crystal);
 
@@ -142,7 +145,12 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 		
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 		
-		if(resultWebserviceObject.Error)
+		if(resultWebserviceObject == null)
+		{
+			AppManager.instance.StopLoadingAnimation();
+			AppManager.instance.ShowMessage(_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+		}
+		else if(resultWebserviceObject.Error)
 		{	
 			AppManager.instance.StopLoadingAnimation();	
 			AppManager.instance.ShowMessage(_canvas, resultWebserviceObject.Message);
@@ -185,7 +193,12 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 		
 		RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 		
-		if(resultWebserviceObject.Error)
+		if(resultWebserviceObject == null)
+		{
+			AppManager.instance.StopLoadingAnimation();
+			AppManager.instance.ShowMessage(_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+		}
+		else if(resultWebserviceObject.Error)
 		{	
 			AppManager.instance.StopLoadingAnimation();		
 			AppManager.instance.ShowMessage(_canvas, resultWebserviceObject.Message);
@@ -232,48 +245,56 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each filter button changes only the rarity and reloads. The equipment type chosen when the
-	/// panel opened is kept.
+	/// Each filter button changes only the rarity and reloads, dropping a load still waiting for its
+	/// reply so an older reply cannot draw the wrong rarity. The equipment type chosen when the panel
+	/// opened is kept.
 	/// </summary>
 	public void ClickFilterCommonEquipment()
 	{
 		this.idRarity = GameObjectUtil.ID_RARITY.COMMON;
+		StopCoroutine("LoadListItemsEquipmentCoroutine");
 		StartCoroutine("LoadListItemsEquipmentCoroutine");
 	}
 	
 	public void ClickFilterUncommonEquipment()
 	{
 		this.idRarity = GameObjectUtil.ID_RARITY.UNCOMMON;
+		StopCoroutine("LoadListItemsEquipmentCoroutine");
 		StartCoroutine("LoadListItemsEquipmentCoroutine");
 	}
 	
 	public void ClickFilterRareEquipment()
 	{
 		this.idRarity = GameObjectUtil.ID_RARITY.RARE;
+		StopCoroutine("LoadListItemsEquipmentCoroutine");
 		StartCoroutine("LoadListItemsEquipmentCoroutine");
 	}
 	
 	public void ClickFilterEpicEquipment()
 	{
 		this.idRarity = GameObjectUtil.ID_RARITY.EPIC;
+		StopCoroutine("LoadListItemsEquipmentCoroutine");
 		StartCoroutine("LoadListItemsEquipmentCoroutine");
 	}
 	
 	public void ClickFilterLegendaryEquipment()
 	{
 		this.idRarity = GameObjectUtil.ID_RARITY.LEGENDARY;
+		StopCoroutine("LoadListItemsEquipmentCoroutine");
 		StartCoroutine("LoadListItemsEquipmentCoroutine");
 	}
 	
 	public void ClickFilterMysticEquipment()
 	{
 		this.idRarity = GameObjectUtil.ID_RARITY.MYSTIC;
+		StopCoroutine("LoadListItemsEquipmentCoroutine");
 		StartCoroutine("LoadListItemsEquipmentCoroutine");
 	}
 	
 	public void ClickFilterCommonCard()
 	{	
 		this.idTypeCard = GameObjectUtil.ID_TYPE_CARD.COMMON;
+		StopCoroutine("LoadListCardsCoroutine");
 		StartCoroutine("LoadListCardsCoroutine");
 	}
 	
@@ -281,6 +302,7 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 	{	
 		// BOOS is the enum member's own spelling.
 		this.idTypeCard = GameObjectUtil.ID_TYPE_CARD.BOOS;
+		StopCoroutine("LoadListCardsCoroutine");
 		StartCoroutine("LoadListCardsCoroutine");
 	}
 	

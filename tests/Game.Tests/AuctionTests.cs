@@ -51,6 +51,21 @@ public class AuctionTests
     }
 
     [Fact]
+    public void TheSellTabStopsLoadingWhenItsListsFailToLoad()
+    {
+        game = new GameSession();
+        game.NewCharacter();
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickAuction");
+        game.ServerUp();
+        game.Do("click \"Main Camera\" ClickTabSell");
+        string sell = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", sell);
+        Assert.DoesNotContain("PanelSellItem", sell);
+        Assert.DoesNotContain("ButtonMySales", sell);
+    }
+
+    [Fact]
     public void AnItemIsNotPutOnAuctionWithoutAPrice()
     {
         CharState seller = NewCharacterInAuction();
@@ -144,6 +159,32 @@ public class AuctionTests
         Assert.Contains("TextQuantity [Text] = \"Wood (5)\"", sell);
         Assert.DoesNotContain("PanelItemsOnSalePrefab", sell);
         Assert.DoesNotContain("ButtonMySales", sell);
+        Assert.Empty(Listings(seller));
+    }
+
+    /// <summary>After a withdrawal nothing is ticked, so pressing withdraw again sends nothing: with the server
+    /// down, no failure shows.</summary>
+    [Fact]
+    public void AWithdrawnListingIsNotSentAgain()
+    {
+        CharState seller = NewCharacterInAuction();
+        PutToSell(Wood, "10", "0", "1");
+        PutToSell(Wood, "20", "0", "1");
+        game.Do("click \"Main Camera\" ClickMySales");
+        game.Do("click PanelItemMaterialOnSalePrefab(Clone)#1 Click");
+        game.Do("click PanelItemsOnSalePrefab(Clone) ClickCancelItems");
+        Assert.Equal(new[] { "Wood x1 20/0" }, Listings(seller));
+
+        game.ServerDown();
+        game.Do("click PanelItemsOnSalePrefab(Clone) ClickCancelItems");
+        game.ServerUp();
+        string again = game.Show();
+        Assert.DoesNotContain("Fail to connect server", again);
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", again);
+
+        game.Do("click PanelItemMaterialOnSalePrefab(Clone)#1 Click");
+        game.Do("click PanelItemsOnSalePrefab(Clone) ClickCancelItems");
+        Assert.Contains("TextQuantity [Text] = \"Wood (5)\"", game.Show());
         Assert.Empty(Listings(seller));
     }
 }
