@@ -49,6 +49,13 @@ public class CraftScript : MonoBehaviour {
         WWW www = new CharacterProfessionObjectWebservice().Get();
         yield return www;
 
+        if( InternetUtil.ConectionServerError(www) )
+        {
+            AppManager.instance.StopLoadingAnimation();
+            AppManager.instance.ShowMessage( canvas , MessagesUtil.FAIL_CONNECT_SERVER );
+            yield break;
+        }
+
         CharacterProfessionObject obj = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
         
         GameObjectUtil.UpdateExperienceBar( obj.ExpMin+"" , obj.ExpMax+"" , imageExpActual, textExp);
@@ -75,7 +82,11 @@ public class CraftScript : MonoBehaviour {
 
         RESULTWebserviceObject obj = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
         
-        if( obj.CharacterItemMaterialObjects != null )
+        if( obj == null )
+        {
+            AppManager.instance.ShowMessage( canvas , MessagesUtil.FAIL_CONNECT_SERVER );
+        }
+        else if( obj.CharacterItemMaterialObjects != null )
         {
             GameObject go = null;
             for( int i = 0 ; i < obj.CharacterItemMaterialObjects.Count ; i++ )
@@ -101,6 +112,13 @@ public class CraftScript : MonoBehaviour {
         
         WWW www = new CharacterProfessionObjectWebservice().Get();
         yield return www;
+
+        if( InternetUtil.ConectionServerError(www) )
+        {
+            AppManager.instance.StopLoadingAnimation();
+            AppManager.instance.ShowMessage( canvas , MessagesUtil.FAIL_CONNECT_SERVER );
+            yield break;
+        }
 
         CharacterProfessionObject obj = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
         
@@ -135,10 +153,10 @@ public class CraftScript : MonoBehaviour {
 
         RESULTWebserviceObject obj = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 
-        if( obj.Error )
+        if( obj == null || obj.Error )
         {
             AppManager.instance.StopLoadingAnimation();
-            AppManager.instance.ShowMessage( canvas , obj.Message);
+            AppManager.instance.ShowMessage( canvas , obj == null ? MessagesUtil.FAIL_CONNECT_SERVER : obj.Message);
         }
         else
         {

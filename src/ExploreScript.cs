@@ -53,7 +53,11 @@ public class ExploreScript : MonoBehaviour {
 
         POSTWebserviceObject obj = GameObjectUtil.GetPOSTWebserviceObjectDeserialize(www.text);
         
-        if( obj.Error )
+        if( obj == null )
+        {
+            AppManager.instance.ShowMessage( canvas , MessagesUtil.FAIL_CONNECT_SERVER );
+        }
+        else if( obj.Error )
         {
             AppManager.instance.ShowMessage( canvas , obj.Message );
         }
@@ -95,7 +99,7 @@ public class ExploreScript : MonoBehaviour {
                 }
             }
             
-            StartCoroutine("UpdateProfessionCoroutine");
+            yield return StartCoroutine("UpdateProfessionCoroutine");
         }
         
         AppManager.instance.StopLoadingAnimation();
@@ -107,6 +111,13 @@ public class ExploreScript : MonoBehaviour {
         
         WWW www = new CharacterProfessionObjectWebservice().Get();
         yield return www;
+
+        if( InternetUtil.ConectionServerError(www) )
+        {
+            AppManager.instance.StopLoadingAnimation();
+            AppManager.instance.ShowMessage( canvas , MessagesUtil.FAIL_CONNECT_SERVER );
+            yield break;
+        }
 
         CharacterProfessionObject obj = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
         

@@ -47,6 +47,12 @@ public class MineScript : MonoBehaviour
         var www = new CharacterProfessionObjectWebservice().Get();
         yield return www;
 
+        if (InternetUtil.ConectionServerError(www)){
+            AppManager.instance.StopLoadingAnimation();
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+            yield break;
+        }
+
         var characterProfessionObject = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
         var expMin = characterProfessionObject.ExpMin;
         GameObjectUtil.UpdateExperienceBar(expMin.ToString(), characterProfessionObject.ExpMax.ToString(), imageExpActual, textExp);
@@ -62,7 +68,10 @@ public class MineScript : MonoBehaviour
 
         var postWebserviceObject =  GameObjectUtil.GetPOSTWebserviceObjectDeserialize(www.text);
 
-        if (postWebserviceObject.Error){
+        if (postWebserviceObject == null){
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+        }
+        else if (postWebserviceObject.Error){
             AppManager.instance.ShowMessage(canvas, postWebserviceObject.Message);
         }
         else{
@@ -81,7 +90,7 @@ public class MineScript : MonoBehaviour
             }
 
             //Atualiza a tela depois que pegar os materiais
-            StartCoroutine("UpdateCoroutine");
+            yield return StartCoroutine("UpdateCoroutine");
         }
         AppManager.instance.StopLoadingAnimation();
     } 

@@ -19,6 +19,9 @@ public class PanelCraftPowerScript : MonoBehaviour {
 		materialSilver = new CharacterItemMaterialObject(){ Quantity=0 },
 		materialSapphire = new CharacterItemMaterialObject(){ Quantity=0 };
 
+	// Non-null while a craft request is running, so a second press does not send the materials again.
+	private WWW www;
+
 	public void AddMaterial (CharacterItemMaterialObject characterItemMaterialObject){
 		// Item ids map to material slots. Id 7 is silver and 8 is iron, so the cases are not in
 		// slot order. Unknown ids are ignored, but the score is still recomputed.
@@ -52,7 +55,7 @@ public class PanelCraftPowerScript : MonoBehaviour {
 
 	public void ClickCraft(){
 		// The displayed score is the gate, so crafting needs a positive score first.
-		if (int.Parse (textCraftPower.text) > 0) {
+		if (int.Parse (textCraftPower.text) > 0 && www == null) {
 			StartCoroutine ("CraftCoroutine");
 		}
 	}
@@ -60,12 +63,15 @@ public class PanelCraftPowerScript : MonoBehaviour {
 	private IEnumerator CraftCoroutine(){
 
 		// The user and character ids are each passed twice, matching the Craft signature.
-		WWW www = new CharacterProfessionObjectWebservice ().Craft(AppManager.instance.UserId, AppManager.instance.CharacterObject.Id,
+		www = new CharacterProfessionObjectWebservice ().Craft(AppManager.instance.UserId, AppManager.instance.CharacterObject.Id,
 				AppManager.instance.UserId, AppManager.instance.CharacterObject.Id, PopulateListMaterials() );
 
 		yield return www;
 		POSTWebserviceObject postWebserviceObject = GameObjectUtil.GetPOSTWebserviceObjectDeserialize(www.text);
-		if(postWebserviceObject.Error){
+		www = null;
+		if(postWebserviceObject == null){
+			AppManager.instance.ShowMessage(panelMain, MessagesUtil.FAIL_CONNECT_SERVER);
+		} else if(postWebserviceObject.Error){
 			AppManager.instance.ShowMessage(panelMain, postWebserviceObject.Message);
 		} else {
             Camera.main.gameObject.GetComponent<CraftScript>().UpdateCraftScene();

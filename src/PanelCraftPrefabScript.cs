@@ -65,6 +65,15 @@ public class PanelCraftPrefabScript : MonoBehaviour
         yield return www;
 
         var result = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+
+        if (result == null)
+        {
+            www = null;
+            AppManager.instance.StopLoadingAnimation();
+            AppManager.instance.ShowMessage(_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+            yield break;
+        }
+
         textGold.text = result.Gold.ToString();
 
         var characterItemMaterialObjects = result.CharacterItemMaterialObjects;
@@ -114,6 +123,15 @@ public class PanelCraftPrefabScript : MonoBehaviour
         yield return www;
 
         var result = GameObjectUtil.GetPOSTWebserviceObjectDeserialize(www.text);
+
+        if (result == null)
+        {
+            www = null;
+            AppManager.instance.StopLoadingAnimation();
+            AppManager.instance.ShowMessage(_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+            yield break;
+        }
+
         textGold.text = result.Gold.ToString();
 
         // Cleared on both the error and success paths so that a failed craft does not lock the

@@ -19,7 +19,7 @@ public class PanelEquipmentRefineItemPrefabScript : MonoBehaviour {
 		imageItem.sprite = AppManager.instance.equipmentTypeObjectDatabase.Get(equipmentTypeId).EquipmentImage;
 		// With no item the rarity image falls back to rarity id 1.
 		panelImageRarity.GetComponentInChildren<Image>().sprite = AppManager.instance.equipmentRarityObjectDatabase.Get((characterItemEquipmentObject != null) ? characterItemEquipmentObject.EquipmentRarityObject.Id : 1).ItemEquipmentImage;
-		textDescription.text = characterItemEquipmentObject.ToString();
+		textDescription.text = (characterItemEquipmentObject != null) ? characterItemEquipmentObject.ToString() : string.Empty;
 	}
 
 	public void ClickSelectItem () {

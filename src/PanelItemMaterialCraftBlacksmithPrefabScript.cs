@@ -25,12 +25,13 @@ public class PanelItemMaterialCraftBlacksmithPrefabScript : MonoBehaviour
     }
 
     /// <summary>
-    /// int.Parse throws on empty or non-numeric text. Amounts above the quantity owned are clamped
-    /// to that quantity. Negative amounts pass through unchanged.
+    /// Empty or non-numeric text counts as 0. Amounts above the quantity owned are clamped to that
+    /// quantity. Negative amounts pass through unchanged.
     /// </summary>
     public void OnEndEditQuantityToCraft()
     {
-        var quantity = int.Parse(inputFieldQuantityToCraft.text);
+        int quantity;
+        int.TryParse(inputFieldQuantityToCraft.text, out quantity);
 
         if (quantity > characterItemMaterialObject.Quantity)
         {

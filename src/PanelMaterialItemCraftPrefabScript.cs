@@ -33,9 +33,12 @@ public class PanelMaterialItemCraftPrefabScript : MonoBehaviour {
 	}
 	
 	public void OnEndEdit(){
-		if (!string.IsNullOrEmpty(inputFieldQuantityToCraft.text)) {
-			// int.Parse throws on non-numeric input. Only an empty field is skipped here.
-			int edittedValue = int.Parse (inputFieldQuantityToCraft.text);
+		int edittedValue;
+		// An empty or non-numeric field is skipped here; a negative amount assigns none of this material.
+		if (int.TryParse (inputFieldQuantityToCraft.text, out edittedValue)) {
+			if (edittedValue < 0) {
+				edittedValue = 0;
+			}
 			// Asking for more than the total available assigns all of it. With stock 3 and share
 			// 2, entering 9 makes the share 5 and the stock 0.
 			if (edittedValue > (characterItemMaterialObject.Quantity + _characterItemMaterialObjectAux.Quantity)) {

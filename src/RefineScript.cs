@@ -89,6 +89,13 @@ public class RefineScript : MonoBehaviour
         // processing fails.
         _www = null;
 
+        if (resultWebserviceObject == null || resultWebserviceObject.Error)
+        {
+            AppManager.instance.StopLoadingAnimation();
+            AppManager.instance.ShowMessage(canvas, resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);
+            yield break;
+        }
+
         System.Collections.Generic.List<CharacterItemEquipmentObject> characterItemEquipmentObjects = resultWebserviceObject.CharacterItemEquipmentObjects;
 
         GameObjectUtil.UpdateExperienceBar(resultWebserviceObject.CharacterProfessionObject.ExpMin.ToString(), resultWebserviceObject.CharacterProfessionObject.ExpMax.ToString(), imageExpActual, textExp);
@@ -131,10 +138,10 @@ public class RefineScript : MonoBehaviour
         POSTWebserviceObject postWebserviceObject = GameObjectUtil.GetPOSTWebserviceObjectDeserialize(_www.text);
         _www = null;
 
-        if (postWebserviceObject.Error)
+        if (postWebserviceObject == null || postWebserviceObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();     
-            AppManager.instance.ShowMessage(panelMain, postWebserviceObject.Message);       
+            AppManager.instance.ShowMessage(panelMain, postWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : postWebserviceObject.Message);       
             yield break;
         }
 
@@ -216,10 +223,10 @@ public class RefineScript : MonoBehaviour
         RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(_www.text);
         _www = null;
 
-        if (resultWebserviceObject.Error)
+        if (resultWebserviceObject == null || resultWebserviceObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();            
-            AppManager.instance.ShowMessage(canvas, resultWebserviceObject.Message);            
+            AppManager.instance.ShowMessage(canvas, resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);            
             yield break;
         }
 

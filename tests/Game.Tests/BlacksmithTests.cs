@@ -85,6 +85,10 @@ public class BlacksmithTests
         smith.Profession.CraftCost = 120;
         CharState me = Me(game.NewCharacter());
         Hire(smith, "ClickCraft");
+        game.Do("type InputFieldQuantityToCraft#3 5");
+        game.Do("click PanelItemMaterialCraftBlacksmithPrefab(Clone)#3 OnEndEditQuantityToCraft");
+        game.Do("type InputFieldQuantityToCraft#3");
+        game.Do("click PanelItemMaterialCraftBlacksmithPrefab(Clone)#3 OnEndEditQuantityToCraft");
         game.Do("click PanelCraftPrefab(Clone) ClickCraft");
         Assert.DoesNotContain("PanelStatsItemEquipmentCraftedPrefab", game.Show());
 
@@ -100,6 +104,26 @@ public class BlacksmithTests
         Assert.Null(me.Materials.Find(m => m.ItemMaterialObject.ItemObject.Id == 8));
         Assert.Equal(43, me.Character.EnergyMin, 0);
         Assert.Equal(12, smith.Profession.ExpMin);
+
+        game.Do("click PanelStatsItemEquipmentCraftedPrefab(Clone) ClickReturn");
+        game.Do("type InputFieldQuantityToCraft#1 1");
+        game.Do("click PanelItemMaterialCraftBlacksmithPrefab(Clone)#1 OnEndEditQuantityToCraft");
+        game.Do("wait 5");   // one message at a time: "User ... added" goes first
+        game.ServerDown();
+        game.Do("click PanelCraftPrefab(Clone) ClickCraft");
+        string lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.Do("wait 5");
+        game.Do("click PanelCraftPrefab(Clone) ClickReturn");
+        game.Do("click PanelSelectActionPrefab(Clone) ClickCraft");
+        lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.ServerUp();
+        game.Do("click PanelCraftPrefab(Clone) ClickReturn");
+        game.Do("click PanelSelectActionPrefab(Clone) ClickCraft");
+        Assert.Contains("TextGold [Text] = \"380\"", game.Show());
     }
 
     [Fact]

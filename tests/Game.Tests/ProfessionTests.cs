@@ -19,6 +19,11 @@ public class ProfessionTests
     {
         CharState me = Me(1);
         game.Do("click \"Main Camera\" ClickCraft");
+        game.Do("type InputFieldQuantityToCraft#1 -");
+        game.Do("click PanelMaterialItemCraftPrefab(Clone)#1 OnEndEdit");
+        game.Do("type InputFieldQuantityToCraft#1 -3");
+        game.Do("click PanelMaterialItemCraftPrefab(Clone)#1 OnEndEdit");
+        Assert.Contains("TextCraftPower [Text] = \"0\"", game.Show());
         game.Do("type InputFieldQuantityToCraft#1 9");
         game.Do("click PanelMaterialItemCraftPrefab(Clone)#1 OnEndEdit");
         game.Do("type InputFieldQuantityToCraft#3 5");
@@ -57,6 +62,31 @@ public class ProfessionTests
         game.Do("click \"Main Camera\" ClickOkSetPrice");
         Assert.Contains("TextActualPrice [Text] = \"Actual price: 100000000\"", game.Show());
         Assert.Equal(100000000, me.Profession.CraftCost);
+
+        game.Do("click \"Main Camera\" ClickMenu");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickCraft");
+        string lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.ServerUp();
+        game.Do("click \"Main Camera\" ClickMenu");
+        game.Do("click \"Main Camera\" ClickCraft");
+        game.Do("type InputFieldQuantityToCraft#1 1");
+        game.Do("click PanelMaterialItemCraftPrefab(Clone)#1 OnEndEdit");
+        game.ServerDown();
+        game.Do("click PanelCraftPower ClickCraft");
+        Assert.Contains("Fail to connect server", game.Show());
+        game.Do("wait 5");
+        game.Do("click \"Main Camera\" ClickSetPrice");
+        game.Do("type InputFieldPrice 50");
+        game.Do("click \"Main Camera\" ClickOkSetPrice");
+        lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.ServerUp();
+        game.Do("click PanelCraftPower ClickCraft");
+        Assert.Contains("PanelStatsItemEquipmentCraftedPrefab(Clone)", game.Show());
     }
 
     [Fact]
@@ -92,6 +122,27 @@ public class ProfessionTests
         game.Do("click \"Main Camera\" ClickOkSetPrice");
         Assert.Contains("TextActualPrice [Text] = \"Actual price: 75\"", game.Show());
         Assert.Equal(75, me.Profession.RefineCost);
+
+        game.Do("click PanelEquipmentRefineItemPrefab(Clone)#1 ClickSelectItem");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickRefine");
+        string lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.Do("wait 5");
+        game.Do("type InputFieldPrice 80");
+        game.Do("click \"Main Camera\" ClickOkSetPrice");
+        lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.ServerUp();
+        game.Do("click \"Main Camera\" ClickMenu");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickRefine");
+        lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.ServerUp();
     }
 
     [Fact]
@@ -116,6 +167,19 @@ public class ProfessionTests
         game.Do("click \"Main Camera\" ClickButtonExplore");
         Assert.Contains("Insufficient energy!", game.Show());
         Assert.Equal(520, me.Character.Gold);
+
+        game.Do("click \"Main Camera\" ClickMenu");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickExplore");
+        string lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.Do("wait 5");
+        game.Do("click \"Main Camera\" ClickButtonExplore");
+        lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.ServerUp();
     }
 
     [Fact]
@@ -129,5 +193,18 @@ public class ProfessionTests
         Assert.Contains("Quantity [Text] = \"4\"", found);
         Assert.Equal(9, me.Materials.Find(m => m.ItemMaterialObject.ItemObject.Id == 5).Quantity);
         Assert.Equal(46, me.Character.EnergyMin, 0);
+
+        game.Do("click \"Main Camera\" ClickMenu");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickMine");
+        string lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.Do("wait 5");
+        game.Do("click \"Main Camera\" ClickButtonMine");
+        lost = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
+        Assert.Contains("Fail to connect server", lost);
+        game.ServerUp();
     }
 }
