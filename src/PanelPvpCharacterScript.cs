@@ -97,13 +97,20 @@ public class PanelPvpCharacterScript : MonoBehaviour
         isLoaddedCharacterEquipped = false;
         isLoaddedCharacterCard = false;
 
+        // A failed character request leaves no character to show.
+        if (characterObject == null)
+        {
+            AppManager.instance.StopLoadingAnimation();
+            yield break;
+        }
+
         GameObject gameobject = Instantiate(panelShowDetailsCharacterPrefab) as GameObject;
         gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterObject = characterObject;
         gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterItemEquipmentObjects = characterItemEquipmentObjects;
         gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterItemCardObject = characterItemCardObject;
         gameobject.GetComponent<PanelShowDetailsCharacterScript>().rankingObject = rankingObject;
         gameobject.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
-        // The loading animation stops only here, once all three loads have completed.
+        // The loading animation stops once all three loads have completed.
         AppManager.instance.StopLoadingAnimation();
     }
 }

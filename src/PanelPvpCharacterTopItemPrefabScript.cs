@@ -117,6 +117,13 @@ public class PanelPvpCharacterTopItemPrefabScript : MonoBehaviour
         isLoaddedCharacterEquipped = false;
         isLoaddedCharacterCard = false;
 
+        // A failed character request leaves no character to show.
+        if (characterObject == null)
+        {
+            AppManager.instance.StopLoadingAnimation();
+            yield break;
+        }
+
         GameObject gameobject = Instantiate(panelShowDetailsCharacterPrefab) as GameObject;
         gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterObject = characterObject;
         gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterItemEquipmentObjects = characterItemEquipmentObjects;

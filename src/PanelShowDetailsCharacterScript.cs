@@ -136,7 +136,8 @@ public class PanelShowDetailsCharacterScript : MonoBehaviour {
 
 	/// <summary>
 	/// Posts the target character and its owner to the server. On success it loads the battle
-	/// scene; on error it stops the loading animation and shows the server message.
+	/// scene; on error it stops the loading animation and shows the server message, or the
+	/// connection failure.
 	/// </summary>
 	private IEnumerator AttackplayerCoroutine () {
 
@@ -155,9 +156,9 @@ public class PanelShowDetailsCharacterScript : MonoBehaviour {
 		// Cleared before the result is handled so a failed attack can be retried.
 		_www = null;
 
-		if (battleObject.Error) {
+		if (battleObject == null || battleObject.Error) {
 			AppManager.instance.StopLoadingAnimation();
-			AppManager.instance.ShowMessage(_canvas, battleObject.Message);
+			AppManager.instance.ShowMessage(_canvas, battleObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : battleObject.Message);
 		} else {
 			SceneUtil.LoadBattleScene(battleObject, GameObjectUtil.FROM_SCREEN.PVP);
 		}

@@ -36,10 +36,9 @@ public class PanelShowRankingListScript : MonoBehaviour {
 	public void ClickSearchPlayerByPosition () {
 
 		if (!string.IsNullOrEmpty(inputFieldPositionSearch.text)) {
-			// int.Parse throws on non-numeric input.
-			int position = int.Parse(inputFieldPositionSearch.text);
-
-			if (IsValidPosition(position)) {
+			// Text that is not a whole number within int range is ignored.
+			int position;
+			if (int.TryParse(inputFieldPositionSearch.text, out position) && IsValidPosition(position)) {
 
 				this._ranking = position;
 				StopAllCoroutines();
@@ -59,9 +58,9 @@ public class PanelShowRankingListScript : MonoBehaviour {
 			return false;
 		}
 
-		// Only zero is caught here. For example, with _lastRanking 500, an input of 600 becomes
-		// "500" and 0 becomes "1".
-		if (position == 0) {
+		// For example, with _lastRanking 500, an input of 600 becomes "500" and 0 or a negative
+		// position becomes "1".
+		if (position <= 0) {
 			inputFieldPositionSearch.text = "1";
 			return false;
 		}
@@ -96,6 +95,10 @@ public class PanelShowRankingListScript : MonoBehaviour {
 		yield return www;
 
 		RankingListObject rankingListObjects = (RankingListObject) JsonSerializer.Deserialize(typeof(RankingListObject), www.text);
+		if (rankingListObjects == null) {
+			AppManager.instance.StopLoadingAnimation();
+			yield break;
+		}
 		List<RankingObject> rankingObjects = rankingListObjects.RankingObjects;
 		this._lastRanking = rankingListObjects.LastRanking;
 		this._range = rankingListObjects.Range;
@@ -118,13 +121,20 @@ public class PanelShowRankingListScript : MonoBehaviour {
 		yield return www;
 
 		RankingListObject rankingListObjects = (RankingListObject) JsonSerializer.Deserialize(typeof(RankingListObject), www.text);
+		if (rankingListObjects == null) {
+			AppManager.instance.StopLoadingAnimation();
+			yield break;
+		}
 		List<RankingObject> rankingObjects = rankingListObjects.RankingObjects;
 		this._lastRanking = rankingListObjects.LastRanking;
 		this._range = rankingListObjects.Range;
 		
-		// Centers the list on the signed-in character's own rank. Find returns null when that
-		// character is not in the first page, and reading Rank then throws.
-		this._ranking = rankingObjects.Find(c => c.UserId == AppManager.instance.UserId && c.CharacterId == AppManager.instance.CharacterObject.Id).Rank;
+		// Centers the list on the signed-in character's own rank; when that character is not in
+		// the first page, the requested position stays.
+		RankingObject himself = rankingObjects.Find(c => c.UserId == AppManager.instance.UserId && c.CharacterId == AppManager.instance.CharacterObject.Id);
+		if (himself != null) {
+			this._ranking = himself.Rank;
+		}
 		LoadListRankingItems(rankingObjects);
 		AppManager.instance.StopLoadingAnimation();
 	}

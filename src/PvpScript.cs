@@ -21,8 +21,8 @@ public class PvpScript : MonoBehaviour
     public GameObject canvas;
     
     /// <summary>
-    /// Set by GetHimselfCoroutine once the own rank is shown; LoadPlayersDuelCoroutine polls it
-    /// before fetching opponents. It is never reset, so later reloads do not wait.
+    /// Set by GetHimselfCoroutine once the own rank request is answered; LoadPlayersDuelCoroutine
+    /// polls it before fetching opponents. It is never reset, so later reloads do not wait.
     /// </summary>
     private bool finishedGetHimsel;
 
@@ -87,16 +87,16 @@ public class PvpScript : MonoBehaviour
         yield return www;
 
         // An error reply is expected to carry Error and Message; the not-found prefab shows that
-        // message instead of a character panel.
+        // message, or the connection failure, instead of a character panel.
         RankingObject rankingObject = (RankingObject)JsonSerializer.Deserialize(typeof(RankingObject), www.text);
         GameObjectUtil.CleanItemsPanel(panelSearchResult);
 
         GameObject gameObject = null;
-        if (rankingObject.Error)
+        if (rankingObject == null || rankingObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();
             gameObject = Instantiate(textNotFoundCharacterPrefab);
-            gameObject.GetComponentInChildren<Text>().text = rankingObject.Message;
+            gameObject.GetComponentInChildren<Text>().text = rankingObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : rankingObject.Message;
             gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
         }
         else
@@ -155,9 +155,12 @@ public class PvpScript : MonoBehaviour
         yield return www;
 
         RankingObject rankingObject = (RankingObject)JsonSerializer.Deserialize(typeof(RankingObject), www.text);
-        textPositionCharacter.text = "Ranking: "+ rankingObject.Rank.ToString() + "º    Score: "+ rankingObject.Score;
+        if (rankingObject != null && !rankingObject.Error)
+        {
+            textPositionCharacter.text = "Ranking: "+ rankingObject.Rank.ToString() + "º    Score: "+ rankingObject.Score;
+        }
 
-        // Only reached after a response is parsed; if the request never returns,
+        // Reached once the response arrives, failed or not; if the request never returns,
         // LoadPlayersDuelCoroutine keeps polling every half second.
         finishedGetHimsel = true;       
     }

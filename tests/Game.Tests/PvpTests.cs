@@ -82,6 +82,37 @@ public class PvpTests
         Assert.Contains("[PanelPvpCharacterTopItemPrefabScript, Image]", game.Show());
     }
 
+    [Fact]
+    public void RankingListOutlivesALostConnectionAndOpensWithoutMyRow()
+    {
+        string[] names = TwoPlayers();
+        Char(names[0]).Score = 1000000;   // first: a top row
+        game.Do("click \"Main Camera\" ClickPvp");
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickButtonRanking");
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+        game.ServerUp();
+        game.Do("click PanelShowRankingList(Clone) ClickReturn");
+
+        // Deleted on another device, the signed-in character has no row: the list opens from the top.
+        GameSession.Store.Characters.Remove(Char(names[1]));
+        game.Do("click \"Main Camera\" ClickButtonRanking");
+        Assert.Equal(1, Ranks().FirstOrDefault());
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+
+        game.ServerDown();
+        game.Do("type InputFieldPositionSearch 1");
+        game.Do("click PanelShowRankingList(Clone) ClickSearchPlayerByPosition");
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+        game.Do("click PanelPvpCharacterTopItemPrefab(Clone) Click");
+        string shown = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
+        Assert.DoesNotContain("PanelShowDetailsCharacterPrefab(Clone)", shown);
+        game.ServerUp();
+        game.Do("click PanelPvpCharacterTopItemPrefab(Clone) Click");
+        Assert.Contains("TextCharacterRanking [Text] = \"Ranking: 1º\"", game.Show());
+    }
+
     private IEnumerable<int> Ranks()
     {
         string list = game.Show().Split("PanelShowRankingList(Clone)")[1];
@@ -122,5 +153,39 @@ public class PvpTests
         game.Do("click PanelShowDetailsCharacterPrefab(Clone) ClickAttackPlayer");
         Assert.Contains("= \"Insufficient energy!\"", game.Show());
         Assert.Equal(1020, me.Score);
+    }
+
+    [Fact]
+    public void DuelSearchDetailsAndAttackOutliveALostConnection()
+    {
+        string[] names = TwoPlayers();
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickPvp");
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+        game.Do("click \"Main Camera\" ClickButtonSearch");
+        game.Do("type InputFieldNameSearch " + names[0]);
+        game.Do("click \"Main Camera\" ClickSearch");
+        string shown = game.Show();
+        Assert.Contains("= \"Fail to connect server\"", shown);
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
+
+        game.ServerUp();
+        game.Do("click \"Main Camera\" ClickSearch");
+        game.ServerDown();
+        game.Do("click PanelPvpCharacterPrefab(Clone) Click");
+        shown = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
+        Assert.DoesNotContain("PanelShowDetailsCharacterPrefab(Clone)", shown);
+
+        game.ServerUp();
+        game.Do("click PanelPvpCharacterPrefab(Clone) Click");
+        game.ServerDown();
+        game.Do("click PanelShowDetailsCharacterPrefab(Clone) ClickAttackPlayer");
+        shown = game.Show();
+        Assert.Contains("= \"Fail to connect server\"", shown);
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
+        game.ServerUp();
+        game.Do("click PanelShowDetailsCharacterPrefab(Clone) ClickAttackPlayer");
+        Assert.Equal("BattleScene", game.Scene);
     }
 }
