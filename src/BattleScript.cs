@@ -125,10 +125,12 @@ public class BattleScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Stops the replay wherever it is; bars and report keep the state of the last attack shown.
+    /// Stops the replay wherever it is; bars and report keep the state of the last attack shown, and
+    /// the report no longer snaps to the bottom.
     /// </summary>
     public void ClickSkip() {
         StopCoroutine("ShowBattleCoroutine");
+        scrollbar.onValueChanged.RemoveListener(SetFocusToBottom);
         ShowResultBattle();
     }
 

@@ -76,12 +76,17 @@ public class PanelSelectAttackModePrefabScript : MonoBehaviour {
 		this.bossObject = bossObject;
 	}
 
+	// www is non-null while a request is pending, so a second tap sends no second attack.
 	public void AttackWithGold() {
-		StartCoroutine(AttackBossCoroutine(true));
+		if (www == null) {
+			StartCoroutine(AttackBossCoroutine(true));
+		}
 	}
 
 	public void AttackWithCrystal() {
-		StartCoroutine(AttackBossCoroutine(false));
+		if (www == null) {
+			StartCoroutine(AttackBossCoroutine(false));
+		}
 	}
 
 	/// <summary>
@@ -92,7 +97,7 @@ public class PanelSelectAttackModePrefabScript : MonoBehaviour {
 		www = new CharacterBossObjectWebservice().Attack(bossObject.Id, isWithGold);
 		yield return www;
 		BattleObject battleObject = (BattleObject)JsonSerializer.Deserialize(typeof(BattleObject), www.text);
-		// Clearing the request lets the finished response be collected.
+		// Clearing the request lets the finished response be collected and the buttons attack again.
 		www = null;
 		if(battleObject.Error){
 			AppManager.instance.StopLoadingAnimation();

@@ -30,12 +30,17 @@ public class PanelVotePrefabScript : MonoBehaviour {
 		this._canvas = canvas;
 	}
 	
+	// www is non-null while a vote is pending, so a second tap sends no second vote.
 	public void VoteOneClick(){
-		StartCoroutine (CreateVoteCoroutine (1));
+		if (www == null) {
+			StartCoroutine (CreateVoteCoroutine (1));
+		}
 	}	
 
 	public void VoteTwoClick(){
-		StartCoroutine (CreateVoteCoroutine (2));
+		if (www == null) {
+			StartCoroutine (CreateVoteCoroutine (2));
+		}
 	}
 
 	private IEnumerator CreateVoteCoroutine(int voteOption){
@@ -43,6 +48,7 @@ public class PanelVotePrefabScript : MonoBehaviour {
 		www = new CharacterActObjectWebservice ().CreateVote (actObject.Id, voteOption);
 		yield return www;
 		RESULTWebserviceObject result = GameObjectUtil.GetRESULTWebserviceObjectDeserialize (www.text);
+		www = null;
 		if (result.Error) {
 			AppManager.instance.ShowMessage (_canvas, result.Message);
 		} else {

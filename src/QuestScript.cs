@@ -28,13 +28,15 @@ public class QuestScript : MonoBehaviour
 
         System.Collections.Generic.List<CharacterQuestObject> characterQuestObjects = (System.Collections.Generic.List<CharacterQuestObject>)JsonSerializer.Deserialize(typeof(System.Collections.Generic.List<CharacterQuestObject>), www.text);
         GameObject gameObject = null;
-        // Assumes the service returns a list; a null result throws here and the loading animation
-        // is not stopped.
-        for (int i = 0; i < characterQuestObjects.Count; i++)
+        // A failed request or a reply that is no list gives null, and no quests are shown.
+        if (characterQuestObjects != null)
         {
-            gameObject = Instantiate(panelQuestChooserItemPrefab);
-            gameObject.GetComponent<PanelQuestChooserItemScript>().characterQuestObject = characterQuestObjects[i];
-            gameObject.GetComponent<RectTransform>().SetParent(panelQuestChooserContent.transform, false);
+            for (int i = 0; i < characterQuestObjects.Count; i++)
+            {
+                gameObject = Instantiate(panelQuestChooserItemPrefab);
+                gameObject.GetComponent<PanelQuestChooserItemScript>().characterQuestObject = characterQuestObjects[i];
+                gameObject.GetComponent<RectTransform>().SetParent(panelQuestChooserContent.transform, false);
+            }
         }
 
         AppManager.instance.StopLoadingAnimation();

@@ -83,6 +83,17 @@ public class QuestTests
     }
 
     [Fact]
+    public void FailedQuestListRequestStopsTheLoadingAnimation()
+    {
+        game.NewCharacter();
+        game.ServerDown();
+        game.Do("click \"Main Camera\" ClickQuest");
+        game.ServerUp();
+        Assert.Equal("QuestScene", game.Scene);
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+    }
+
+    [Fact]
     public void BossIsAttackedOncePerModeADayAndItsDropIsShown()
     {
         CharState me = Me(game.NewCharacter());
