@@ -43,7 +43,10 @@ public class PanelQuestChooserItemScript : MonoBehaviour {
 		yield return _www;
 		BattleObject battleObject = (BattleObject)JsonSerializer.Deserialize(typeof(BattleObject), _www.text);
 		_www = null;
-		if(battleObject.Error){
+		if(battleObject == null){
+			AppManager.instance.StopLoadingAnimation();
+			AppManager.instance.ShowMessage (_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+		} else if(battleObject.Error){
 			AppManager.instance.StopLoadingAnimation();
 			AppManager.instance.ShowMessage (_canvas, battleObject.Message);
 		} else {

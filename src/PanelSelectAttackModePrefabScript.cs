@@ -99,7 +99,10 @@ public class PanelSelectAttackModePrefabScript : MonoBehaviour {
 		BattleObject battleObject = (BattleObject)JsonSerializer.Deserialize(typeof(BattleObject), www.text);
 		// Clearing the request lets the finished response be collected and the buttons attack again.
 		www = null;
-		if(battleObject.Error){
+		if(battleObject == null){
+			AppManager.instance.StopLoadingAnimation();
+			AppManager.instance.ShowMessage (_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+		} else if(battleObject.Error){
 			AppManager.instance.StopLoadingAnimation();
 			AppManager.instance.ShowMessage (_canvas, battleObject.Message);
 			

@@ -49,7 +49,9 @@ public class PanelVotePrefabScript : MonoBehaviour {
 		yield return www;
 		RESULTWebserviceObject result = GameObjectUtil.GetRESULTWebserviceObjectDeserialize (www.text);
 		www = null;
-		if (result.Error) {
+		if (result == null) {
+			AppManager.instance.ShowMessage (_canvas, MessagesUtil.FAIL_CONNECT_SERVER);
+		} else if (result.Error) {
 			AppManager.instance.ShowMessage (_canvas, result.Message);
 		} else {
 			// The server's updated act list is stored first, so the history panel sees the new

@@ -32,4 +32,22 @@ public class HistoryTests
         game.Do("click ButtonActItemPrefab(Clone)#2 ActClick");
         Assert.Contains("ButtonVote", game.Show());
     }
+
+    [Fact]
+    public void FailedVoteSaysSoAndCanBeCastAgain()
+    {
+        string name = game.NewCharacter();
+        CharState me = GameSession.Store.Characters.Find(c => c.Character.Name == name);
+        game.Do("click \"Main Camera\" ClickHistory");
+        game.Do("click ButtonActItemPrefab(Clone) ActClick");
+        game.Do("click PanelHistoryPrefab(Clone) VoteClick");
+        game.ServerDown();
+        game.Do("click PanelVotePrefab(Clone) VoteTwoClick");
+        game.ServerUp();
+        string vote = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", vote);
+        Assert.Contains("\"Fail to connect server\"", vote);
+        game.Do("click PanelVotePrefab(Clone) VoteTwoClick");
+        Assert.Equal(2, me.Votes.Find(v => v.ActObject.Id == 1).VoteOption);
+    }
 }

@@ -83,7 +83,7 @@ public class QuestTests
     }
 
     [Fact]
-    public void FailedQuestListRequestStopsTheLoadingAnimation()
+    public void FailedQuestRequestsStopTheLoadingAnimation()
     {
         game.NewCharacter();
         game.ServerDown();
@@ -91,6 +91,16 @@ public class QuestTests
         game.ServerUp();
         Assert.Equal("QuestScene", game.Scene);
         Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+
+        game.Do("click \"Main Camera\" MenuClick");
+        game.Do("click \"Main Camera\" ClickQuest");
+        game.ServerDown();
+        game.Do("click PanelQuestChooserItemPrefab(Clone) ClickSelectQuest");
+        game.ServerUp();
+        Assert.Equal("QuestScene", game.Scene);
+        string quests = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", quests);
+        Assert.Contains("\"Fail to connect server\"", quests);
     }
 
     [Fact]
@@ -134,6 +144,23 @@ public class QuestTests
         game.Do("click PanelSelectAttackModePrefab(Clone) AttackWithCrystal");
         Assert.Equal("BattleScene", game.Scene);
         Assert.Equal(0, GameSession.Store.FindAccount(me.ServerId, me.UserId).User.Crystal);
+    }
+
+    [Fact]
+    public void FailedBossAttackSaysSoAndCanBeTriedAgain()
+    {
+        game.NewCharacter();
+        game.Do("click \"Main Camera\" ClickBoss");
+        game.Do("click PanelBossItemPrefab(Clone) Click");
+        game.Do("click PanelInfoBossPrefab(Clone) AttackClick");
+        game.ServerDown();
+        game.Do("click PanelSelectAttackModePrefab(Clone) AttackWithGold");
+        game.ServerUp();
+        string boss = game.Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", boss);
+        Assert.Contains("\"Fail to connect server\"", boss);
+        game.Do("click PanelSelectAttackModePrefab(Clone) AttackWithGold");
+        Assert.Equal("BattleScene", game.Scene);
     }
 
     [Fact]
