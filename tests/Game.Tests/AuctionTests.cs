@@ -55,9 +55,7 @@ public class AuctionTests
     {
         game = new GameSession();
         game.NewCharacter();
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickAuction");
-        game.ServerUp();
+        game.DoOffline("click \"Main Camera\" ClickAuction");
         game.Do("click \"Main Camera\" ClickTabSell");
         string sell = game.Show();
         Assert.DoesNotContain("PanelLoadingPrefab(Clone)", sell);
@@ -175,12 +173,7 @@ public class AuctionTests
         game.Do("click PanelItemsOnSalePrefab(Clone) ClickCancelItems");
         Assert.Equal(new[] { "Wood x1 20/0" }, Listings(seller));
 
-        game.ServerDown();
-        game.Do("click PanelItemsOnSalePrefab(Clone) ClickCancelItems");
-        game.ServerUp();
-        string again = game.Show();
-        Assert.DoesNotContain("Fail to connect server", again);
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", again);
+        Assert.DoesNotContain("Fail to connect server", game.DoOffline("click PanelItemsOnSalePrefab(Clone) ClickCancelItems"));
 
         game.Do("click PanelItemMaterialOnSalePrefab(Clone)#1 Click");
         game.Do("click PanelItemsOnSalePrefab(Clone) ClickCancelItems");

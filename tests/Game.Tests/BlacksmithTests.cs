@@ -109,18 +109,10 @@ public class BlacksmithTests
         game.Do("type InputFieldQuantityToCraft#1 1");
         game.Do("click PanelItemMaterialCraftBlacksmithPrefab(Clone)#1 OnEndEditQuantityToCraft");
         game.Do("wait 5");   // one message at a time: "User ... added" goes first
-        game.ServerDown();
-        game.Do("click PanelCraftPrefab(Clone) ClickCraft");
-        string lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
+        Assert.Contains("Fail to connect server", game.DoOffline("click PanelCraftPrefab(Clone) ClickCraft"));
         game.Do("wait 5");
         game.Do("click PanelCraftPrefab(Clone) ClickReturn");
-        game.Do("click PanelSelectActionPrefab(Clone) ClickCraft");
-        lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
-        game.ServerUp();
+        Assert.Contains("Fail to connect server", game.DoOffline("click PanelSelectActionPrefab(Clone) ClickCraft"));
         game.Do("click PanelCraftPrefab(Clone) ClickReturn");
         game.Do("click PanelSelectActionPrefab(Clone) ClickCraft");
         Assert.Contains("TextGold [Text] = \"380\"", game.Show());

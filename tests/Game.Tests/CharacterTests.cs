@@ -93,28 +93,15 @@ public class CharacterTests
     {
         GameSession game = new GameSession();
         string name = game.NewCharacter();
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickStats");
-        game.ServerUp();
-        string stats = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", stats);
-        Assert.Contains("\"Fail to connect server\"", stats);
+        Assert.Contains("\"Fail to connect server\"", game.DoOffline("click \"Main Camera\" ClickStats"));
 
         game.Do("wait 6");
         game.Do("click \"Main Camera\" ClickSkills");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickMenu");
-        game.ServerUp();
-        string profile = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", profile);
-        Assert.Contains("TextName [Text] = \"" + name + "\"", profile);
+        Assert.Contains("TextName [Text] = \"" + name + "\"", game.DoOffline("click \"Main Camera\" ClickMenu"));
 
         game.Do("wait 6");
         game.Do("click \"Main Camera\" ClickLogoff");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickCreateNewCharacter");
-        game.ServerUp();
-        Assert.Contains("\"Fail to connect server\"", game.Show());
+        Assert.Contains("\"Fail to connect server\"", game.DoOffline("click \"Main Camera\" ClickCreateNewCharacter"));
         game.Do("click \"Main Camera\" ClickCancel");
         Assert.Equal("CharacterSelectionScene", game.Scene);
     }

@@ -23,11 +23,7 @@ public sealed class GameSession
     {
         if (server == null)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Url = "http://127.0.0.1:" + port + "/";
+            Url = FreeLoopbackUrl();
             server = new Server(Catalogue.Load(Catalogue.DefaultPath));
             server.Start(Url);
             Player.Program.Configure(Url);
@@ -41,22 +37,28 @@ public sealed class GameSession
 
     public static Store Store { get { return server.Store; } }
 
-    /// <summary>Points the game's server setting at a loopback port where nothing listens, so every request
-    /// fails as on a lost connection; ServerUp() points it back.</summary>
-    public void ServerDown()
+    /// <summary>Runs one command with the game's server setting pointed at a loopback port where nothing listens,
+    /// so its requests fail as on a lost connection; then points it back and returns what `show` prints. The
+    /// loading animation must be gone.</summary>
+    public string DoOffline(string command)
+    {
+        FactoryWebservice.Reset();
+        FactoryWebservice.SetURL(FreeLoopbackUrl());
+        Do(command);
+        FactoryWebservice.Reset();
+        FactoryWebservice.SetURL(Url);
+        string shown = Show();
+        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
+        return shown;
+    }
+
+    private static string FreeLoopbackUrl()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        FactoryWebservice.Reset();
-        FactoryWebservice.SetURL("http://127.0.0.1:" + port + "/");
-    }
-
-    public void ServerUp()
-    {
-        FactoryWebservice.Reset();
-        FactoryWebservice.SetURL(Url);
+        return "http://127.0.0.1:" + port + "/";
     }
 
     public string Scene { get { return EngineHost.ActiveScene; } }

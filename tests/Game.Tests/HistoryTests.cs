@@ -41,12 +41,7 @@ public class HistoryTests
         game.Do("click \"Main Camera\" ClickHistory");
         game.Do("click ButtonActItemPrefab(Clone) ActClick");
         game.Do("click PanelHistoryPrefab(Clone) VoteClick");
-        game.ServerDown();
-        game.Do("click PanelVotePrefab(Clone) VoteTwoClick");
-        game.ServerUp();
-        string vote = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", vote);
-        Assert.Contains("\"Fail to connect server\"", vote);
+        Assert.Contains("\"Fail to connect server\"", game.DoOffline("click PanelVotePrefab(Clone) VoteTwoClick"));
         game.Do("click PanelVotePrefab(Clone) VoteTwoClick");
         Assert.Equal(2, me.Votes.Find(v => v.ActObject.Id == 1).VoteOption);
     }

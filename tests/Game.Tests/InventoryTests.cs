@@ -94,23 +94,12 @@ public class InventoryTests
         CharState me = NewCharacterInInventory();
         game.Do("click \"Main Camera\" ClickInventory");
         game.Do("click PanelInventoryItemPrefab(Clone)#1 ClickShowStatsItem");
-        game.ServerDown();
-        game.Do("click PanelStatsEquipmentPrefab(Clone) ClickEquip");
-        game.ServerUp();
-        string shown = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
-        Assert.Contains("\"Fail to connect server\"", shown);
+        Assert.Contains("\"Fail to connect server\"", game.DoOffline("click PanelStatsEquipmentPrefab(Clone) ClickEquip"));
         game.Do("click PanelStatsEquipmentPrefab(Clone) ClickEquip");
         Assert.True(Item(me, "Leather Cap").Equiped);
 
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickInventory");
-        game.ServerUp();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickMaterials");
-        game.ServerUp();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+        game.DoOffline("click \"Main Camera\" ClickInventory");
+        game.DoOffline("click \"Main Camera\" ClickMaterials");
         game.Do("click \"Main Camera\" ClickMaterials");
         Assert.Equal(3, game.Show().Split("Quantity [Text] = \"5\"").Length - 1);
     }

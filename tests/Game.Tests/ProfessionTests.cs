@@ -64,27 +64,16 @@ public class ProfessionTests
         Assert.Equal(100000000, me.Profession.CraftCost);
 
         game.Do("click \"Main Camera\" ClickMenu");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickCraft");
-        string lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
-        game.ServerUp();
+        Assert.Contains("Fail to connect server", game.DoOffline("click \"Main Camera\" ClickCraft"));
         game.Do("click \"Main Camera\" ClickMenu");
         game.Do("click \"Main Camera\" ClickCraft");
         game.Do("type InputFieldQuantityToCraft#1 1");
         game.Do("click PanelMaterialItemCraftPrefab(Clone)#1 OnEndEdit");
-        game.ServerDown();
-        game.Do("click PanelCraftPower ClickCraft");
-        Assert.Contains("Fail to connect server", game.Show());
+        Assert.Contains("Fail to connect server", game.DoOffline("click PanelCraftPower ClickCraft"));
         game.Do("wait 5");
         game.Do("click \"Main Camera\" ClickSetPrice");
         game.Do("type InputFieldPrice 50");
-        game.Do("click \"Main Camera\" ClickOkSetPrice");
-        lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
-        game.ServerUp();
+        Assert.Contains("Fail to connect server", game.DoOffline("click \"Main Camera\" ClickOkSetPrice"));
         game.Do("click PanelCraftPower ClickCraft");
         Assert.Contains("PanelStatsItemEquipmentCraftedPrefab(Clone)", game.Show());
     }
@@ -124,25 +113,12 @@ public class ProfessionTests
         Assert.Equal(75, me.Profession.RefineCost);
 
         game.Do("click PanelEquipmentRefineItemPrefab(Clone)#1 ClickSelectItem");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickRefine");
-        string lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
+        Assert.Contains("Fail to connect server", game.DoOffline("click \"Main Camera\" ClickRefine"));
         game.Do("wait 5");
         game.Do("type InputFieldPrice 80");
-        game.Do("click \"Main Camera\" ClickOkSetPrice");
-        lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
-        game.ServerUp();
+        Assert.Contains("Fail to connect server", game.DoOffline("click \"Main Camera\" ClickOkSetPrice"));
         game.Do("click \"Main Camera\" ClickMenu");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickRefine");
-        lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
-        game.ServerUp();
+        Assert.Contains("Fail to connect server", game.DoOffline("click \"Main Camera\" ClickRefine"));
     }
 
     [Fact]
@@ -169,17 +145,9 @@ public class ProfessionTests
         Assert.Equal(520, me.Character.Gold);
 
         game.Do("click \"Main Camera\" ClickMenu");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickExplore");
-        string lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
+        Assert.Contains("Fail to connect server", game.DoOffline("click \"Main Camera\" ClickExplore"));
         game.Do("wait 5");
-        game.Do("click \"Main Camera\" ClickButtonExplore");
-        lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
-        game.ServerUp();
+        Assert.Contains("Fail to connect server", game.DoOffline("click \"Main Camera\" ClickButtonExplore"));
     }
 
     [Fact]
@@ -195,16 +163,8 @@ public class ProfessionTests
         Assert.Equal(46, me.Character.EnergyMin, 0);
 
         game.Do("click \"Main Camera\" ClickMenu");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickMine");
-        string lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
+        Assert.Contains("Fail to connect server", game.DoOffline("click \"Main Camera\" ClickMine"));
         game.Do("wait 5");
-        game.Do("click \"Main Camera\" ClickButtonMine");
-        lost = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", lost);
-        Assert.Contains("Fail to connect server", lost);
-        game.ServerUp();
+        Assert.Contains("Fail to connect server", game.DoOffline("click \"Main Camera\" ClickButtonMine"));
     }
 }

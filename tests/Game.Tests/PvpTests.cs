@@ -88,10 +88,7 @@ public class PvpTests
         string[] names = TwoPlayers();
         Char(names[0]).Score = 1000000;   // first: a top row
         game.Do("click \"Main Camera\" ClickPvp");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickButtonRanking");
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
-        game.ServerUp();
+        game.DoOffline("click \"Main Camera\" ClickButtonRanking");
         game.Do("click PanelShowRankingList(Clone) ClickReturn");
 
         // Deleted on another device, the signed-in character has no row: the list opens from the top.
@@ -100,15 +97,9 @@ public class PvpTests
         Assert.Equal(1, Ranks().FirstOrDefault());
         Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
 
-        game.ServerDown();
         game.Do("type InputFieldPositionSearch 1");
-        game.Do("click PanelShowRankingList(Clone) ClickSearchPlayerByPosition");
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
-        game.Do("click PanelPvpCharacterTopItemPrefab(Clone) Click");
-        string shown = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
-        Assert.DoesNotContain("PanelShowDetailsCharacterPrefab(Clone)", shown);
-        game.ServerUp();
+        game.DoOffline("click PanelShowRankingList(Clone) ClickSearchPlayerByPosition");
+        Assert.DoesNotContain("PanelShowDetailsCharacterPrefab(Clone)", game.DoOffline("click PanelPvpCharacterTopItemPrefab(Clone) Click"));
         game.Do("click PanelPvpCharacterTopItemPrefab(Clone) Click");
         Assert.Contains("TextCharacterRanking [Text] = \"Ranking: 1º\"", game.Show());
     }
@@ -159,32 +150,16 @@ public class PvpTests
     public void DuelSearchDetailsAndAttackOutliveALostConnection()
     {
         string[] names = TwoPlayers();
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickPvp");
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+        game.DoOffline("click \"Main Camera\" ClickPvp");
         game.Do("click \"Main Camera\" ClickButtonSearch");
         game.Do("type InputFieldNameSearch " + names[0]);
-        game.Do("click \"Main Camera\" ClickSearch");
-        string shown = game.Show();
-        Assert.Contains("= \"Fail to connect server\"", shown);
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
+        Assert.Contains("= \"Fail to connect server\"", game.DoOffline("click \"Main Camera\" ClickSearch"));
 
-        game.ServerUp();
         game.Do("click \"Main Camera\" ClickSearch");
-        game.ServerDown();
-        game.Do("click PanelPvpCharacterPrefab(Clone) Click");
-        shown = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
-        Assert.DoesNotContain("PanelShowDetailsCharacterPrefab(Clone)", shown);
+        Assert.DoesNotContain("PanelShowDetailsCharacterPrefab(Clone)", game.DoOffline("click PanelPvpCharacterPrefab(Clone) Click"));
 
-        game.ServerUp();
         game.Do("click PanelPvpCharacterPrefab(Clone) Click");
-        game.ServerDown();
-        game.Do("click PanelShowDetailsCharacterPrefab(Clone) ClickAttackPlayer");
-        shown = game.Show();
-        Assert.Contains("= \"Fail to connect server\"", shown);
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", shown);
-        game.ServerUp();
+        Assert.Contains("= \"Fail to connect server\"", game.DoOffline("click PanelShowDetailsCharacterPrefab(Clone) ClickAttackPlayer"));
         game.Do("click PanelShowDetailsCharacterPrefab(Clone) ClickAttackPlayer");
         Assert.Equal("BattleScene", game.Scene);
     }

@@ -86,20 +86,13 @@ public class QuestTests
     public void FailedQuestRequestsStopTheLoadingAnimation()
     {
         game.NewCharacter();
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickQuest");
-        game.ServerUp();
+        game.DoOffline("click \"Main Camera\" ClickQuest");
         Assert.Equal("QuestScene", game.Scene);
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
 
         game.Do("click \"Main Camera\" MenuClick");
         game.Do("click \"Main Camera\" ClickQuest");
-        game.ServerDown();
-        game.Do("click PanelQuestChooserItemPrefab(Clone) ClickSelectQuest");
-        game.ServerUp();
+        string quests = game.DoOffline("click PanelQuestChooserItemPrefab(Clone) ClickSelectQuest");
         Assert.Equal("QuestScene", game.Scene);
-        string quests = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", quests);
         Assert.Contains("\"Fail to connect server\"", quests);
     }
 
@@ -153,12 +146,7 @@ public class QuestTests
         game.Do("click \"Main Camera\" ClickBoss");
         game.Do("click PanelBossItemPrefab(Clone) Click");
         game.Do("click PanelInfoBossPrefab(Clone) AttackClick");
-        game.ServerDown();
-        game.Do("click PanelSelectAttackModePrefab(Clone) AttackWithGold");
-        game.ServerUp();
-        string boss = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", boss);
-        Assert.Contains("\"Fail to connect server\"", boss);
+        Assert.Contains("\"Fail to connect server\"", game.DoOffline("click PanelSelectAttackModePrefab(Clone) AttackWithGold"));
         game.Do("click PanelSelectAttackModePrefab(Clone) AttackWithGold");
         Assert.Equal("BattleScene", game.Scene);
     }

@@ -127,26 +127,13 @@ public class SkillTests
     public void ALostConnectionInSkillsOrTavernIsShownAndTheScreenStaysUsable()
     {
         NewCharacter();
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickSkills");
-        game.ServerUp();
-        string skills = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", skills);
-        Assert.Contains("\"Fail to connect server\"", skills);
+        Assert.Contains("\"Fail to connect server\"", game.DoOffline("click \"Main Camera\" ClickSkills"));
 
         game.Do("wait 6");
         game.Do("click \"Main Camera\" ClickMenu");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickTaberna");
-        game.ServerUp();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", game.Show());
+        game.DoOffline("click \"Main Camera\" ClickTaberna");
         game.Do("wait 6");
-        game.ServerDown();
-        game.Do("click \"Main Camera\" ClickDrinkBeer");
-        game.ServerUp();
-        string tavern = game.Show();
-        Assert.DoesNotContain("PanelLoadingPrefab(Clone)", tavern);
-        Assert.Contains("\"Fail to connect server\"", tavern);
+        Assert.Contains("\"Fail to connect server\"", game.DoOffline("click \"Main Camera\" ClickDrinkBeer"));
         game.Do("wait 6");
         game.Do("click \"Main Camera\" ClickDrinkBeer");
         Assert.Contains("TextQuantityGold [Text] = \"380\"", game.Show());
