@@ -8,8 +8,7 @@ public class CharacterItemMaterialObjectWebservice : FactoryWebservice
 
     public WWW Get()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
-        return www;
+        return new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
     private readonly string CLASS_NAME = "characterItemMaterial/";

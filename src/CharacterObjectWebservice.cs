@@ -10,8 +10,7 @@ public class CharacterObjectWebservice : FactoryWebservice
 
     public WWW Get()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId);
-        return www;
+        return new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId);
     }
 
     public WWW Create(POSTWebserviceObject postWebserviceObject)
@@ -23,26 +22,22 @@ public class CharacterObjectWebservice : FactoryWebservice
 
     public WWW GetEnergyTime()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "getEnergyTime/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
-        return www;
+        return new WWW(URL + CLASS_NAME + "getEnergyTime/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
     public WWW GetTavernInformation()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "getTavernInformation/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
-        return www;
+        return new WWW(URL + CLASS_NAME + "getTavernInformation/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
     public WWW Get(int userID, int characterID)
     {
-        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + userID + "/" + characterID);
-        return www;
+        return new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + userID + "/" + characterID);
     }
 
     public WWW RefreshProfile()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "refreshProfile/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
-        return www;
+        return new WWW(URL + CLASS_NAME + "refreshProfile/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
     public WWW Delete(int CharacterObjectId)

@@ -8,8 +8,7 @@ public class ClassObjectWebservice : FactoryWebservice
 
     public WWW Get()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected);
-        return www;
+        return new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected);
     }
 
     private readonly string CLASS_NAME = "class/";
