@@ -135,13 +135,11 @@ public class GameObjectUtil : MonoBehaviour
 
     public static RESULTWebserviceObject GetRESULTWebserviceObjectDeserialize(string www)
     {
-        RESULTWebserviceObject resultWebserviceObject = (RESULTWebserviceObject)JsonSerializer.Deserialize(typeof(RESULTWebserviceObject), www);
-        return resultWebserviceObject;
+        return (RESULTWebserviceObject)JsonSerializer.Deserialize(typeof(RESULTWebserviceObject), www);
     }
 
     public static POSTWebserviceObject GetPOSTWebserviceObjectDeserialize(string www)
     {
-        POSTWebserviceObject postWebserviceObject = (POSTWebserviceObject)JsonSerializer.Deserialize(typeof(POSTWebserviceObject), www);
-        return postWebserviceObject;
+        return (POSTWebserviceObject)JsonSerializer.Deserialize(typeof(POSTWebserviceObject), www);
     }
 }
