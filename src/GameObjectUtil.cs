@@ -133,13 +133,13 @@ public class GameObjectUtil : MonoBehaviour
         child.GetComponent<RectTransform>().SetParent(parent.transform, false);
     }
 
-    public static RESULTWebserviceObject GetRESULTWebserviceObjectDeserialize(string www)
+    public static RESULTWebserviceObject GetRESULTWebserviceObjectDeserialize(string json)
     {
-        return (RESULTWebserviceObject)JsonSerializer.Deserialize(typeof(RESULTWebserviceObject), www);
+        return (RESULTWebserviceObject)JsonSerializer.Deserialize(typeof(RESULTWebserviceObject), json);
     }
 
-    public static POSTWebserviceObject GetPOSTWebserviceObjectDeserialize(string www)
+    public static POSTWebserviceObject GetPOSTWebserviceObjectDeserialize(string json)
     {
-        return (POSTWebserviceObject)JsonSerializer.Deserialize(typeof(POSTWebserviceObject), www);
+        return (POSTWebserviceObject)JsonSerializer.Deserialize(typeof(POSTWebserviceObject), json);
     }
 }
