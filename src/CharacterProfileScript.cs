@@ -231,7 +231,7 @@ public class CharacterProfileScript : MonoBehaviour
     public void ClickQuest()
     {
         // A quest needs at least 3 energy, checked against the last value received.
-        if (_energyMin >= 3)
+        if (_energyMin >= GameObjectUtil.COST_ENERGY_QUEST)
             SceneUtil.LoadQuest();
         else
             AppManager.instance.ShowMessage(canvas, "Insufficient energy!");

@@ -31,7 +31,7 @@ public class GameObjectUtil : MonoBehaviour
     /// </summary>
     public static double getRefineChance(int characterProfessionLevel, int refineLevel)
     {
-        double chance = 100,
+        double chance = BLACKSMITH_REFINE_MAX_CHANCE,
                 percentage = 0;
 
         for (int i = 0; i < refineLevel; i++)

@@ -112,7 +112,7 @@ public class InventoryScript : MonoBehaviour
 
     private List<CharacterItemEquipmentObject> GetListCharacterItemEquipmentObject(){
         List<CharacterItemEquipmentObject> listCharItemEquipment = new List<CharacterItemEquipmentObject>();
-        for (int i = 0 ; i < 9; i++)
+        for (int i = 0 ; i < GameObjectUtil.TYPE_EQUIP_COUNT; i++)
         {
             listCharItemEquipment.Add(new CharacterItemEquipmentObject());
         }
