@@ -234,7 +234,7 @@ public class CharacterProfileScript : MonoBehaviour
         if (_energyMin >= GameObjectUtil.COST_ENERGY_QUEST)
             SceneUtil.LoadQuest();
         else
-            AppManager.instance.ShowMessage(canvas, "Insufficient energy!");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.INSUFFICIENT_ENERGY);
     }
 
     public void ClickLogoff()

@@ -242,19 +242,19 @@ public class CreateCharacterScript : MonoBehaviour {
     {
         if( string.IsNullOrEmpty(inputFieldName.text))
         {
-            AppManager.instance.ShowMessage(canvas, "Character's Name field is empty");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_NAME_CHARACTER_EMPTY);
             return false;
         }
         
         if( ( inputFieldName.text.Contains(" ") || ! StringUtil.IsValidNameCharacter(inputFieldName.text) ) )
         {
-            AppManager.instance.ShowMessage(canvas, "The field Character's Name can not contain accents, numbers, special characters and white space, verify");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_NAME_CHARACTER_INVALID);
             return false;
         }
         
         if( ! StringUtil.IsValidText( inputFieldDescriptionCharacter.text ) )
         {
-            AppManager.instance.ShowMessage(canvas, "The Character Description field has invalid characters, verify");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_DESCRIPTION_CHARACTER_INVALID);
             return false;
         }
         
@@ -304,7 +304,7 @@ public class CreateCharacterScript : MonoBehaviour {
 
         if( InternetUtil.ConectionServerError(www) )
         {
-            AppManager.instance.ShowMessage( canvas, "Fail to connect server" );
+            AppManager.instance.ShowMessage( canvas, MessagesUtil.FAIL_CONNECT_SERVER );
         }
         else
         {

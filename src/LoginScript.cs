@@ -38,12 +38,12 @@ public class LoginScript : MonoBehaviour {
     {
         if (string.IsNullOrEmpty(inputFieldUsername.text.Trim()))
         {
-            ThrowErrorText("User name field is empty");
+            ThrowErrorText(MessagesUtil.ERROR_USER_NAME_EMPTY);
             return false;
         }
         else if (string.IsNullOrEmpty(inputFieldPassword.text.Trim()))
         {
-            ThrowErrorText("Password field is empty");
+            ThrowErrorText(MessagesUtil.ERROR_PASSWORD_EMPTY);
             return false;
         }
         return true;
@@ -56,7 +56,7 @@ public class LoginScript : MonoBehaviour {
         yield return new WaitForSeconds(1);
 
         if (!InternetUtil.IsConnectedToInternet()){
-            ThrowErrorText("Do not have internet connection");
+            ThrowErrorText(MessagesUtil.NO_CONNECTION);
             AppManager.instance.StopLoadingAnimation();
             yield break;
         }
