@@ -67,7 +67,7 @@ public class CharacterSelectionScript : MonoBehaviour
             GameObject go = null;
             for (int i = 0; i < characterObjects.Count; i++)
             {
-                go = Instantiate(this.panelCharacterChooserItemPrefab) as GameObject;
+                go = Instantiate(this.panelCharacterChooserItemPrefab);
                 go.GetComponent<PanelCharacterChooserItemScript>().characterObject = characterObjects[i];
                 go.GetComponent<RectTransform>().SetParent(this.panelCharacterChooserContent.transform, false);
             }
