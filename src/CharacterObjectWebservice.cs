@@ -40,7 +40,7 @@ public class CharacterObjectWebservice : FactoryWebservice
         return new WWW(URL + CLASS_NAME + "refreshProfile/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
-    public WWW Delete(int CharacterObjectId)
+    public WWW Delete(int characterObjectId)
     {
         POSTWebserviceObject postWebServiceObject = new POSTWebserviceObject
         {
@@ -50,7 +50,7 @@ public class CharacterObjectWebservice : FactoryWebservice
             },
             CharacterObject = new CharacterObject
             {
-                Id = CharacterObjectId
+                Id = characterObjectId
             },
             ServerId = AppManager.instance.ServerIdSelected
         };
