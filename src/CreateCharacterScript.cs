@@ -291,14 +291,14 @@ public class CreateCharacterScript : MonoBehaviour {
         newChar.GenderObject = GetGenderSelected();
         newChar.Description = inputFieldDescriptionCharacter.text.Replace( " ",StringUtil.WHITE_SPACE_REPLACE  );
         
-        POSTWebserviceObject newObj = new POSTWebserviceObject();        
-        newObj.CharacterObject = newChar;
-        newObj.UserObject = new UserObject();
-        newObj.UserObject.Id = AppManager.instance.UserId;
+        POSTWebserviceObject postWebserviceObject = new POSTWebserviceObject();        
+        postWebserviceObject.CharacterObject = newChar;
+        postWebserviceObject.UserObject = new UserObject();
+        postWebserviceObject.UserObject.Id = AppManager.instance.UserId;
         
         if( www == null )
         {
-            www = new CharacterObjectWebservice().Create(newObj);
+            www = new CharacterObjectWebservice().Create(postWebserviceObject);
             yield return www;
         }
 
@@ -308,11 +308,11 @@ public class CreateCharacterScript : MonoBehaviour {
         }
         else
         {
-            RESULTWebserviceObject obj = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+            RESULTWebserviceObject result = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
             
-            if( obj.Error )
+            if( result.Error )
             {
-                AppManager.instance.ShowMessage( canvas, obj.Message );
+                AppManager.instance.ShowMessage( canvas, result.Message );
             }
             else
             {
