@@ -97,15 +97,15 @@ public class InventoryScript : MonoBehaviour
             }
         }
 
-        GameObject objAux = null;
+        GameObject panelInventoryItem = null;
         for (int i = 0; i< listAux.Count; i++)
         {
-            objAux = Instantiate(panelInventoryItemPrefab);
-            objAux.GetComponent<PanelInventoryItemScript>().characterItemEquipmentObject = listAux[i];
-            objAux.GetComponent<PanelInventoryItemScript>().characterItemEquipmentObjectEquipped = listAux[i];
-            objAux.GetComponent<PanelInventoryItemScript>().equipmentTypeId = i + 1;
-            objAux.GetComponent<PanelInventoryItemScript>().fromScreen = GameObjectUtil.FROM_SCREEN.EQUIPPED;
-            objAux.GetComponent<RectTransform>().SetParent(panelContentEquippeds.transform, false);
+            panelInventoryItem = Instantiate(panelInventoryItemPrefab);
+            panelInventoryItem.GetComponent<PanelInventoryItemScript>().characterItemEquipmentObject = listAux[i];
+            panelInventoryItem.GetComponent<PanelInventoryItemScript>().characterItemEquipmentObjectEquipped = listAux[i];
+            panelInventoryItem.GetComponent<PanelInventoryItemScript>().equipmentTypeId = i + 1;
+            panelInventoryItem.GetComponent<PanelInventoryItemScript>().fromScreen = GameObjectUtil.FROM_SCREEN.EQUIPPED;
+            panelInventoryItem.GetComponent<RectTransform>().SetParent(panelContentEquippeds.transform, false);
         }
         AppManager.instance.StopLoadingAnimation();
     }
@@ -138,16 +138,16 @@ public class InventoryScript : MonoBehaviour
         CleanAllPanels();
         
         if (characterItemEquipmentObjects != null){
-            GameObject objAux = null;
+            GameObject panelInventoryItem = null;
             for (int i = 0; i < characterItemEquipmentObjects.Count; i++)
             {
                 if(!characterItemEquipmentObjects[i].Equiped){
-                    objAux = Instantiate(panelInventoryItemPrefab);
-                    objAux.GetComponent<PanelInventoryItemScript>().equipmentTypeId = characterItemEquipmentObjects[i].ItemEquipmentObject.EquipmentTypeObject.Id;
-                    objAux.GetComponent<PanelInventoryItemScript>().characterItemEquipmentObject = characterItemEquipmentObjects[i];
-                    objAux.GetComponent<PanelInventoryItemScript>().characterItemEquipmentObjectEquipped = characterItemEquipmentObjects.Find(c => c.ItemEquipmentObject.EquipmentTypeObject.Id == characterItemEquipmentObjects[i].ItemEquipmentObject.EquipmentTypeObject.Id && c.Equiped);
-                    objAux.GetComponent<PanelInventoryItemScript>().fromScreen = GameObjectUtil.FROM_SCREEN.INVENTORY;
-                    objAux.GetComponent<RectTransform>().SetParent(panelContentInventory.transform, false);
+                    panelInventoryItem = Instantiate(panelInventoryItemPrefab);
+                    panelInventoryItem.GetComponent<PanelInventoryItemScript>().equipmentTypeId = characterItemEquipmentObjects[i].ItemEquipmentObject.EquipmentTypeObject.Id;
+                    panelInventoryItem.GetComponent<PanelInventoryItemScript>().characterItemEquipmentObject = characterItemEquipmentObjects[i];
+                    panelInventoryItem.GetComponent<PanelInventoryItemScript>().characterItemEquipmentObjectEquipped = characterItemEquipmentObjects.Find(c => c.ItemEquipmentObject.EquipmentTypeObject.Id == characterItemEquipmentObjects[i].ItemEquipmentObject.EquipmentTypeObject.Id && c.Equiped);
+                    panelInventoryItem.GetComponent<PanelInventoryItemScript>().fromScreen = GameObjectUtil.FROM_SCREEN.INVENTORY;
+                    panelInventoryItem.GetComponent<RectTransform>().SetParent(panelContentInventory.transform, false);
                 }
             }
         }
@@ -172,12 +172,12 @@ public class InventoryScript : MonoBehaviour
         CleanAllPanels();
         
         if (characterItemMaterialObjects != null){
-            GameObject objAux = null;
+            GameObject panelMaterialItem = null;
             for (int i = 0; i < characterItemMaterialObjects.Count; i++)
             {
-                objAux = Instantiate(panelMaterialItemPrefab);
-                objAux.GetComponent<PanelMaterialItemPrefabScript>().characterItemMaterialObject = characterItemMaterialObjects[i];
-                objAux.GetComponent<RectTransform>().SetParent(panelContentMaterials.transform, false);
+                panelMaterialItem = Instantiate(panelMaterialItemPrefab);
+                panelMaterialItem.GetComponent<PanelMaterialItemPrefabScript>().characterItemMaterialObject = characterItemMaterialObjects[i];
+                panelMaterialItem.GetComponent<RectTransform>().SetParent(panelContentMaterials.transform, false);
             }
         }
         AppManager.instance.StopLoadingAnimation();
@@ -199,14 +199,14 @@ public class InventoryScript : MonoBehaviour
         CleanAllPanels();
         
         if (characterItemCardObjects != null){
-            GameObject objAux = null;
+            GameObject panelInventoryCardItem = null;
             for (int i = 0; i < characterItemCardObjects.Count; i++)
             {
-                    objAux = Instantiate(panelInventoryCardItemPrefab);
-                    objAux.GetComponent<PanelInventoryCardItemPrefabScript>().quantity = characterItemCardObjects[i].Quantity;
-                    objAux.GetComponent<PanelInventoryCardItemPrefabScript>().characterItemCardObject = characterItemCardObjects[i];
-                    objAux.GetComponent<PanelInventoryCardItemPrefabScript>().fromScreen = GameObjectUtil.FROM_SCREEN.CARD;
-                    objAux.GetComponent<RectTransform>().SetParent(panelContentCards.transform, false);
+                    panelInventoryCardItem = Instantiate(panelInventoryCardItemPrefab);
+                    panelInventoryCardItem.GetComponent<PanelInventoryCardItemPrefabScript>().quantity = characterItemCardObjects[i].Quantity;
+                    panelInventoryCardItem.GetComponent<PanelInventoryCardItemPrefabScript>().characterItemCardObject = characterItemCardObjects[i];
+                    panelInventoryCardItem.GetComponent<PanelInventoryCardItemPrefabScript>().fromScreen = GameObjectUtil.FROM_SCREEN.CARD;
+                    panelInventoryCardItem.GetComponent<RectTransform>().SetParent(panelContentCards.transform, false);
                 
             }
         }
