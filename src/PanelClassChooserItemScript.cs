@@ -18,11 +18,10 @@ public class PanelClassChooserItemScript : MonoBehaviour {
 		textAgi.text = "Agi +" + classObject.AgilityLvl.ToString();
 		textInt.text = "Int +" + classObject.IntelligenceLvl.ToString();
 
-		// AttributeObject Id 1 is strength and 2 is agility. Any other id falls back to the
-		// intelligence icon.
-		if (classObject.AttributeObject.Id == 1) {
+		// Any id other than strength and agility falls back to the intelligence icon.
+		if (classObject.AttributeObject.Id == (int)AttributeObject.TYPE.STRENGTH) {
 			imageBasicAtribute.sprite = imageStr;
-		} else if(classObject.AttributeObject.Id == 2){
+		} else if(classObject.AttributeObject.Id == (int)AttributeObject.TYPE.AGILITY){
 			imageBasicAtribute.sprite = imageAgi;
 		} else {
 			imageBasicAtribute.sprite = imageInt;
