@@ -51,8 +51,8 @@ public class PanelInventoryItemScript : MonoBehaviour
         else
         {
             textDescription.text = "Unequip";
-            // With nothing equipped, rarity id 1 supplies the frame sprite.
-            panelImageRarity.GetComponentInChildren<Image>().sprite = AppManager.instance.equipmentRarityObjectDatabase.Get(1).ItemEquipmentImage;
+            // With nothing equipped, the common rarity supplies the frame sprite.
+            panelImageRarity.GetComponentInChildren<Image>().sprite = AppManager.instance.equipmentRarityObjectDatabase.Get((int)GameObjectUtil.ID_RARITY.COMMON).ItemEquipmentImage;
         }
         
         // The slot image comes from equipmentTypeId, so it must be set even when nothing is
