@@ -189,12 +189,12 @@ public class RegisterScript : MonoBehaviour
     /// </summary>
     private bool IsCorrectFormartPassword(string password)
     {
-        decimal variavel = 0;
+        decimal code = 0;
         for (int i = 0; i < password.Length; i++)
         {
             // Each char is widened to its numeric code for the StringUtil checks.
-            variavel = password[i];
-            if (!StringUtil.IsLowerCase(variavel) && !StringUtil.IsUppercaseLetter(variavel) && !StringUtil.IsNumber(variavel))
+            code = password[i];
+            if (!StringUtil.IsLowerCase(code) && !StringUtil.IsUppercaseLetter(code) && !StringUtil.IsNumber(code))
             {
                 return false;
             }
