@@ -91,7 +91,7 @@ public class BlacksmithScript : MonoBehaviour
         GameObject go = null;
         for (int i = 0; i < this.characterProfessionObjectsFavoriteBlacksmith.Count; i++)
         {
-            go = Instantiate(this.panelItemBlacksmithPrefab) as GameObject;
+            go = Instantiate(this.panelItemBlacksmithPrefab);
             go.GetComponent<PanelItemBlacksmithPrefabScript>().characterProfessionObject = this.characterProfessionObjectsFavoriteBlacksmith[i];
             // Marks each row as belonging to the favourite tab so the row can tell which list it
             // sits in.
@@ -108,7 +108,7 @@ public class BlacksmithScript : MonoBehaviour
         GameObject go = null;
         for (int i = 0; i < this.characterProfessionObject.Count; i++)
         {
-            go = Instantiate(this.panelItemBlacksmithPrefab) as GameObject;
+            go = Instantiate(this.panelItemBlacksmithPrefab);
             go.GetComponent<PanelItemBlacksmithPrefabScript>().characterProfessionObject = this.characterProfessionObject[i];
             go.GetComponent<PanelItemBlacksmithPrefabScript>().isFavoriteTab = false;
             go.GetComponent<RectTransform>().SetParent(this.contentBlacksmithList.transform, false);

@@ -57,7 +57,7 @@ public class PanelBuyItemCardStatsPrefabScript : MonoBehaviour {
 	{	
 		// This local variable hides the component's gameObject property. this.gameObject, used
 		// below, is the stats panel itself, which the dialog destroys after a successful purchase.
-		GameObject gameObject = (GameObject)Instantiate(this.panelBuyOptionToPayPrefab);
+		GameObject gameObject = Instantiate(this.panelBuyOptionToPayPrefab);
 		
 		gameObject.GetComponent<PanelBuyOptionToPayPrefabScript>().characterItemCardAuctionObject = this.characterItemCardAuctionObject;
 		gameObject.GetComponent<PanelBuyOptionToPayPrefabScript>().beforeScreen = this.gameObject;

@@ -85,7 +85,7 @@ public class PanelBuyItemEquipmentStatsPrefabScript : MonoBehaviour {
 	{	
 		// This local variable hides the component's gameObject property. this.gameObject is passed
 		// as beforeScreen so the purchase can close this view.
-		GameObject gameObject = (GameObject)Instantiate(this.panelBuyOptionToPayPrefab);
+		GameObject gameObject = Instantiate(this.panelBuyOptionToPayPrefab);
 		
 		gameObject.GetComponent<PanelBuyOptionToPayPrefabScript>().characterItemEquipmentAuctionObject = this.characterItemEquipmentAuctionObject;
 		gameObject.GetComponent<PanelBuyOptionToPayPrefabScript>().beforeScreen = this.gameObject;

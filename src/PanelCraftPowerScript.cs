@@ -75,7 +75,7 @@ public class PanelCraftPowerScript : MonoBehaviour {
 			AppManager.instance.ShowMessage(panelMain, postWebserviceObject.Message);
 		} else {
             Camera.main.gameObject.GetComponent<CraftScript>().UpdateCraftScene();
-			GameObject newPanel = (GameObject)Instantiate(panelStatsItemEquipmentCraftedPrefab);
+			GameObject newPanel = Instantiate(panelStatsItemEquipmentCraftedPrefab);
 			newPanel.GetComponent<PanelStatsItemEquipmentCraftedPrefabScript>().experience = postWebserviceObject.Exp;
 			newPanel.GetComponent<PanelStatsItemEquipmentCraftedPrefabScript>().characterItemEquipmentObject = postWebserviceObject.CharacterItemEquipmentObject;
 			newPanel.GetComponent<RectTransform>().SetParent(panelMain.transform, false);

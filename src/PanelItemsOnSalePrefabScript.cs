@@ -51,7 +51,7 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 			GameObject newInstance = null;
 			
 			for (int i = 0; i < characterItemEquipmentAuctionObjects.Count; i++) {
-				newInstance = (GameObject)Instantiate (panelItemEquipmentOnSalePrefab);
+				newInstance = Instantiate (panelItemEquipmentOnSalePrefab);
 				newInstance.GetComponent<PanelItemEquipmentOnSalePrefabScript> ().characterItemEquipmentAuctionObject = characterItemEquipmentAuctionObjects [i];
 				newInstance.GetComponent<RectTransform> ().SetParent (contentListItemsOnSales.transform, false);
 			}
@@ -64,7 +64,7 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 			GameObject newInstance = null;
 			
 			for (int i = 0; i < characterItemCardAuctionObjects.Count; i++) {
-				newInstance = (GameObject)Instantiate (panelItemCardOnSalePrefab);
+				newInstance = Instantiate (panelItemCardOnSalePrefab);
 				newInstance.GetComponent<PanelItemCardOnSalePrefabScript> ().characterItemCardAuctionObjects = characterItemCardAuctionObjects [i];
 				newInstance.GetComponent<RectTransform> ().SetParent (contentListItemsOnSales.transform, false);
 			}
@@ -77,7 +77,7 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 			GameObject newInstance = null;
 			
 			for (int i = 0; i < characterItemMaterialAuctionObjects.Count; i++) {
-				newInstance = (GameObject)Instantiate (panelItemMaterialOnSalePrefab);
+				newInstance = Instantiate (panelItemMaterialOnSalePrefab);
 				newInstance.GetComponent<PanelItemMaterialOnSalePrefabScript> ().characterItemMaterialAuctionObject = characterItemMaterialAuctionObjects [i];
 				newInstance.GetComponent<RectTransform> ().SetParent (contentListItemsOnSales.transform, false);
 			}

@@ -25,7 +25,7 @@ public class PanelSellItemCardPrefabScript : MonoBehaviour {
 	/// </summary>
 	public void Click()
 	{	
-		GameObject gameObject = (GameObject) Instantiate(panelSellStatsCardPrefab);
+		GameObject gameObject = Instantiate(panelSellStatsCardPrefab);
 
 		gameObject.GetComponent<PanelSellStatsCardPrefabScript>().characterItemCardObject = characterItemCardObject;
 		gameObject.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);

@@ -28,7 +28,7 @@ public class PanelSellItemEquipmentPrefabScript : MonoBehaviour {
 	/// </summary>
 	public void Click()
 	{	
-		GameObject gameObject = (GameObject) Instantiate(panelSellStatsEquipmentPrefab);
+		GameObject gameObject = Instantiate(panelSellStatsEquipmentPrefab);
 		
 		gameObject.GetComponent<PanelSellStatsEquipmentPrefabScript>().characterItemEquipmentObject = characterItemEquipmentObject;
 		gameObject.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);

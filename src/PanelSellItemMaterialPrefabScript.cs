@@ -28,7 +28,7 @@ public class PanelSellItemMaterialPrefabScript : MonoBehaviour
 	{
 		// The dialog is parented to the object named "PanelMain", not to this row. It gets this
 		// row as previousScreen and destroys it after a sell attempt.
-		GameObject newInstance = (GameObject)Instantiate (panelSellInfoValueItemPrefab);
+		GameObject newInstance = Instantiate (panelSellInfoValueItemPrefab);
 		newInstance.GetComponent<PanelSellInfoValueItemPrefabScript> ().characterItemMaterialObject = characterItemMaterialObject;
 		newInstance.GetComponent<PanelSellInfoValueItemPrefabScript> ().previousScreen = gameObject;
 		newInstance.GetComponent<RectTransform>().SetParent(GameObject.Find ("PanelMain").transform, false);

@@ -65,7 +65,7 @@ public class PanelSellStatsCardPrefabScript : MonoBehaviour
 	/// </summary>
 	public void ClickSellCard ()
 	{
-		GameObject newInstance = (GameObject)Instantiate (panelSellInfoValueItemPrefab);
+		GameObject newInstance = Instantiate (panelSellInfoValueItemPrefab);
 		newInstance.GetComponent<PanelSellInfoValueItemPrefabScript> ().characterItemCardObject = characterItemCardObject;
 		newInstance.GetComponent<PanelSellInfoValueItemPrefabScript> ().previousScreen = gameObject;
 		newInstance.GetComponent<RectTransform>().SetParent(GameObject.Find ("PanelMain").transform, false);

@@ -66,7 +66,7 @@ public class PanelSellStatsEquipmentPrefabScript : MonoBehaviour
 	/// </summary>
 	public void ClickSellItem ()
 	{
-		GameObject newInstance = (GameObject)Instantiate (panelSellInfoValueItemPrefab);
+		GameObject newInstance = Instantiate (panelSellInfoValueItemPrefab);
 		newInstance.GetComponent<PanelSellInfoValueItemPrefabScript> ().characterItemEquipmentObject = characterItemEquipmentObject;
 		newInstance.GetComponent<PanelSellInfoValueItemPrefabScript> ().previousScreen = gameObject;
 		newInstance.GetComponent<RectTransform>().SetParent(GameObject.Find ("PanelMain").transform, false);

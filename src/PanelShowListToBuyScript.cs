@@ -122,7 +122,7 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 		{
 			for(int i = 0;i < characterItemEquipmentAuctionObjects.Count; i ++)
 			{
-				gameObject = (GameObject) Instantiate(panelBuyItemEquipmentPrefab);
+				gameObject = Instantiate(panelBuyItemEquipmentPrefab);
 				gameObject.GetComponent<PanelBuyItemEquipmentPrefabScript>().characterItemEquipmentAuctionObject = characterItemEquipmentAuctionObjects[i];
 				gameObject.GetComponent<PanelBuyItemEquipmentPrefabScript>().characterItemEquipmentObjectsEquipped = characterItemEquipmentObjectEquipped;
 				gameObject.GetComponent<RectTransform>().SetParent(contentItemsToBuy.transform,false);
@@ -176,7 +176,7 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 			
 			for(int i = 0;i < this.characterItemCardAuctionObjects.Count; i++)
 			{
-				gameObject = (GameObject) Instantiate(this.panelBuyItemCardPrefab);
+				gameObject = Instantiate(this.panelBuyItemCardPrefab);
 				
 				gameObject.GetComponent<PanelBuyItemCardPrefabScript>().characterItemCardAuctionObject = this.characterItemCardAuctionObjects[i];
 				gameObject.GetComponent<RectTransform>().SetParent(contentItemsToBuy.transform,false);
@@ -224,7 +224,7 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 			
 			for(int i = 0;i < this.characterItemMaterialAuctionObjects.Count; i++)
 			{
-				gameObject = (GameObject) Instantiate(this.panelBuyItemMaterialPrefab);
+				gameObject = Instantiate(this.panelBuyItemMaterialPrefab);
 				
 				gameObject.GetComponent<PanelBuyItemMaterialPrefabScript>().characterItemMaterialAuctionObject = this.characterItemMaterialAuctionObjects[i];
 				gameObject.GetComponent<RectTransform>().SetParent(contentItemsToBuy.transform,false);
