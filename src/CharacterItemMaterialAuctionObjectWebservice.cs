@@ -10,14 +10,12 @@ public class CharacterItemMaterialAuctionObjectWebservice : FactoryWebservice
 
     public WWW GetToBuy(int idTypeMaterial)
     {
-        WWW www = new WWW(URL + CLASS_NAME + "getToBuy/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id + "/" + idTypeMaterial);
-        return www;
+        return new WWW(URL + CLASS_NAME + "getToBuy/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id + "/" + idTypeMaterial);
     }
 
     public WWW Get()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
-        return www;
+        return new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
     public WWW PutToSell(CharacterItemMaterialObject characterItemMaterialObject, int quantity, int priceGold, int priceCrystal)

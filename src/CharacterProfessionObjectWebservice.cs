@@ -100,20 +100,17 @@ public class CharacterProfessionObjectWebservice : FactoryWebservice
 
     public WWW Get()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
-        return www;
+        return new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
     public WWW GetForRefine()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "getForRefine/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
-        return www;
+        return new WWW(URL + CLASS_NAME + "getForRefine/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
     public WWW GetBlacksmiths()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "getBlacksmiths/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
-        return www;
+        return new WWW(URL + CLASS_NAME + "getBlacksmiths/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
     public WWW SetRefineCost(int price)

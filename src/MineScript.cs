@@ -54,8 +54,7 @@ public class MineScript : MonoBehaviour
         }
 
         var characterProfessionObject = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
-        var expMin = characterProfessionObject.ExpMin;
-        GameObjectUtil.UpdateExperienceBar(expMin.ToString(), characterProfessionObject.ExpMax.ToString(), imageExpActual, textExp);
+        GameObjectUtil.UpdateExperienceBar(characterProfessionObject.ExpMin.ToString(), characterProfessionObject.ExpMax.ToString(), imageExpActual, textExp);
         textLevel.text = characterProfessionObject.Level.ToString();
         AppManager.instance.StopLoadingAnimation();
     }
