@@ -40,12 +40,12 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 		// The canvas found here is where the loading animation is shown.
 		_canvas = GameObject.FindWithTag("TagCanvas");
 
-		LoadItemsEquipmentOnSale ();
-		LoadItemsCardOnSale ();
 		LoadItemsMaterialOnSale ();
+		LoadItemsCardOnSale ();
+		LoadItemsEquipmentOnSale ();
 	}
 
-	private void LoadItemsMaterialOnSale ()
+	private void LoadItemsEquipmentOnSale ()
 	{
 		if (characterItemEquipmentAuctionObjects != null) {
 			GameObject newInstance = null;
@@ -71,7 +71,7 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 		}
 	}
 
-	private void LoadItemsEquipmentOnSale ()
+	private void LoadItemsMaterialOnSale ()
 	{
 		if (characterItemMaterialAuctionObjects != null) {
 			GameObject newInstance = null;
@@ -147,9 +147,9 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 		if (characterItemEquipmentAuctionObjects == null && characterItemCardAuctionObjects == null && characterItemMaterialAuctionObjects == null) {
 			ClickReturn ();
 		} else {
-			LoadItemsEquipmentOnSale ();
-			LoadItemsCardOnSale ();
 			LoadItemsMaterialOnSale ();
+			LoadItemsCardOnSale ();
+			LoadItemsEquipmentOnSale ();
 		}
 	}
 
