@@ -74,17 +74,17 @@ public class MineScript : MonoBehaviour
             AppManager.instance.ShowMessage(canvas, postWebserviceObject.Message);
         }
         else{
-            GameObject gameObject = null;
+            GameObject panelItem = null;
             GameObjectUtil.CleanItemsPanel(content);
 
-            gameObject = Instantiate(panelExpItemPrefab);
-            gameObject.GetComponentInChildren<Text>().text = postWebserviceObject.Exp.ToString();
-            gameObject.GetComponent<RectTransform>().SetParent(content.transform, false);
+            panelItem = Instantiate(panelExpItemPrefab);
+            panelItem.GetComponentInChildren<Text>().text = postWebserviceObject.Exp.ToString();
+            panelItem.GetComponent<RectTransform>().SetParent(content.transform, false);
             
             for(int i = 0; i < postWebserviceObject.CharacterItemMaterialObjects.Count; i++){
-                gameObject = Instantiate(panelMaterialItemPrefab);
-                gameObject.GetComponent<PanelMaterialItemPrefabScript>().characterItemMaterialObject = postWebserviceObject.CharacterItemMaterialObjects[i];
-                gameObject.GetComponent<RectTransform>().SetParent(content.transform, false);       
+                panelItem = Instantiate(panelMaterialItemPrefab);
+                panelItem.GetComponent<PanelMaterialItemPrefabScript>().characterItemMaterialObject = postWebserviceObject.CharacterItemMaterialObjects[i];
+                panelItem.GetComponent<RectTransform>().SetParent(content.transform, false);       
                 yield return new WaitForSeconds(0.1f);        
             }
 

@@ -55,15 +55,15 @@ public class PanelBuyItemCardStatsPrefabScript : MonoBehaviour {
 
 	public void ClickBuy()
 	{	
-		// This local variable hides the component's gameObject property. this.gameObject, used
-		// below, is the stats panel itself, which the dialog destroys after a successful purchase.
-		GameObject gameObject = Instantiate(this.panelBuyOptionToPayPrefab);
+		// this.gameObject, used below, is the stats panel itself, which the dialog destroys after a
+		// successful purchase.
+		GameObject panelBuyOptionToPay = Instantiate(this.panelBuyOptionToPayPrefab);
 		
-		gameObject.GetComponent<PanelBuyOptionToPayPrefabScript>().characterItemCardAuctionObject = this.characterItemCardAuctionObject;
-		gameObject.GetComponent<PanelBuyOptionToPayPrefabScript>().beforeScreen = this.gameObject;
+		panelBuyOptionToPay.GetComponent<PanelBuyOptionToPayPrefabScript>().characterItemCardAuctionObject = this.characterItemCardAuctionObject;
+		panelBuyOptionToPay.GetComponent<PanelBuyOptionToPayPrefabScript>().beforeScreen = this.gameObject;
 		// Popups are parented to the object named "PanelMain", found by name each time.
 		// worldPositionStays false keeps the prefab's UI layout.
-		gameObject.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);
+		panelBuyOptionToPay.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);
 	}
 	
 	public void ClickReturn()

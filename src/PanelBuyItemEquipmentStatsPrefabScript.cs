@@ -83,13 +83,12 @@ public class PanelBuyItemEquipmentStatsPrefabScript : MonoBehaviour {
 	
 	public void ClickBuy()
 	{	
-		// This local variable hides the component's gameObject property. this.gameObject is passed
-		// as beforeScreen so the purchase can close this view.
-		GameObject gameObject = Instantiate(this.panelBuyOptionToPayPrefab);
+		// this.gameObject is passed as beforeScreen so the purchase can close this view.
+		GameObject panelBuyOptionToPay = Instantiate(this.panelBuyOptionToPayPrefab);
 		
-		gameObject.GetComponent<PanelBuyOptionToPayPrefabScript>().characterItemEquipmentAuctionObject = this.characterItemEquipmentAuctionObject;
-		gameObject.GetComponent<PanelBuyOptionToPayPrefabScript>().beforeScreen = this.gameObject;
-		gameObject.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);
+		panelBuyOptionToPay.GetComponent<PanelBuyOptionToPayPrefabScript>().characterItemEquipmentAuctionObject = this.characterItemEquipmentAuctionObject;
+		panelBuyOptionToPay.GetComponent<PanelBuyOptionToPayPrefabScript>().beforeScreen = this.gameObject;
+		panelBuyOptionToPay.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);
 	}
 	
 	public void ClickReturn()

@@ -25,9 +25,9 @@ public class PanelSellItemCardPrefabScript : MonoBehaviour {
 	/// </summary>
 	public void Click()
 	{	
-		GameObject gameObject = Instantiate(panelSellStatsCardPrefab);
+		GameObject panelSellStatsCard = Instantiate(panelSellStatsCardPrefab);
 
-		gameObject.GetComponent<PanelSellStatsCardPrefabScript>().characterItemCardObject = characterItemCardObject;
-		gameObject.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);
+		panelSellStatsCard.GetComponent<PanelSellStatsCardPrefabScript>().characterItemCardObject = characterItemCardObject;
+		panelSellStatsCard.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);
 	}
 }

@@ -28,9 +28,9 @@ public class PanelSellItemEquipmentPrefabScript : MonoBehaviour {
 	/// </summary>
 	public void Click()
 	{	
-		GameObject gameObject = Instantiate(panelSellStatsEquipmentPrefab);
+		GameObject panelSellStatsEquipment = Instantiate(panelSellStatsEquipmentPrefab);
 		
-		gameObject.GetComponent<PanelSellStatsEquipmentPrefabScript>().characterItemEquipmentObject = characterItemEquipmentObject;
-		gameObject.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);
+		panelSellStatsEquipment.GetComponent<PanelSellStatsEquipmentPrefabScript>().characterItemEquipmentObject = characterItemEquipmentObject;
+		panelSellStatsEquipment.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform,false);
 	}
 }

@@ -108,7 +108,7 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 	{
 		CleanContentItemsToBuy();
 
-		GameObject gameObject = null;
+		GameObject panelBuyItemEquipment = null;
 		CharacterItemEquipmentObject  characterItemEquipmentObjectEquipped = null;
 
 		if(characterItemEquipmentObjectsEquippeds != null)
@@ -122,10 +122,10 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 		{
 			for(int i = 0;i < characterItemEquipmentAuctionObjects.Count; i ++)
 			{
-				gameObject = Instantiate(panelBuyItemEquipmentPrefab);
-				gameObject.GetComponent<PanelBuyItemEquipmentPrefabScript>().characterItemEquipmentAuctionObject = characterItemEquipmentAuctionObjects[i];
-				gameObject.GetComponent<PanelBuyItemEquipmentPrefabScript>().characterItemEquipmentObjectsEquipped = characterItemEquipmentObjectEquipped;
-				gameObject.GetComponent<RectTransform>().SetParent(contentItemsToBuy.transform,false);
+				panelBuyItemEquipment = Instantiate(panelBuyItemEquipmentPrefab);
+				panelBuyItemEquipment.GetComponent<PanelBuyItemEquipmentPrefabScript>().characterItemEquipmentAuctionObject = characterItemEquipmentAuctionObjects[i];
+				panelBuyItemEquipment.GetComponent<PanelBuyItemEquipmentPrefabScript>().characterItemEquipmentObjectsEquipped = characterItemEquipmentObjectEquipped;
+				panelBuyItemEquipment.GetComponent<RectTransform>().SetParent(contentItemsToBuy.transform,false);
 			}
 		}
 	}
@@ -172,14 +172,14 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 
 		if(this.characterItemCardAuctionObjects != null)
 		{	
-			GameObject gameObject = null;
+			GameObject panelBuyItemCard = null;
 			
 			for(int i = 0;i < this.characterItemCardAuctionObjects.Count; i++)
 			{
-				gameObject = Instantiate(this.panelBuyItemCardPrefab);
+				panelBuyItemCard = Instantiate(this.panelBuyItemCardPrefab);
 				
-				gameObject.GetComponent<PanelBuyItemCardPrefabScript>().characterItemCardAuctionObject = this.characterItemCardAuctionObjects[i];
-				gameObject.GetComponent<RectTransform>().SetParent(contentItemsToBuy.transform,false);
+				panelBuyItemCard.GetComponent<PanelBuyItemCardPrefabScript>().characterItemCardAuctionObject = this.characterItemCardAuctionObjects[i];
+				panelBuyItemCard.GetComponent<RectTransform>().SetParent(contentItemsToBuy.transform,false);
 			}	
 		}
 	}
@@ -220,14 +220,14 @@ public class PanelShowListToBuyScript : MonoBehaviour {
 
 		if(this.characterItemMaterialAuctionObjects != null)
 		{	
-			GameObject gameObject = null;
+			GameObject panelBuyItemMaterial = null;
 			
 			for(int i = 0;i < this.characterItemMaterialAuctionObjects.Count; i++)
 			{
-				gameObject = Instantiate(this.panelBuyItemMaterialPrefab);
+				panelBuyItemMaterial = Instantiate(this.panelBuyItemMaterialPrefab);
 				
-				gameObject.GetComponent<PanelBuyItemMaterialPrefabScript>().characterItemMaterialAuctionObject = this.characterItemMaterialAuctionObjects[i];
-				gameObject.GetComponent<RectTransform>().SetParent(contentItemsToBuy.transform,false);
+				panelBuyItemMaterial.GetComponent<PanelBuyItemMaterialPrefabScript>().characterItemMaterialAuctionObject = this.characterItemMaterialAuctionObjects[i];
+				panelBuyItemMaterial.GetComponent<RectTransform>().SetParent(contentItemsToBuy.transform,false);
 			}	
 		}
 		

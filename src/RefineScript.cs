@@ -106,16 +106,16 @@ public class RefineScript : MonoBehaviour
 
         if (characterItemEquipmentObjects != null)
         {
-            GameObject gameObject = null;
+            GameObject panelEquipmentRefineItem = null;
             for (int i = 0; i < characterItemEquipmentObjects.Count; i++)
             {
                 // Equipped items are skipped; only unequipped gear can be picked for refining.
                 if (!characterItemEquipmentObjects[i].Equiped)
                 {
-                    gameObject = Instantiate(panelEquipmentRefineItemPrefab);
-                    gameObject.GetComponent<PanelEquipmentRefineItemPrefabScript>().equipmentTypeId = characterItemEquipmentObjects[i].ItemEquipmentObject.EquipmentTypeObject.Id;
-                    gameObject.GetComponent<PanelEquipmentRefineItemPrefabScript>().characterItemEquipmentObject = characterItemEquipmentObjects[i];
-                    gameObject.GetComponent<RectTransform>().SetParent(contentItemsToRefine.transform, false);
+                    panelEquipmentRefineItem = Instantiate(panelEquipmentRefineItemPrefab);
+                    panelEquipmentRefineItem.GetComponent<PanelEquipmentRefineItemPrefabScript>().equipmentTypeId = characterItemEquipmentObjects[i].ItemEquipmentObject.EquipmentTypeObject.Id;
+                    panelEquipmentRefineItem.GetComponent<PanelEquipmentRefineItemPrefabScript>().characterItemEquipmentObject = characterItemEquipmentObjects[i];
+                    panelEquipmentRefineItem.GetComponent<RectTransform>().SetParent(contentItemsToRefine.transform, false);
                 }
             }
 
@@ -149,10 +149,10 @@ public class RefineScript : MonoBehaviour
         // still updates the experience bar.
         if (postWebserviceObject.Success)
         {
-            GameObject gameObject = Instantiate(panelStatsItemRefinedPrefab);
-            gameObject.GetComponent<PanelStatsItemRefinedPrefabScript>().characterItemEquipmentObject = postWebserviceObject.CharacterItemEquipmentObject;
-            gameObject.GetComponent<PanelStatsItemRefinedPrefabScript>().characterItemEquipmentRefineObject = postWebserviceObject.CharacterItemEquipmentRefineObject;
-            gameObject.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
+            GameObject panelStatsItemRefined = Instantiate(panelStatsItemRefinedPrefab);
+            panelStatsItemRefined.GetComponent<PanelStatsItemRefinedPrefabScript>().characterItemEquipmentObject = postWebserviceObject.CharacterItemEquipmentObject;
+            panelStatsItemRefined.GetComponent<PanelStatsItemRefinedPrefabScript>().characterItemEquipmentRefineObject = postWebserviceObject.CharacterItemEquipmentRefineObject;
+            panelStatsItemRefined.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
         }
         else
         {
