@@ -149,28 +149,28 @@ public class AuctionScript : MonoBehaviour {
     #endregion
 
 	private void ShowListEquipmentSelected(GameObjectUtil.ID_TYPE_EQUIPMENT idEquip){
-		GameObject obj = Instantiate (panelShowListToBuy);
-		obj.GetComponent<PanelShowListToBuyScript> ().idTypeEquipment = idEquip;
+		GameObject panelListToBuy = Instantiate (panelShowListToBuy);
+		panelListToBuy.GetComponent<PanelShowListToBuyScript> ().idTypeEquipment = idEquip;
 		// Equipment listings always open on the common rarity; the listing panel is expected to
 		// let the player change it.
-		obj.GetComponent<PanelShowListToBuyScript> ().idRarity = GameObjectUtil.ID_RARITY.COMMON; // Comum Default
+		panelListToBuy.GetComponent<PanelShowListToBuyScript> ().idRarity = GameObjectUtil.ID_RARITY.COMMON; // Comum Default
 		// SetParent with worldPositionStays false keeps the prefab's own layout instead of keeping
 		// its world position.
-		obj.GetComponent<RectTransform> ().SetParent (panelMain.transform, false);
+		panelListToBuy.GetComponent<RectTransform> ().SetParent (panelMain.transform, false);
 	}
 
     private void ShowListCardsSelected()
     {
-        GameObject obj = Instantiate(panelShowListToBuy);
+        GameObject panelListToBuy = Instantiate(panelShowListToBuy);
 		// Cards have no sub-category button here, so the listing opens on the common card type.
-		obj.GetComponent<PanelShowListToBuyScript> ().idTypeCard = GameObjectUtil.ID_TYPE_CARD.COMMON; // Comum default
-        obj.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
+		panelListToBuy.GetComponent<PanelShowListToBuyScript> ().idTypeCard = GameObjectUtil.ID_TYPE_CARD.COMMON; // Comum default
+        panelListToBuy.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
     }
 
 	private void ShowListMaterialsSelected(GameObjectUtil.ID_MATERIAL idMaterial){
-        GameObject obj = Instantiate(panelShowListToBuy);
-		obj.GetComponent<PanelShowListToBuyScript> ().idMaterial = idMaterial;
-        obj.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
+        GameObject panelListToBuy = Instantiate(panelShowListToBuy);
+		panelListToBuy.GetComponent<PanelShowListToBuyScript> ().idMaterial = idMaterial;
+        panelListToBuy.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
 	}
 
 	//SELL

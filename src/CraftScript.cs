@@ -56,13 +56,13 @@ public class CraftScript : MonoBehaviour {
             yield break;
         }
 
-        CharacterProfessionObject obj = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
+        CharacterProfessionObject characterProfessionObject = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
         
-        GameObjectUtil.UpdateExperienceBar( obj.ExpMin+"" , obj.ExpMax+"" , imageExpActual, textExp);
+        GameObjectUtil.UpdateExperienceBar( characterProfessionObject.ExpMin+"" , characterProfessionObject.ExpMax+"" , imageExpActual, textExp);
         
-        textLevel.text = obj.Level+"";
+        textLevel.text = characterProfessionObject.Level+"";
         
-        textActualPrice.text = "Actual price: " + obj.CraftCost + "";
+        textActualPrice.text = "Actual price: " + characterProfessionObject.CraftCost + "";
         
         AppManager.instance.StopLoadingAnimation();
     }
@@ -80,19 +80,19 @@ public class CraftScript : MonoBehaviour {
         WWW www = new CharacterItemMaterialObjectWebservice().Get();
         yield return www;
 
-        RESULTWebserviceObject obj = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+        RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
         
-        if( obj == null )
+        if( resultWebserviceObject == null )
         {
             AppManager.instance.ShowMessage( canvas , MessagesUtil.FAIL_CONNECT_SERVER );
         }
-        else if( obj.CharacterItemMaterialObjects != null )
+        else if( resultWebserviceObject.CharacterItemMaterialObjects != null )
         {
             GameObject go = null;
-            for( int i = 0 ; i < obj.CharacterItemMaterialObjects.Count ; i++ )
+            for( int i = 0 ; i < resultWebserviceObject.CharacterItemMaterialObjects.Count ; i++ )
             {
                 go = GameObject.Instantiate(panelMaterialItemCraftPrefab);
-                go.GetComponent<PanelMaterialItemCraftPrefabScript>().characterItemMaterialObject = obj.CharacterItemMaterialObjects[i];
+                go.GetComponent<PanelMaterialItemCraftPrefabScript>().characterItemMaterialObject = resultWebserviceObject.CharacterItemMaterialObjects[i];
                 go.GetComponent<RectTransform>().SetParent( contentMaterialsList.transform , false );
             }
         }
@@ -120,11 +120,11 @@ public class CraftScript : MonoBehaviour {
             yield break;
         }
 
-        CharacterProfessionObject obj = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
+        CharacterProfessionObject characterProfessionObject = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
         
-        GameObjectUtil.UpdateExperienceBar( obj.ExpMin+"" , obj.ExpMax+"" , imageExpActual, textExp);
+        GameObjectUtil.UpdateExperienceBar( characterProfessionObject.ExpMin+"" , characterProfessionObject.ExpMax+"" , imageExpActual, textExp);
         
-        textLevel.text = obj.Level+"";
+        textLevel.text = characterProfessionObject.Level+"";
         
         AppManager.instance.StopLoadingAnimation();
     }
@@ -151,12 +151,12 @@ public class CraftScript : MonoBehaviour {
         WWW www = new CharacterProfessionObjectWebservice().SetCraftCost( price );
         yield return www;
 
-        RESULTWebserviceObject obj = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+        RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 
-        if( obj == null || obj.Error )
+        if( resultWebserviceObject == null || resultWebserviceObject.Error )
         {
             AppManager.instance.StopLoadingAnimation();
-            AppManager.instance.ShowMessage( canvas , obj == null ? MessagesUtil.FAIL_CONNECT_SERVER : obj.Message);
+            AppManager.instance.ShowMessage( canvas , resultWebserviceObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : resultWebserviceObject.Message);
         }
         else
         {

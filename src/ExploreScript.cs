@@ -51,15 +51,15 @@ public class ExploreScript : MonoBehaviour {
         WWW www = new CharacterProfessionObjectWebservice().Explore();
         yield return www;
 
-        POSTWebserviceObject obj = GameObjectUtil.GetPOSTWebserviceObjectDeserialize(www.text);
+        POSTWebserviceObject postWebserviceObject = GameObjectUtil.GetPOSTWebserviceObjectDeserialize(www.text);
         
-        if( obj == null )
+        if( postWebserviceObject == null )
         {
             AppManager.instance.ShowMessage( canvas , MessagesUtil.FAIL_CONNECT_SERVER );
         }
-        else if( obj.Error )
+        else if( postWebserviceObject.Error )
         {
-            AppManager.instance.ShowMessage( canvas , obj.Message );
+            AppManager.instance.ShowMessage( canvas , postWebserviceObject.Message );
         }
         else
         {
@@ -67,31 +67,31 @@ public class ExploreScript : MonoBehaviour {
             GameObjectUtil.CleanItemsPanel(content);
             
             go = GameObject.Instantiate( panelExpItemPrefab );
-            go.GetComponentInChildren<Text>().text = obj.Exp + "";
+            go.GetComponentInChildren<Text>().text = postWebserviceObject.Exp + "";
             go.GetComponent<RectTransform>().SetParent( content.transform , false );
                            
             go = GameObject.Instantiate( panelGoldItemPrefab );
-            go.GetComponentInChildren<Text>().text = obj.Gold + "";
+            go.GetComponentInChildren<Text>().text = postWebserviceObject.Gold + "";
             go.GetComponent<RectTransform>().SetParent( content.transform , false );
                   
-            if( obj.CharacterItemEquipmentObjects != null )
+            if( postWebserviceObject.CharacterItemEquipmentObjects != null )
             {
-                for( int i = 0 ; i < obj.CharacterItemEquipmentObjects.Count ; i++ )
+                for( int i = 0 ; i < postWebserviceObject.CharacterItemEquipmentObjects.Count ; i++ )
                 {
                     go = GameObject.Instantiate(panelEquipmentItemPrefab);
-                    go.GetComponent<PanelEquipmentItemPrefabScript>().characterItemEquipmentObject = obj.CharacterItemEquipmentObjects[i];
+                    go.GetComponent<PanelEquipmentItemPrefabScript>().characterItemEquipmentObject = postWebserviceObject.CharacterItemEquipmentObjects[i];
                     go.GetComponent<RectTransform>().SetParent( content.transform , false );
                     
                     yield return new WaitForSeconds(0.1f);
                 }
             }
                            
-            if( obj.CharacterItemCardObjects != null )
+            if( postWebserviceObject.CharacterItemCardObjects != null )
             {
-                for( int i = 0 ; i < obj.CharacterItemCardObjects.Count ; i++ )
+                for( int i = 0 ; i < postWebserviceObject.CharacterItemCardObjects.Count ; i++ )
                 {
                     go = GameObject.Instantiate(panelCardItemPrefab);
-                    go.GetComponent<PanelInventoryCardItemPrefabScript>().characterItemCardObject = obj.CharacterItemCardObjects[i];
+                    go.GetComponent<PanelInventoryCardItemPrefabScript>().characterItemCardObject = postWebserviceObject.CharacterItemCardObjects[i];
                     go.GetComponent<PanelInventoryCardItemPrefabScript>().fromScreen = GameObjectUtil.FROM_SCREEN.EXPLORER;
                     go.GetComponent<RectTransform>().SetParent( content.transform , false );
                     
@@ -119,11 +119,11 @@ public class ExploreScript : MonoBehaviour {
             yield break;
         }
 
-        CharacterProfessionObject obj = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
+        CharacterProfessionObject characterProfessionObject = JsonUtility.FromJson<CharacterProfessionObject>(www.text);
         
-        GameObjectUtil.UpdateExperienceBar( obj.ExpMin+"" , obj.ExpMax+"" , imageExpActual , textExp);
+        GameObjectUtil.UpdateExperienceBar( characterProfessionObject.ExpMin+"" , characterProfessionObject.ExpMax+"" , imageExpActual , textExp);
         
-        textLevel.text = obj.Level+"";
+        textLevel.text = characterProfessionObject.Level+"";
         
         AppManager.instance.StopLoadingAnimation();
     }

@@ -123,14 +123,14 @@ public class MerchantScript : MonoBehaviour
     }
 
     private void LoadCharItemsUnequipped(){
-        GameObject objAux = null;
+        GameObject panelEquipmentMerchantStock = null;
         if (characterItemEquipmentObjects != null){
             for (int i = 0; i < characterItemEquipmentObjects.Count; i++)
             {
                 if(!characterItemEquipmentObjects[i].Equiped){
-                    objAux = Instantiate(panelEquipmentMerchantStockPrefab);
-                    objAux.GetComponent<RectTransform>().SetParent(contentItemsInventory.transform, false);
-                    objAux.GetComponent<PanelEquipmentMerchantStockPrefabScript>().characterItemEquipmentObject = characterItemEquipmentObjects[i];
+                    panelEquipmentMerchantStock = Instantiate(panelEquipmentMerchantStockPrefab);
+                    panelEquipmentMerchantStock.GetComponent<RectTransform>().SetParent(contentItemsInventory.transform, false);
+                    panelEquipmentMerchantStock.GetComponent<PanelEquipmentMerchantStockPrefabScript>().characterItemEquipmentObject = characterItemEquipmentObjects[i];
                 }
             }
         }
@@ -168,13 +168,13 @@ public class MerchantScript : MonoBehaviour
     } 
 
     private void LoadListItems(List<CharacterItemEquipmentMerchantObject> characterItemEquipmentMerchantObjects, GameObject content){
-        GameObject objAux = null;
+        GameObject panelEquipmentMerchantStock = null;
         if (characterItemEquipmentMerchantObjects != null){
             for (int i = 0; i < characterItemEquipmentMerchantObjects.Count; i++)
             {
-                objAux = Instantiate(panelEquipmentMerchantStockPrefab);
-                objAux.GetComponent<PanelEquipmentMerchantStockPrefabScript>().characterItemEquipmentMerchantObject = characterItemEquipmentMerchantObjects[i];               
-                objAux.GetComponent<RectTransform>().SetParent(content.transform, false);
+                panelEquipmentMerchantStock = Instantiate(panelEquipmentMerchantStockPrefab);
+                panelEquipmentMerchantStock.GetComponent<PanelEquipmentMerchantStockPrefabScript>().characterItemEquipmentMerchantObject = characterItemEquipmentMerchantObjects[i];               
+                panelEquipmentMerchantStock.GetComponent<RectTransform>().SetParent(content.transform, false);
             }
         }
     }

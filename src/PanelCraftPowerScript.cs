@@ -94,22 +94,22 @@ public class PanelCraftPowerScript : MonoBehaviour {
 	/// Only slots with a positive quantity are sent. Empty or null slots are left out.
 	/// </summary>
 	private List<CharacterItemMaterialObject> PopulateListMaterials(){
-		List<CharacterItemMaterialObject> lstObj = new List<CharacterItemMaterialObject> ();
+		List<CharacterItemMaterialObject> materials = new List<CharacterItemMaterialObject> ();
 		if (materialWood != null && materialWood.Quantity > 0) {
-			lstObj.Add(materialWood);
+			materials.Add(materialWood);
 		}
 		if (materialBronze != null && materialBronze.Quantity > 0) {
-			lstObj.Add(materialBronze);
+			materials.Add(materialBronze);
 		}
 		if (materialIron != null && materialIron.Quantity > 0) {
-			lstObj.Add(materialIron);
+			materials.Add(materialIron);
 		}
 		if (materialSilver != null && materialSilver.Quantity > 0) {
-			lstObj.Add(materialSilver);
+			materials.Add(materialSilver);
 		}
 		if (materialSapphire != null && materialSapphire.Quantity > 0) {
-			lstObj.Add(materialSapphire);
+			materials.Add(materialSapphire);
 		}
-		return lstObj;
+		return materials;
 	}
 }
