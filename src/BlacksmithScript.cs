@@ -24,7 +24,7 @@ public class BlacksmithScript : MonoBehaviour
     /// Both lists stay null until the web service returns them; AddFavoriteCharacterProfession and
     /// RemoveFavoriteCharacterProfession need them loaded first.
     /// </summary>
-    private List<CharacterProfessionObject> characterProfessionObject;
+    private List<CharacterProfessionObject> characterProfessionObjects;
     private List<CharacterProfessionObject> characterProfessionObjectsFavoriteBlacksmith;
 
     void Start()
@@ -71,7 +71,7 @@ public class BlacksmithScript : MonoBehaviour
             // can refresh without the other.
             if (resultWebserviceObject.CharacterProfessionObjects != null)
             {
-                this.characterProfessionObject = resultWebserviceObject.CharacterProfessionObjects;
+                this.characterProfessionObjects = resultWebserviceObject.CharacterProfessionObjects;
                 LoadBlacksmithsList();
             }
             if (resultWebserviceObject.CharacterProfessionObjectsFavoriteBlacksmith != null)
@@ -106,10 +106,10 @@ public class BlacksmithScript : MonoBehaviour
     {
         GameObjectUtil.CleanItemsPanel(this.contentBlacksmithList);
         GameObject go = null;
-        for (int i = 0; i < this.characterProfessionObject.Count; i++)
+        for (int i = 0; i < this.characterProfessionObjects.Count; i++)
         {
             go = Instantiate(this.panelItemBlacksmithPrefab);
-            go.GetComponent<PanelItemBlacksmithPrefabScript>().characterProfessionObject = this.characterProfessionObject[i];
+            go.GetComponent<PanelItemBlacksmithPrefabScript>().characterProfessionObject = this.characterProfessionObjects[i];
             go.GetComponent<PanelItemBlacksmithPrefabScript>().isFavoriteTab = false;
             go.GetComponent<RectTransform>().SetParent(this.contentBlacksmithList.transform, false);
         }
@@ -159,7 +159,7 @@ public class BlacksmithScript : MonoBehaviour
         {
             if (resultWebserviceObject.CharacterProfessionObjects != null)
             {
-                this.characterProfessionObject = resultWebserviceObject.CharacterProfessionObjects;
+                this.characterProfessionObjects = resultWebserviceObject.CharacterProfessionObjects;
                 LoadBlacksmithsList();
             }
             if (resultWebserviceObject.CharacterProfessionObjectsFavoriteBlacksmith != null)
@@ -198,7 +198,7 @@ public class BlacksmithScript : MonoBehaviour
     /// </summary>
     public void AddFavoriteCharacterProfession(CharacterProfessionObject charProf)
     {
-        this.characterProfessionObject.Remove(charProf);
+        this.characterProfessionObjects.Remove(charProf);
         this.characterProfessionObjectsFavoriteBlacksmith.Add(charProf);
 
         LoadBlacksmithsList();
@@ -211,7 +211,7 @@ public class BlacksmithScript : MonoBehaviour
     public void RemoveFavoriteCharacterProfession(CharacterProfessionObject charProf)
     {
         this.characterProfessionObjectsFavoriteBlacksmith.Remove(charProf);
-        this.characterProfessionObject.Add(charProf);
+        this.characterProfessionObjects.Add(charProf);
 
         LoadBlacksmithsList();
         LoadFavoriteBlacksmithList();
