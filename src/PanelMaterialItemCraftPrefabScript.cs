@@ -13,7 +13,7 @@ public class PanelMaterialItemCraftPrefabScript : MonoBehaviour {
 	public CharacterItemMaterialObject characterItemMaterialObject;
 	
 	private GameObject _panelCraftPower;
-	private CharacterItemMaterialObject _characterItemMaterialObjectAux;
+	private CharacterItemMaterialObject _materialToCraft;
 	
 	// Use this for initialization
 	void Start () {
@@ -22,14 +22,14 @@ public class PanelMaterialItemCraftPrefabScript : MonoBehaviour {
 		textQuantity.text = characterItemMaterialObject.Quantity.ToString ();
 		// The clone with a zero quantity is the craft share. It begins empty, so the craft starts
 		// with nothing from this material.
-		_characterItemMaterialObjectAux = characterItemMaterialObject.Clone ();
-		_characterItemMaterialObjectAux.Quantity = 0;
+		_materialToCraft = characterItemMaterialObject.Clone ();
+		_materialToCraft.Quantity = 0;
 	}
 	
 	void SetCraftPower(){
-		_panelCraftPower.GetComponent<PanelCraftPowerScript> ().AddMaterial (_characterItemMaterialObjectAux);
+		_panelCraftPower.GetComponent<PanelCraftPowerScript> ().AddMaterial (_materialToCraft);
 		// Writes back the quantity actually assigned, which replaces any request above the total.
-		inputFieldQuantityToCraft.text = _characterItemMaterialObjectAux.Quantity.ToString ();
+		inputFieldQuantityToCraft.text = _materialToCraft.Quantity.ToString ();
 	}
 	
 	public void OnEndEdit(){
@@ -41,14 +41,14 @@ public class PanelMaterialItemCraftPrefabScript : MonoBehaviour {
 			}
 			// Asking for more than the total available assigns all of it. With stock 3 and share
 			// 2, entering 9 makes the share 5 and the stock 0.
-			if (edittedValue > (characterItemMaterialObject.Quantity + _characterItemMaterialObjectAux.Quantity)) {
-				_characterItemMaterialObjectAux.Quantity += characterItemMaterialObject.Quantity;
+			if (edittedValue > (characterItemMaterialObject.Quantity + _materialToCraft.Quantity)) {
+				_materialToCraft.Quantity += characterItemMaterialObject.Quantity;
 				characterItemMaterialObject.Quantity = 0;
 			} else {
 				// Otherwise the old share is returned to stock and then the new amount is taken
 				// out. With stock 3 and share 2, entering 4 makes the stock 1 and the share 4.
-				characterItemMaterialObject.Quantity += _characterItemMaterialObjectAux.Quantity;
-				_characterItemMaterialObjectAux.Quantity = edittedValue;
+				characterItemMaterialObject.Quantity += _materialToCraft.Quantity;
+				_materialToCraft.Quantity = edittedValue;
 				characterItemMaterialObject.Quantity -= edittedValue;
 			}
 			SetCraftPower();
