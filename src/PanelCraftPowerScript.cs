@@ -25,22 +25,22 @@ public class PanelCraftPowerScript : MonoBehaviour {
 	public void AddMaterial (CharacterItemMaterialObject characterItemMaterialObject){
 		// Item ids map to material slots. Id 7 is silver and 8 is iron, so the cases are not in
 		// slot order. Unknown ids are ignored, but the score is still recomputed.
-		switch (characterItemMaterialObject.ItemMaterialObject.ItemObject.Id) {
-		case 5:
+		switch ((GameObjectUtil.ID_MATERIAL)characterItemMaterialObject.ItemMaterialObject.ItemObject.Id) {
+		case GameObjectUtil.ID_MATERIAL.WOOD:
 			// A clone is stored, so later edits on the material row do not change this slot until
 			// AddMaterial is called again.
 			materialWood = characterItemMaterialObject.Clone();
 			break;
-		case 6:
+		case GameObjectUtil.ID_MATERIAL.BRONZE:
 			materialBronze = characterItemMaterialObject.Clone();
 			break;
-		case 8:
+		case GameObjectUtil.ID_MATERIAL.IRON:
 			materialIron = characterItemMaterialObject.Clone();
 			break;
-		case 7:
+		case GameObjectUtil.ID_MATERIAL.SILVER:
 			materialSilver = characterItemMaterialObject.Clone();
 			break;
-		case 9:
+		case GameObjectUtil.ID_MATERIAL.SAPPHIRE:
 			materialSapphire = characterItemMaterialObject.Clone();
 			break;
 		}

@@ -207,26 +207,26 @@ public class PanelCraftPrefabScript : MonoBehaviour
     /// </summary>
     public void AddMaterial(CharacterItemMaterialObject material)
     {
-        switch (material.ItemMaterialObject.ItemObject.Id)
+        switch ((GameObjectUtil.ID_MATERIAL)material.ItemMaterialObject.ItemObject.Id)
         {
-            case 5:
+            case GameObjectUtil.ID_MATERIAL.WOOD:
                 materialWood = material;
                 break;
 
-            case 6:
+            case GameObjectUtil.ID_MATERIAL.BRONZE:
                 materialBronze = material;
                 break;
 
             // The ids do not follow the order of the fields: iron is 8 and silver is 7.
-            case 8:
+            case GameObjectUtil.ID_MATERIAL.IRON:
                 materialIron = material;
                 break;
 
-            case 7:
+            case GameObjectUtil.ID_MATERIAL.SILVER:
                 materialSilver = material;
                 break;
 
-            case 9:
+            case GameObjectUtil.ID_MATERIAL.SAPPHIRE:
                 materialSapphire = material;
                 break;
         }
