@@ -17,8 +17,8 @@ public class PanelEquipmentRefineItemPrefabScript : MonoBehaviour {
 	void Start () {
 
 		imageItem.sprite = AppManager.instance.equipmentTypeObjectDatabase.Get(equipmentTypeId).EquipmentImage;
-		// With no item the rarity image falls back to rarity id 1.
-		panelImageRarity.GetComponentInChildren<Image>().sprite = AppManager.instance.equipmentRarityObjectDatabase.Get((characterItemEquipmentObject != null) ? characterItemEquipmentObject.EquipmentRarityObject.Id : 1).ItemEquipmentImage;
+		// With no item the rarity image falls back to the common rarity.
+		panelImageRarity.GetComponentInChildren<Image>().sprite = AppManager.instance.equipmentRarityObjectDatabase.Get((characterItemEquipmentObject != null) ? characterItemEquipmentObject.EquipmentRarityObject.Id : (int)GameObjectUtil.ID_RARITY.COMMON).ItemEquipmentImage;
 		textDescription.text = (characterItemEquipmentObject != null) ? characterItemEquipmentObject.ToString() : string.Empty;
 	}
 
