@@ -139,7 +139,7 @@ public class PanelRefinePrefabScript : MonoBehaviour
 
         for (int i = 0; i < totalChildren; i++)
         {
-            contentItemsToRefine.transform.GetChild(i).gameObject.GetComponent<Image>().color = new Color(0, 0, 0, 0.6f); ;
+            contentItemsToRefine.transform.GetChild(i).gameObject.GetComponent<Image>().color = new Color(0, 0, 0, 0.6f);
         }
     }
 

@@ -144,7 +144,7 @@ public class PanelStatsEquipmentMerchantScript : MonoBehaviour {
     /// www is cleared as soon as the response is read, which enables the button again.
     /// </summary>
     public void ClickBuySell() {
-        if((www == null)) {
+        if(www == null) {
             StopAllCoroutines();
 
             if(characterItemEquipmentMerchantObject != null) {
