@@ -86,7 +86,7 @@ public class PanelSellInfoValueItemPrefabScript : MonoBehaviour
 				SellMaterial ();
 			}
 		} else {
-			AppManager.instance.ShowMessage(_canvas, "Enter a price");
+			AppManager.instance.ShowMessage(_canvas, MessagesUtil.ERROR_PRICE_NOT_INFORMED);
 		}
 	}
 
@@ -126,7 +126,7 @@ public class PanelSellInfoValueItemPrefabScript : MonoBehaviour
 			this._quantityMaterialToSell = quantity;
 			StartCoroutine ("SellMaterialCoroutine");
 		} else {
-			AppManager.instance.ShowMessage(_canvas, "Enter an amount");
+			AppManager.instance.ShowMessage(_canvas, MessagesUtil.ERROR_QUANTITY_NOT_INFORMED);
 		}
 	}
 
