@@ -25,22 +25,22 @@ public class PanelCraftPowerScript : MonoBehaviour {
 	public void AddMaterial (CharacterItemMaterialObject characterItemMaterialObject){
 		// Item ids map to material slots. Id 7 is silver and 8 is iron, so the cases are not in
 		// slot order. Unknown ids are ignored, but the score is still recomputed.
-		switch (characterItemMaterialObject.ItemMaterialObject.ItemObject.Id) {
-		case 5:
+		switch ((GameObjectUtil.ID_MATERIAL)characterItemMaterialObject.ItemMaterialObject.ItemObject.Id) {
+		case GameObjectUtil.ID_MATERIAL.WOOD:
 			// A clone is stored, so later edits on the material row do not change this slot until
 			// AddMaterial is called again.
 			materialWood = characterItemMaterialObject.Clone();
 			break;
-		case 6:
+		case GameObjectUtil.ID_MATERIAL.BRONZE:
 			materialBronze = characterItemMaterialObject.Clone();
 			break;
-		case 8:
+		case GameObjectUtil.ID_MATERIAL.IRON:
 			materialIron = characterItemMaterialObject.Clone();
 			break;
-		case 7:
+		case GameObjectUtil.ID_MATERIAL.SILVER:
 			materialSilver = characterItemMaterialObject.Clone();
 			break;
-		case 9:
+		case GameObjectUtil.ID_MATERIAL.SAPPHIRE:
 			materialSapphire = characterItemMaterialObject.Clone();
 			break;
 		}
@@ -75,7 +75,7 @@ public class PanelCraftPowerScript : MonoBehaviour {
 			AppManager.instance.ShowMessage(panelMain, postWebserviceObject.Message);
 		} else {
             Camera.main.gameObject.GetComponent<CraftScript>().UpdateCraftScene();
-			GameObject newPanel = (GameObject)Instantiate(panelStatsItemEquipmentCraftedPrefab);
+			GameObject newPanel = Instantiate(panelStatsItemEquipmentCraftedPrefab);
 			newPanel.GetComponent<PanelStatsItemEquipmentCraftedPrefabScript>().experience = postWebserviceObject.Exp;
 			newPanel.GetComponent<PanelStatsItemEquipmentCraftedPrefabScript>().characterItemEquipmentObject = postWebserviceObject.CharacterItemEquipmentObject;
 			newPanel.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
@@ -94,22 +94,22 @@ public class PanelCraftPowerScript : MonoBehaviour {
 	/// Only slots with a positive quantity are sent. Empty or null slots are left out.
 	/// </summary>
 	private List<CharacterItemMaterialObject> PopulateListMaterials(){
-		List<CharacterItemMaterialObject> lstObj = new List<CharacterItemMaterialObject> ();
+		List<CharacterItemMaterialObject> materials = new List<CharacterItemMaterialObject> ();
 		if (materialWood != null && materialWood.Quantity > 0) {
-			lstObj.Add(materialWood);
+			materials.Add(materialWood);
 		}
 		if (materialBronze != null && materialBronze.Quantity > 0) {
-			lstObj.Add(materialBronze);
+			materials.Add(materialBronze);
 		}
 		if (materialIron != null && materialIron.Quantity > 0) {
-			lstObj.Add(materialIron);
+			materials.Add(materialIron);
 		}
 		if (materialSilver != null && materialSilver.Quantity > 0) {
-			lstObj.Add(materialSilver);
+			materials.Add(materialSilver);
 		}
 		if (materialSapphire != null && materialSapphire.Quantity > 0) {
-			lstObj.Add(materialSapphire);
+			materials.Add(materialSapphire);
 		}
-		return lstObj;
+		return materials;
 	}
 }

@@ -40,18 +40,18 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 		// The canvas found here is where the loading animation is shown.
 		_canvas = GameObject.FindWithTag("TagCanvas");
 
-		LoadItemsEquipmentOnSale ();
-		LoadItemsCardOnSale ();
 		LoadItemsMaterialOnSale ();
+		LoadItemsCardOnSale ();
+		LoadItemsEquipmentOnSale ();
 	}
 
-	private void LoadItemsMaterialOnSale ()
+	private void LoadItemsEquipmentOnSale ()
 	{
 		if (characterItemEquipmentAuctionObjects != null) {
 			GameObject newInstance = null;
 			
 			for (int i = 0; i < characterItemEquipmentAuctionObjects.Count; i++) {
-				newInstance = (GameObject)Instantiate (panelItemEquipmentOnSalePrefab);
+				newInstance = Instantiate (panelItemEquipmentOnSalePrefab);
 				newInstance.GetComponent<PanelItemEquipmentOnSalePrefabScript> ().characterItemEquipmentAuctionObject = characterItemEquipmentAuctionObjects [i];
 				newInstance.GetComponent<RectTransform> ().SetParent (contentListItemsOnSales.transform, false);
 			}
@@ -64,20 +64,20 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 			GameObject newInstance = null;
 			
 			for (int i = 0; i < characterItemCardAuctionObjects.Count; i++) {
-				newInstance = (GameObject)Instantiate (panelItemCardOnSalePrefab);
+				newInstance = Instantiate (panelItemCardOnSalePrefab);
 				newInstance.GetComponent<PanelItemCardOnSalePrefabScript> ().characterItemCardAuctionObjects = characterItemCardAuctionObjects [i];
 				newInstance.GetComponent<RectTransform> ().SetParent (contentListItemsOnSales.transform, false);
 			}
 		}
 	}
 
-	private void LoadItemsEquipmentOnSale ()
+	private void LoadItemsMaterialOnSale ()
 	{
 		if (characterItemMaterialAuctionObjects != null) {
 			GameObject newInstance = null;
 			
 			for (int i = 0; i < characterItemMaterialAuctionObjects.Count; i++) {
-				newInstance = (GameObject)Instantiate (panelItemMaterialOnSalePrefab);
+				newInstance = Instantiate (panelItemMaterialOnSalePrefab);
 				newInstance.GetComponent<PanelItemMaterialOnSalePrefabScript> ().characterItemMaterialAuctionObject = characterItemMaterialAuctionObjects [i];
 				newInstance.GetComponent<RectTransform> ().SetParent (contentListItemsOnSales.transform, false);
 			}
@@ -147,9 +147,9 @@ public class PanelItemsOnSalePrefabScript : MonoBehaviour
 		if (characterItemEquipmentAuctionObjects == null && characterItemCardAuctionObjects == null && characterItemMaterialAuctionObjects == null) {
 			ClickReturn ();
 		} else {
-			LoadItemsEquipmentOnSale ();
-			LoadItemsCardOnSale ();
 			LoadItemsMaterialOnSale ();
+			LoadItemsCardOnSale ();
+			LoadItemsEquipmentOnSale ();
 		}
 	}
 
