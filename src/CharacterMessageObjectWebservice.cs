@@ -8,8 +8,7 @@ public class CharacterMessageObjectWebservice : FactoryWebservice
 
     public WWW Get(int messageTypeId)
     {
-        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id + "/" + messageTypeId);
-        return www;
+        return new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id + "/" + messageTypeId);
     }
 
     public WWW SendWithName(string nameCharacterTarget, string subject, string message)

@@ -10,8 +10,7 @@ public class CharacterQuestObjectWebservice : FactoryWebservice
 
     public WWW Get()
     {
-        WWW www = new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
-        return www;
+        return new WWW(URL + CLASS_NAME + "get/" + AppManager.instance.ServerIdSelected + "/" + AppManager.instance.UserId + "/" + AppManager.instance.CharacterObject.Id);
     }
 
     public WWW DoQuest(POSTWebserviceObject postWebserviceObject)
