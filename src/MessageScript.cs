@@ -51,8 +51,8 @@ public class MessageScript : MonoBehaviour
 
     public void SendMessageClick()
     {
-        var obj = Instantiate(panelWriteMessagePrefab);
-        obj.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
+        var panelWriteMessage = Instantiate(panelWriteMessagePrefab);
+        panelWriteMessage.GetComponent<RectTransform>().SetParent(panelMain.transform, false);
     }
 
     IEnumerator LoadListMessage(int type){ //1, 2, 3, 4 ou 5
@@ -71,11 +71,11 @@ public class MessageScript : MonoBehaviour
             }
 
             if (resultWebservice.CharacterMessageObjects != null){
-                GameObject gameObject = null;
+                GameObject panelMessageItem = null;
                 for (int i = 0 ; i < resultWebservice.CharacterMessageObjects.Count; i++){
-                    gameObject = Instantiate(panelMessageItemPrefab);
-                    gameObject.GetComponent<PanelMessageItemPrefabScript>().characterMessageObject = resultWebservice.CharacterMessageObjects[i];
-                    gameObject.GetComponent<RectTransform>().SetParent(contentListMessage.transform, false);
+                    panelMessageItem = Instantiate(panelMessageItemPrefab);
+                    panelMessageItem.GetComponent<PanelMessageItemPrefabScript>().characterMessageObject = resultWebservice.CharacterMessageObjects[i];
+                    panelMessageItem.GetComponent<RectTransform>().SetParent(contentListMessage.transform, false);
                 }
             }
             AppManager.instance.StopLoadingAnimation();

@@ -104,12 +104,12 @@ public class PanelPvpCharacterScript : MonoBehaviour
             yield break;
         }
 
-        GameObject gameobject = Instantiate(panelShowDetailsCharacterPrefab) as GameObject;
-        gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterObject = characterObject;
-        gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterItemEquipmentObjects = characterItemEquipmentObjects;
-        gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterItemCardObject = characterItemCardObject;
-        gameobject.GetComponent<PanelShowDetailsCharacterScript>().rankingObject = rankingObject;
-        gameobject.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
+        GameObject panelShowDetailsCharacter = Instantiate(panelShowDetailsCharacterPrefab) as GameObject;
+        panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterObject = characterObject;
+        panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterItemEquipmentObjects = characterItemEquipmentObjects;
+        panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterItemCardObject = characterItemCardObject;
+        panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().rankingObject = rankingObject;
+        panelShowDetailsCharacter.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
         // The loading animation stops once all three loads have completed.
         AppManager.instance.StopLoadingAnimation();
     }

@@ -124,12 +124,12 @@ public class PanelPvpCharacterTopItemPrefabScript : MonoBehaviour
             yield break;
         }
 
-        GameObject gameobject = Instantiate(panelShowDetailsCharacterPrefab) as GameObject;
-        gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterObject = characterObject;
-        gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterItemEquipmentObjects = characterItemEquipmentObjects;
-        gameobject.GetComponent<PanelShowDetailsCharacterScript>().characterItemCardObject = characterItemCardObject;
-        gameobject.GetComponent<PanelShowDetailsCharacterScript>().rankingObject = rankingObject;
-        gameobject.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
+        GameObject panelShowDetailsCharacter = Instantiate(panelShowDetailsCharacterPrefab) as GameObject;
+        panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterObject = characterObject;
+        panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterItemEquipmentObjects = characterItemEquipmentObjects;
+        panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterItemCardObject = characterItemCardObject;
+        panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().rankingObject = rankingObject;
+        panelShowDetailsCharacter.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
         AppManager.instance.StopLoadingAnimation();
     }
 }

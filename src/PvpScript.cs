@@ -91,19 +91,19 @@ public class PvpScript : MonoBehaviour
         RankingObject rankingObject = (RankingObject)JsonSerializer.Deserialize(typeof(RankingObject), www.text);
         GameObjectUtil.CleanItemsPanel(panelSearchResult);
 
-        GameObject gameObject = null;
+        GameObject searchResult = null;
         if (rankingObject == null || rankingObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();
-            gameObject = Instantiate(textNotFoundCharacterPrefab);
-            gameObject.GetComponentInChildren<Text>().text = rankingObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : rankingObject.Message;
-            gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
+            searchResult = Instantiate(textNotFoundCharacterPrefab);
+            searchResult.GetComponentInChildren<Text>().text = rankingObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : rankingObject.Message;
+            searchResult.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
         }
         else
         {
-            gameObject = Instantiate(panelPvpCharacterPrefab);
-            gameObject.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObject;
-            gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
+            searchResult = Instantiate(panelPvpCharacterPrefab);
+            searchResult.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObject;
+            searchResult.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
             AppManager.instance.StopLoadingAnimation();
         }    
     }
@@ -128,9 +128,9 @@ public class PvpScript : MonoBehaviour
     private void ShowMessageError(string msg)
     {
         GameObjectUtil.CleanItemsPanel(panelSearchResult);
-        GameObject gameObject = Instantiate(textNotFoundCharacterPrefab);
-        gameObject.GetComponentInChildren<Text>().text = msg;
-        gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
+        GameObject textNotFoundCharacter = Instantiate(textNotFoundCharacterPrefab);
+        textNotFoundCharacter.GetComponentInChildren<Text>().text = msg;
+        textNotFoundCharacter.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
     }
 
     private void SetVisibilitePanels(bool optionsDuel, bool searchPlayer)
@@ -182,12 +182,12 @@ public class PvpScript : MonoBehaviour
 
         if (rankingObjects != null)
         {
-            GameObject gameObject = null;
+            GameObject panelPvpCharacter = null;
             for (int i = 0; i < rankingObjects.Count; i++)
             {
-                gameObject = Instantiate(panelPvpCharacterPrefab);
-                gameObject.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObjects[i];
-                gameObject.GetComponent<RectTransform>().SetParent(contentDuel.transform, false);
+                panelPvpCharacter = Instantiate(panelPvpCharacterPrefab);
+                panelPvpCharacter.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObjects[i];
+                panelPvpCharacter.GetComponent<RectTransform>().SetParent(contentDuel.transform, false);
             }
         }
 

@@ -27,15 +27,15 @@ public class QuestScript : MonoBehaviour
         yield return www;
 
         System.Collections.Generic.List<CharacterQuestObject> characterQuestObjects = (System.Collections.Generic.List<CharacterQuestObject>)JsonSerializer.Deserialize(typeof(System.Collections.Generic.List<CharacterQuestObject>), www.text);
-        GameObject gameObject = null;
+        GameObject panelQuestChooserItem = null;
         // A failed request or a reply that is no list gives null, and no quests are shown.
         if (characterQuestObjects != null)
         {
             for (int i = 0; i < characterQuestObjects.Count; i++)
             {
-                gameObject = Instantiate(panelQuestChooserItemPrefab);
-                gameObject.GetComponent<PanelQuestChooserItemScript>().characterQuestObject = characterQuestObjects[i];
-                gameObject.GetComponent<RectTransform>().SetParent(panelQuestChooserContent.transform, false);
+                panelQuestChooserItem = Instantiate(panelQuestChooserItemPrefab);
+                panelQuestChooserItem.GetComponent<PanelQuestChooserItemScript>().characterQuestObject = characterQuestObjects[i];
+                panelQuestChooserItem.GetComponent<RectTransform>().SetParent(panelQuestChooserContent.transform, false);
             }
         }
 
