@@ -25,17 +25,17 @@ public class HistoryScript : MonoBehaviour {
        	www = new CharacterActObjectWebservice().Get();
        	yield return www;
 
-        RESULTWebserviceObject robj = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+        RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
 	    www = null;
         
-	    characterActObjects = robj.CharacterActObjects;
+	    characterActObjects = resultWebserviceObject.CharacterActObjects;
 	    
-        GameObject go = null;
-        for( int i = 0 ; i < robj.ActObjects.Count  ; i ++ )
+        GameObject buttonActItem = null;
+        for( int i = 0 ; i < resultWebserviceObject.ActObjects.Count  ; i ++ )
         {
-            go = GameObject.Instantiate(buttonActItemPrefab);
-            go.GetComponent<ButtonActItemPrefabScript>().SetActObject( robj.ActObjects[i] , canvas );
-            GameObjectUtil.SetParent( go , contentActs );
+            buttonActItem = GameObject.Instantiate(buttonActItemPrefab);
+            buttonActItem.GetComponent<ButtonActItemPrefabScript>().SetActObject( resultWebserviceObject.ActObjects[i] , canvas );
+            GameObjectUtil.SetParent( buttonActItem , contentActs );
         }
 		
 		AppManager.instance.StopLoadingAnimation();

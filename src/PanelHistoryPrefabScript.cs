@@ -49,12 +49,12 @@ public class PanelHistoryPrefabScript : MonoBehaviour {
 	/// record for the act, the button stays.
 	/// </summary>
 	private void VerifyVote(){
-		List<CharacterActObject> lstObj = Camera.main.GetComponent<HistoryScript> ().GetCharacterActObjects ();
-		if (lstObj != null) {
-			CharacterActObject co = lstObj.Find( delegate(CharacterActObject c) {
+		List<CharacterActObject> characterActObjects = Camera.main.GetComponent<HistoryScript> ().GetCharacterActObjects ();
+		if (characterActObjects != null) {
+			CharacterActObject characterActObject = characterActObjects.Find( delegate(CharacterActObject c) {
 				return c.ActObject.Id == actObject.Id;
 			});
-			if(co != null && co.ActObject.Finished){
+			if(characterActObject != null && characterActObject.ActObject.Finished){
 				buttonVote.gameObject.SetActive(false);
 			}
 		}
