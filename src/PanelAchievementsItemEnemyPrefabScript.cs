@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class PanelAchievementsItemEnemyPrefabScript : MonoBehaviour {
 
-    #region AtRetributes
+    #region Attributes
 
     /// <summary>
     /// The character achievement enemy object.

@@ -67,9 +67,9 @@ public class PanelAchievementsPrefabScript : MonoBehaviour {
         WWW www = new CharacterAchievementQuestObjectWebservice().Get();
         yield return www;
 
-        RESULTWebserviceObject rESULTWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
-        characterAchievementQuestObjects = rESULTWebserviceObject.CharacterAchievementQuestObjects;
-        questObjects = rESULTWebserviceObject.QuestObjects;
+        RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+        characterAchievementQuestObjects = resultWebserviceObject.CharacterAchievementQuestObjects;
+        questObjects = resultWebserviceObject.QuestObjects;
         // The full quest list sets the page range, and completed entries are matched against it.
         // Undone quests therefore still appear, masked.
         maxPosition = questObjects.Count;
@@ -87,7 +87,7 @@ public class PanelAchievementsPrefabScript : MonoBehaviour {
         // page 3 shows indexes 20 to 22.
         int startIndex = initialPosition - 1;
         int endIndex = Mathf.Clamp(finalPosition - 1, 0, maxPosition - 1);
-        GameObject gObject = null;
+        GameObject panelAchievementsItemQuest = null;
 
         // Rows from the previous page are cleared before a page is rebuilt, so pages never stack.
         GameObjectUtil.CleanItemsPanel(contentAchievements);
@@ -99,9 +99,9 @@ public class PanelAchievementsPrefabScript : MonoBehaviour {
             // matches the quest Id.
             characterAchievementQuestObject = characterAchievementQuestObjects.Find(c => c.QuestObject.Id == questObjects[i].Id);
 
-            gObject = Instantiate(panelAchievementsItemQuestPrefab);
-            gObject.GetComponent<PanelAchievementsItemQuestPrefabScript>().characterAchievementQuestObject = characterAchievementQuestObject;
-            GameObjectUtil.SetParent(gObject, contentAchievements);
+            panelAchievementsItemQuest = Instantiate(panelAchievementsItemQuestPrefab);
+            panelAchievementsItemQuest.GetComponent<PanelAchievementsItemQuestPrefabScript>().characterAchievementQuestObject = characterAchievementQuestObject;
+            GameObjectUtil.SetParent(panelAchievementsItemQuest, contentAchievements);
         }
     }
 
@@ -115,9 +115,9 @@ public class PanelAchievementsPrefabScript : MonoBehaviour {
         WWW www = new CharacterAchievementEnemyWebservice().Get();
         yield return www;
 
-        RESULTWebserviceObject rESULTWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
-        characterAchievementEnemyObjects = rESULTWebserviceObject.CharacterAchievementEnemyObjects;
-        enemyObjects = rESULTWebserviceObject.EnemyObjects;
+        RESULTWebserviceObject resultWebserviceObject = GameObjectUtil.GetRESULTWebserviceObjectDeserialize(www.text);
+        characterAchievementEnemyObjects = resultWebserviceObject.CharacterAchievementEnemyObjects;
+        enemyObjects = resultWebserviceObject.EnemyObjects;
         // The enemy list plays the same role as the quest list: every enemy gets a row, and
         // defeated ones show their counts.
         maxPosition = enemyObjects.Count;
@@ -133,7 +133,7 @@ public class PanelAchievementsPrefabScript : MonoBehaviour {
     void LoadItemsEnemy() {
         int startIndex = initialPosition - 1;
         int endIndex = Mathf.Clamp(finalPosition - 1, 0, maxPosition - 1);
-        GameObject gObject = null;
+        GameObject panelAchievementsItemEnemy = null;
 
         GameObjectUtil.CleanItemsPanel(contentAchievements);
 
@@ -142,9 +142,9 @@ public class PanelAchievementsPrefabScript : MonoBehaviour {
         for (int i = startIndex; i <= endIndex; i++) {
             characterAchievementEnemyObject = characterAchievementEnemyObjects.Find(c => c.EnemyObject.Id == enemyObjects[i].Id);
 
-            gObject = Instantiate(panelAchievementsItemEnemyPrefab);
-            gObject.GetComponent<PanelAchievementsItemEnemyPrefabScript>().characterAchievementEnemyObject = characterAchievementEnemyObject;
-            GameObjectUtil.SetParent(gObject, contentAchievements);
+            panelAchievementsItemEnemy = Instantiate(panelAchievementsItemEnemyPrefab);
+            panelAchievementsItemEnemy.GetComponent<PanelAchievementsItemEnemyPrefabScript>().characterAchievementEnemyObject = characterAchievementEnemyObject;
+            GameObjectUtil.SetParent(panelAchievementsItemEnemy, contentAchievements);
         }
     }
 
