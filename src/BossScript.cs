@@ -56,15 +56,15 @@ public class BossScript : MonoBehaviour
 
     private void LoadContentBosses(List<BossObject> bossObjects, List<CharacterBossObject> characterBossObjects)
     {
-        GameObject go = null;
+        GameObject panelBossItem = null;
         for (int i = 0; i < bossObjects.Count; i++)
         {
-            go = Instantiate(this.panelBossItemPrefab) as GameObject;
-            go.GetComponent<PanelBossItemPrefabScript>().SetBossObject(bossObjects[i]);
+            panelBossItem = Instantiate(this.panelBossItemPrefab) as GameObject;
+            panelBossItem.GetComponent<PanelBossItemPrefabScript>().SetBossObject(bossObjects[i]);
             // Find returns null when the character has no record for the boss, so the row gets
             // null.
-            go.GetComponent<PanelBossItemPrefabScript>().SetCharacterBossObject(characterBossObjects.Find(c => c.BossObject.Id == bossObjects[i].Id));
-            go.GetComponent<RectTransform>().SetParent(contentBosses.transform, false);
+            panelBossItem.GetComponent<PanelBossItemPrefabScript>().SetCharacterBossObject(characterBossObjects.Find(c => c.BossObject.Id == bossObjects[i].Id));
+            panelBossItem.GetComponent<RectTransform>().SetParent(contentBosses.transform, false);
         }
     }
 

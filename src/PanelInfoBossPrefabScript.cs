@@ -40,46 +40,46 @@ public class PanelInfoBossPrefabScript : MonoBehaviour
     private void LoadBossItems()
     {
         List<CharacterBossItemEquipmentObject> characterBossItemEquipmentObjects = Camera.main.GetComponent<BossScript>().GetCharacterBossItemEquipmentObjects();
-        CharacterBossItemEquipmentObject itemEquipmentObject = null;
+        CharacterBossItemEquipmentObject characterBossItemEquipmentObject = null;
         
-        GameObject itemObject = null;
+        GameObject panelItem = null;
 
         // Equipment type ids 1 to 9 give one tile each, in type order. A type with no drop for
         // this boss shows an empty tile, so the grid always has nine equipment slots.
         for (int i = 1; i < 10; i++) 
         {
-            itemEquipmentObject = characterBossItemEquipmentObjects.Find(c => c.BossId == bossObject.Id && c.ItemEquipmentObject.EquipmentTypeObject.Id == i);
+            characterBossItemEquipmentObject = characterBossItemEquipmentObjects.Find(c => c.BossId == bossObject.Id && c.ItemEquipmentObject.EquipmentTypeObject.Id == i);
 
-            if (itemEquipmentObject == null)
+            if (characterBossItemEquipmentObject == null)
             {
-                itemObject = Instantiate(panelItemNoDroppedItemPrefab);    
+                panelItem = Instantiate(panelItemNoDroppedItemPrefab);    
             }
             else
             {
-                itemObject = Instantiate(panelEquipmentDroppedItemPrefab);
-                itemObject.GetComponent<PanelEquipmentDroppedItemPrefabScript>().SetBossObject(bossObject);
-                itemObject.GetComponent<PanelEquipmentDroppedItemPrefabScript>().SetCharacterBossItemEquipmentObject(itemEquipmentObject);
+                panelItem = Instantiate(panelEquipmentDroppedItemPrefab);
+                panelItem.GetComponent<PanelEquipmentDroppedItemPrefabScript>().SetBossObject(bossObject);
+                panelItem.GetComponent<PanelEquipmentDroppedItemPrefabScript>().SetCharacterBossItemEquipmentObject(characterBossItemEquipmentObject);
             }
 
-            itemObject.GetComponent<RectTransform>().SetParent(contentBoss.transform, false);
+            panelItem.GetComponent<RectTransform>().SetParent(contentBoss.transform, false);
         }
 
         // The tenth tile is the boss's own card. It is shown only if a drop exists whose card item
         // matches that boss's card.
-        CharacterBossItemCardObject itemCardObject = Camera.main.GetComponent<BossScript>().GetCharacterBossItemCardObjects()
+        CharacterBossItemCardObject characterBossItemCardObject = Camera.main.GetComponent<BossScript>().GetCharacterBossItemCardObjects()
         .Find(c => c.BossId == bossObject.Id && c.ItemCardObject.ItemObject.Id == bossObject.ItemCardObject.ItemObject.Id);
 
-        if (itemCardObject == null)
+        if (characterBossItemCardObject == null)
         {
-            itemObject = Instantiate(panelItemNoDroppedItemPrefab);    
+            panelItem = Instantiate(panelItemNoDroppedItemPrefab);    
         }
         else
         {
-            itemObject = Instantiate(panelCardDroppedItemPrefab);
-            itemObject.GetComponent<PanelCardDroppedItemPrefabScript>().SetCharacterBossItemCardObject(itemCardObject);
+            panelItem = Instantiate(panelCardDroppedItemPrefab);
+            panelItem.GetComponent<PanelCardDroppedItemPrefabScript>().SetCharacterBossItemCardObject(characterBossItemCardObject);
         }
 
-        itemObject.GetComponent<RectTransform>().SetParent(contentBoss.transform, false);
+        panelItem.GetComponent<RectTransform>().SetParent(contentBoss.transform, false);
     }
 
     public void BossImageClick()
