@@ -170,12 +170,12 @@ public class PanelShowDetailsCharacterScript : MonoBehaviour {
 	/// CharacterIdSender, the values used to address the reply.
 	/// </summary>
 	public void MessageClick () {
-		GameObject panelWriteMessageMessage = Instantiate(panelWriteMessagePrefab) as GameObject;
+		GameObject panelWriteMessage = Instantiate(panelWriteMessagePrefab) as GameObject;
 		CharacterMessageObject characterMessageObject = new CharacterMessageObject ();
 		characterMessageObject.CharacterNameSender = characterObject.Name;
 		characterMessageObject.CharacterIdSender = characterObject.Id;
-		panelWriteMessageMessage.GetComponent<PanelWriteMessagePrefabScript>().characterMessageObject = characterMessageObject;
-		panelWriteMessageMessage.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
+		panelWriteMessage.GetComponent<PanelWriteMessagePrefabScript>().characterMessageObject = characterMessageObject;
+		panelWriteMessage.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
 	}
 
 }

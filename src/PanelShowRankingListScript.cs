@@ -94,14 +94,14 @@ public class PanelShowRankingListScript : MonoBehaviour {
 		WWW www = new RankingObjectWebservice().Get(false, this._ranking);
 		yield return www;
 
-		RankingListObject rankingListObjects = (RankingListObject) JsonSerializer.Deserialize(typeof(RankingListObject), www.text);
-		if (rankingListObjects == null) {
+		RankingListObject rankingListObject = (RankingListObject) JsonSerializer.Deserialize(typeof(RankingListObject), www.text);
+		if (rankingListObject == null) {
 			AppManager.instance.StopLoadingAnimation();
 			yield break;
 		}
-		List<RankingObject> rankingObjects = rankingListObjects.RankingObjects;
-		this._lastRanking = rankingListObjects.LastRanking;
-		this._range = rankingListObjects.Range;
+		List<RankingObject> rankingObjects = rankingListObject.RankingObjects;
+		this._lastRanking = rankingListObject.LastRanking;
+		this._range = rankingListObject.Range;
 		
 		LoadListRankingItems(rankingObjects);
 		AppManager.instance.StopLoadingAnimation();
@@ -120,14 +120,14 @@ public class PanelShowRankingListScript : MonoBehaviour {
 		_initial = false;
 		yield return www;
 
-		RankingListObject rankingListObjects = (RankingListObject) JsonSerializer.Deserialize(typeof(RankingListObject), www.text);
-		if (rankingListObjects == null) {
+		RankingListObject rankingListObject = (RankingListObject) JsonSerializer.Deserialize(typeof(RankingListObject), www.text);
+		if (rankingListObject == null) {
 			AppManager.instance.StopLoadingAnimation();
 			yield break;
 		}
-		List<RankingObject> rankingObjects = rankingListObjects.RankingObjects;
-		this._lastRanking = rankingListObjects.LastRanking;
-		this._range = rankingListObjects.Range;
+		List<RankingObject> rankingObjects = rankingListObject.RankingObjects;
+		this._lastRanking = rankingListObject.LastRanking;
+		this._range = rankingListObject.Range;
 		
 		// Centers the list on the signed-in character's own rank; when that character is not in
 		// the first page, the requested position stays.

@@ -24,7 +24,7 @@ public class PvpScript : MonoBehaviour
     /// Set by GetHimselfCoroutine once the own rank request is answered; LoadPlayersDuelCoroutine
     /// polls it before fetching opponents. It is never reset, so later reloads do not wait.
     /// </summary>
-    private bool finishedGetHimsel;
+    private bool finishedGetHimself;
 
     // Use this for initialization
     void Start()
@@ -141,7 +141,7 @@ public class PvpScript : MonoBehaviour
 
     private void LoadPlayersDuel()
     {
-        // Both start in the same frame; the second waits on finishedGetHimsel, so the own rank
+        // Both start in the same frame; the second waits on finishedGetHimself, so the own rank
         // loads before the opponent list.
         StartCoroutine("GetHimselfCoroutine");
         StartCoroutine("LoadPlayersDuelCoroutine");
@@ -162,12 +162,12 @@ public class PvpScript : MonoBehaviour
 
         // Reached once the response arrives, failed or not; if the request never returns,
         // LoadPlayersDuelCoroutine keeps polling every half second.
-        finishedGetHimsel = true;       
+        finishedGetHimself = true;       
     }
 
     private IEnumerator LoadPlayersDuelCoroutine()
     {
-        while(!finishedGetHimsel)
+        while(!finishedGetHimself)
         {
             yield return new WaitForSeconds(.5f);
         }
