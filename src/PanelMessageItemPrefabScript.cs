@@ -39,7 +39,7 @@ public class PanelMessageItemPrefabScript : MonoBehaviour
         GameObject panelViewMessageGameObject = Instantiate(this.panelViewMessagePrefab) as GameObject;
         panelViewMessageGameObject.GetComponent<PanelViewMessagePrefabScript>().characterMessageObject = this.characterMessageObject;
         // Message type id 1 enables the reply button in the viewer.
-        panelViewMessageGameObject.GetComponent<PanelViewMessagePrefabScript>().isPlayer = this.characterMessageObject.MessageTypeObject.Id == 1 ? true : false;
+        panelViewMessageGameObject.GetComponent<PanelViewMessagePrefabScript>().isPlayer = this.characterMessageObject.MessageTypeObject.Id == 1;
         panelViewMessageGameObject.GetComponent<RectTransform>().SetParent(this.panelMain.transform, false);
     }
 }

@@ -81,7 +81,7 @@ public class PanelShowRankingListScript : MonoBehaviour {
 	public void ClickLoadMorePlayersToBottom () {
 		// Moves one page down only while the new position stays at or below the last rank.
 		if ((_ranking + _range) <= _lastRanking) {
-			this._ranking = _ranking + _range;;
+			this._ranking = _ranking + _range;
 			StopAllCoroutines();
 			StartCoroutine(LoadPlayersListCoroutine());
 		}
