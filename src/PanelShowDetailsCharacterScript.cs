@@ -91,7 +91,7 @@ public class PanelShowDetailsCharacterScript : MonoBehaviour {
 			// Always nine slots, one per equipment type id 1 to 9. Find returns the first match or
 			// null, so a slot with no item gets a null equipment object and a duplicate type shows
 			// only its first item.
-			for (int i = 0; i < 9; i++) {
+			for (int i = 0; i < GameObjectUtil.TYPE_EQUIP_COUNT; i++) {
 
 				equipmentTypeId = i + 1;
 				panelItem = Instantiate(panelEquipmentItemPrefab) as GameObject;
