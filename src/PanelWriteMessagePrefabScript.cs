@@ -102,37 +102,37 @@ public class PanelWriteMessagePrefabScript : MonoBehaviour
 
         if (string.IsNullOrEmpty(playerName))
         {
-            AppManager.instance.ShowMessage(this.canvas, "User name field is empty");
+            AppManager.instance.ShowMessage(this.canvas, MessagesUtil.ERROR_USER_NAME_EMPTY);
             return false;
         }
 
         if (string.IsNullOrEmpty(messageTitle))
         {
-            AppManager.instance.ShowMessage(this.canvas, "Subject field is empty");
+            AppManager.instance.ShowMessage(this.canvas, MessagesUtil.ERROR_SUBJECT_EMPTY);
             return false;
         }
 
         if (string.IsNullOrEmpty(messageText))
         {
-            AppManager.instance.ShowMessage(this.canvas, "Message field is empty");
+            AppManager.instance.ShowMessage(this.canvas, MessagesUtil.ERROR_MESSAGE_EMPTY);
             return false;
         }
 
         if(!StringUtil.IsValidNameCharacter(playerName))
         {
-            AppManager.instance.ShowMessage(this.canvas, "The field username can not contain accents, special characters and white space, verify");
+            AppManager.instance.ShowMessage(this.canvas, MessagesUtil.ERROR_USER_NAME_INVALID);
             return false;
         }
 
         if (!StringUtil.IsValidSubject(messageTitle))
         {
-            AppManager.instance.ShowMessage(this.canvas, "Subject contain characters invalid, verify");
+            AppManager.instance.ShowMessage(this.canvas, MessagesUtil.ERROR_SUBJECT_INVALID);
             return false;
         }
 
         if (!StringUtil.IsValidText(messageText))
         {
-            AppManager.instance.ShowMessage(this.canvas, "Message contain characters invalid, verify");
+            AppManager.instance.ShowMessage(this.canvas, MessagesUtil.ERROR_MESSAGE_INVALID);
             return false;
         }
 

@@ -112,13 +112,13 @@ public class PvpScript : MonoBehaviour
     {
         if (string.IsNullOrEmpty(inputFieldNameSearch.text))
         {
-            ShowMessageError("Character's Name field is empty");
+            ShowMessageError(MessagesUtil.ERROR_NAME_CHARACTER_EMPTY);
             return false;
         }
 
         if (!StringUtil.IsValidString(inputFieldNameSearch.text))
         {
-            ShowMessageError("The field Character's Name can not contain accents, numbers, special characters and white space, verify");
+            ShowMessageError(MessagesUtil.ERROR_NAME_CHARACTER_INVALID);
             return false;
         }
 
