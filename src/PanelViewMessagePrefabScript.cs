@@ -32,18 +32,18 @@ public class PanelViewMessagePrefabScript : MonoBehaviour
 
     private void FormatMessage()
     {
-        string textMessage = string.Empty;
+        string formattedMessage = string.Empty;
 
         // The "From" line is left out when there is no sender name.
         if (!string.IsNullOrEmpty(characterMessageObject.CharacterNameSender))
         {
-            textMessage = "From: " + characterMessageObject.CharacterNameSender + "\n\n";
+            formattedMessage = "From: " + characterMessageObject.CharacterNameSender + "\n\n";
         }
 
-        textMessage += "Subject: " + characterMessageObject.Subject + "\n\n";
-        textMessage += "Message:\n" + characterMessageObject.Text;        
+        formattedMessage += "Subject: " + characterMessageObject.Subject + "\n\n";
+        formattedMessage += "Message:\n" + characterMessageObject.Text;        
         
-        this.textMessage.text = textMessage;
+        this.textMessage.text = formattedMessage;
         // A value of 1 scrolls the vertical scrollbar to the top, so reading starts at the
         // beginning.
         this.scrollbarVertical.value = 1;

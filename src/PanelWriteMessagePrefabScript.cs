@@ -139,8 +139,8 @@ public class PanelWriteMessagePrefabScript : MonoBehaviour
         return true;
     }
 
-    public void SetBeforeScreen(GameObject go)
+    public void SetBeforeScreen(GameObject beforeScreen)
     {
-        this.beforeScreen = go;
+        this.beforeScreen = beforeScreen;
     }
 }
