@@ -23,11 +23,11 @@ public class PanelPvpCharacterScript : MonoBehaviour
 
     private GameObject _panelMain;
 
-    private bool isLoaddedCharacterInfo;
+    private bool isLoadedCharacterInfo;
 
-    private bool isLoaddedCharacterEquipped;
+    private bool isLoadedCharacterEquipped;
 
-    private bool isLoaddedCharacterCard;
+    private bool isLoadedCharacterCard;
 
     private CharacterObject characterObject;
 
@@ -65,7 +65,7 @@ public class PanelPvpCharacterScript : MonoBehaviour
         WWW www = new CharacterObjectWebservice().Get(rankingObject.UserId, rankingObject.CharacterId);
         yield return www;
         characterObject = (CharacterObject)JsonSerializer.Deserialize(typeof(CharacterObject), www.text);
-        isLoaddedCharacterInfo = true;
+        isLoadedCharacterInfo = true;
     }
 
       IEnumerator LoadCharacterEquippedCoroutine()
@@ -73,7 +73,7 @@ public class PanelPvpCharacterScript : MonoBehaviour
         WWW www = new CharacterItemEquipmentObjectWebservice().GetEquipped(rankingObject.UserId, rankingObject.CharacterId);
         yield return www;
         characterItemEquipmentObjects = (List<CharacterItemEquipmentObject>)JsonSerializer.Deserialize(typeof(List<CharacterItemEquipmentObject>), www.text);
-        isLoaddedCharacterEquipped = true;
+        isLoadedCharacterEquipped = true;
     }
 
       IEnumerator LoadCharacterCardCoroutine()
@@ -81,21 +81,21 @@ public class PanelPvpCharacterScript : MonoBehaviour
           WWW www = new CharacterItemCardObjectWebservice().GetEquipped(rankingObject.UserId, rankingObject.CharacterId);
           yield return www;
           characterItemCardObject = (CharacterItemCardObject)JsonSerializer.Deserialize(typeof(CharacterItemCardObject), www.text);
-          isLoaddedCharacterCard = true;
+          isLoadedCharacterCard = true;
       }
 
     IEnumerator WaitSecondsCoroutine()
     {
         // Polls every 0.1 s until all three requests have finished, in any order.
-        while (!isLoaddedCharacterInfo || !isLoaddedCharacterEquipped || !isLoaddedCharacterCard)
+        while (!isLoadedCharacterInfo || !isLoadedCharacterEquipped || !isLoadedCharacterCard)
         {
             yield return new WaitForSeconds(0.1f);
         }
 
         // Flags are reset before building the panel so the next click waits for fresh data.
-        isLoaddedCharacterInfo = false;
-        isLoaddedCharacterEquipped = false;
-        isLoaddedCharacterCard = false;
+        isLoadedCharacterInfo = false;
+        isLoadedCharacterEquipped = false;
+        isLoadedCharacterCard = false;
 
         // A failed character request leaves no character to show.
         if (characterObject == null)

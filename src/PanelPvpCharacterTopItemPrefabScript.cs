@@ -29,11 +29,11 @@ public class PanelPvpCharacterTopItemPrefabScript : MonoBehaviour
 
     private GameObject _panelMain;
 
-    private bool isLoaddedCharacterInfo;
+    private bool isLoadedCharacterInfo;
 
-    private bool isLoaddedCharacterEquipped;
+    private bool isLoadedCharacterEquipped;
 
-    private bool isLoaddedCharacterCard;
+    private bool isLoadedCharacterCard;
 
     private CharacterObject characterObject;
 
@@ -84,7 +84,7 @@ public class PanelPvpCharacterTopItemPrefabScript : MonoBehaviour
         WWW www = new CharacterObjectWebservice().Get(rankingObject.UserId, rankingObject.CharacterId);
         yield return www;
         characterObject = (CharacterObject)JsonSerializer.Deserialize(typeof(CharacterObject), www.text);
-        isLoaddedCharacterInfo = true;
+        isLoadedCharacterInfo = true;
     }
 
     IEnumerator LoadCharacterEquippedCoroutine()
@@ -92,7 +92,7 @@ public class PanelPvpCharacterTopItemPrefabScript : MonoBehaviour
         WWW www = new CharacterItemEquipmentObjectWebservice().GetEquipped(rankingObject.UserId, rankingObject.CharacterId);
         yield return www;
         characterItemEquipmentObjects = (List<CharacterItemEquipmentObject>)JsonSerializer.Deserialize(typeof(List<CharacterItemEquipmentObject>), www.text);
-        isLoaddedCharacterEquipped = true;
+        isLoadedCharacterEquipped = true;
     }
 
     IEnumerator LoadCharacterCardCoroutine()
@@ -100,22 +100,22 @@ public class PanelPvpCharacterTopItemPrefabScript : MonoBehaviour
         WWW www = new CharacterItemCardObjectWebservice().GetEquipped(rankingObject.UserId, rankingObject.CharacterId);
         yield return www;
         characterItemCardObject = (CharacterItemCardObject)JsonSerializer.Deserialize(typeof(CharacterItemCardObject), www.text);
-        isLoaddedCharacterCard = true;
+        isLoadedCharacterCard = true;
     }
 
     IEnumerator WaitSecondsCoroutine()
     {
         // Checks every 0.1 s that all three loads are done; if one request never returns, the
         // panel never opens and the loading animation keeps running.
-        while (!isLoaddedCharacterInfo || !isLoaddedCharacterEquipped || !isLoaddedCharacterCard)
+        while (!isLoadedCharacterInfo || !isLoadedCharacterEquipped || !isLoadedCharacterCard)
         {
             yield return new WaitForSeconds(0.1f);
         }
 
         // Reset so a later click starts from unloaded state.
-        isLoaddedCharacterInfo = false;
-        isLoaddedCharacterEquipped = false;
-        isLoaddedCharacterCard = false;
+        isLoadedCharacterInfo = false;
+        isLoadedCharacterEquipped = false;
+        isLoadedCharacterCard = false;
 
         // A failed character request leaves no character to show.
         if (characterObject == null)
