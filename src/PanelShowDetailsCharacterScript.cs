@@ -91,7 +91,7 @@ public class PanelShowDetailsCharacterScript : MonoBehaviour {
 			// Always nine slots, one per equipment type id 1 to 9. Find returns the first match or
 			// null, so a slot with no item gets a null equipment object and a duplicate type shows
 			// only its first item.
-			for (int i = 0; i < 9; i++) {
+			for (int i = 0; i < GameObjectUtil.TYPE_EQUIP_COUNT; i++) {
 
 				equipmentTypeId = i + 1;
 				panelItem = Instantiate(panelEquipmentItemPrefab) as GameObject;
@@ -170,12 +170,12 @@ public class PanelShowDetailsCharacterScript : MonoBehaviour {
 	/// CharacterIdSender, the values used to address the reply.
 	/// </summary>
 	public void MessageClick () {
-		GameObject panelWriteMessageMessage = Instantiate(panelWriteMessagePrefab) as GameObject;
+		GameObject panelWriteMessage = Instantiate(panelWriteMessagePrefab) as GameObject;
 		CharacterMessageObject characterMessageObject = new CharacterMessageObject ();
 		characterMessageObject.CharacterNameSender = characterObject.Name;
 		characterMessageObject.CharacterIdSender = characterObject.Id;
-		panelWriteMessageMessage.GetComponent<PanelWriteMessagePrefabScript>().characterMessageObject = characterMessageObject;
-		panelWriteMessageMessage.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
+		panelWriteMessage.GetComponent<PanelWriteMessagePrefabScript>().characterMessageObject = characterMessageObject;
+		panelWriteMessage.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
 	}
 
 }

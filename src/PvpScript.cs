@@ -24,7 +24,7 @@ public class PvpScript : MonoBehaviour
     /// Set by GetHimselfCoroutine once the own rank request is answered; LoadPlayersDuelCoroutine
     /// polls it before fetching opponents. It is never reset, so later reloads do not wait.
     /// </summary>
-    private bool finishedGetHimsel;
+    private bool finishedGetHimself;
 
     // Use this for initialization
     void Start()
@@ -91,19 +91,19 @@ public class PvpScript : MonoBehaviour
         RankingObject rankingObject = (RankingObject)JsonSerializer.Deserialize(typeof(RankingObject), www.text);
         GameObjectUtil.CleanItemsPanel(panelSearchResult);
 
-        GameObject gameObject = null;
+        GameObject searchResult = null;
         if (rankingObject == null || rankingObject.Error)
         {
             AppManager.instance.StopLoadingAnimation();
-            gameObject = Instantiate(textNotFoundCharacterPrefab);
-            gameObject.GetComponentInChildren<Text>().text = rankingObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : rankingObject.Message;
-            gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
+            searchResult = Instantiate(textNotFoundCharacterPrefab);
+            searchResult.GetComponentInChildren<Text>().text = rankingObject == null ? MessagesUtil.FAIL_CONNECT_SERVER : rankingObject.Message;
+            searchResult.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
         }
         else
         {
-            gameObject = Instantiate(panelPvpCharacterPrefab);
-            gameObject.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObject;
-            gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
+            searchResult = Instantiate(panelPvpCharacterPrefab);
+            searchResult.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObject;
+            searchResult.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
             AppManager.instance.StopLoadingAnimation();
         }    
     }
@@ -112,13 +112,13 @@ public class PvpScript : MonoBehaviour
     {
         if (string.IsNullOrEmpty(inputFieldNameSearch.text))
         {
-            ShowMessageError("Character's Name field is empty");
+            ShowMessageError(MessagesUtil.ERROR_NAME_CHARACTER_EMPTY);
             return false;
         }
 
         if (!StringUtil.IsValidString(inputFieldNameSearch.text))
         {
-            ShowMessageError("The field Character's Name can not contain accents, numbers, special characters and white space, verify");
+            ShowMessageError(MessagesUtil.ERROR_NAME_CHARACTER_INVALID);
             return false;
         }
 
@@ -128,9 +128,9 @@ public class PvpScript : MonoBehaviour
     private void ShowMessageError(string msg)
     {
         GameObjectUtil.CleanItemsPanel(panelSearchResult);
-        GameObject gameObject = Instantiate(textNotFoundCharacterPrefab);
-        gameObject.GetComponentInChildren<Text>().text = msg;
-        gameObject.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
+        GameObject textNotFoundCharacter = Instantiate(textNotFoundCharacterPrefab);
+        textNotFoundCharacter.GetComponentInChildren<Text>().text = msg;
+        textNotFoundCharacter.GetComponent<RectTransform>().SetParent(panelSearchResult.transform, false);
     }
 
     private void SetVisibilitePanels(bool optionsDuel, bool searchPlayer)
@@ -141,7 +141,7 @@ public class PvpScript : MonoBehaviour
 
     private void LoadPlayersDuel()
     {
-        // Both start in the same frame; the second waits on finishedGetHimsel, so the own rank
+        // Both start in the same frame; the second waits on finishedGetHimself, so the own rank
         // loads before the opponent list.
         StartCoroutine("GetHimselfCoroutine");
         StartCoroutine("LoadPlayersDuelCoroutine");
@@ -162,12 +162,12 @@ public class PvpScript : MonoBehaviour
 
         // Reached once the response arrives, failed or not; if the request never returns,
         // LoadPlayersDuelCoroutine keeps polling every half second.
-        finishedGetHimsel = true;       
+        finishedGetHimself = true;       
     }
 
     private IEnumerator LoadPlayersDuelCoroutine()
     {
-        while(!finishedGetHimsel)
+        while(!finishedGetHimself)
         {
             yield return new WaitForSeconds(.5f);
         }
@@ -182,12 +182,12 @@ public class PvpScript : MonoBehaviour
 
         if (rankingObjects != null)
         {
-            GameObject gameObject = null;
+            GameObject panelPvpCharacter = null;
             for (int i = 0; i < rankingObjects.Count; i++)
             {
-                gameObject = Instantiate(panelPvpCharacterPrefab);
-                gameObject.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObjects[i];
-                gameObject.GetComponent<RectTransform>().SetParent(contentDuel.transform, false);
+                panelPvpCharacter = Instantiate(panelPvpCharacterPrefab);
+                panelPvpCharacter.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObjects[i];
+                panelPvpCharacter.GetComponent<RectTransform>().SetParent(contentDuel.transform, false);
             }
         }
 
