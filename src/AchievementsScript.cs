@@ -12,13 +12,13 @@ public class AchievementsScript : MonoBehaviour {
 	}
 	
 	public void ClickEnemies () {
-		GameObject g = Instantiate (panelAchievementsPrefab) as GameObject;
+		GameObject g = Instantiate (panelAchievementsPrefab);
 		g.GetComponent<PanelAchievementsPrefabScript> ().typeAchievement = GameObjectUtil.TYPE_ACHIEVEMENT.ENEMIES;
 		GameObjectUtil.SetParent (g, panelMain);
 	}
 	
 	public void ClickQuests () {
-		GameObject g = Instantiate (panelAchievementsPrefab) as GameObject;
+		GameObject g = Instantiate (panelAchievementsPrefab);
 		g.GetComponent<PanelAchievementsPrefabScript> ().typeAchievement = GameObjectUtil.TYPE_ACHIEVEMENT.QUESTS;
 		GameObjectUtil.SetParent (g, panelMain);
 	}

@@ -59,7 +59,7 @@ public class BossScript : MonoBehaviour
         GameObject panelBossItem = null;
         for (int i = 0; i < bossObjects.Count; i++)
         {
-            panelBossItem = Instantiate(this.panelBossItemPrefab) as GameObject;
+            panelBossItem = Instantiate(this.panelBossItemPrefab);
             panelBossItem.GetComponent<PanelBossItemPrefabScript>().SetBossObject(bossObjects[i]);
             // Find returns null when the character has no record for the boss, so the row gets
             // null.

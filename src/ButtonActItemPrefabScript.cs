@@ -20,7 +20,7 @@ public class ButtonActItemPrefabScript : MonoBehaviour {
 	}
 
 	public void ActClick(){
-		GameObject panelHistory = (GameObject)Instantiate (panelHistoryPrefab);
+		GameObject panelHistory = Instantiate (panelHistoryPrefab);
 		panelHistory.GetComponent<PanelHistoryPrefabScript> ().SetActObject (actObject, _canvas);
 		panelHistory.GetComponent<RectTransform> ().SetParent( _canvas.transform, false );
 	}

@@ -24,7 +24,7 @@ public class PanelCharacterChooserItemScript : MonoBehaviour {
 	}
 
 	public void Click(){
-		GameObject panelCharacterOption = (GameObject)Instantiate (panelSelectCharacterOptionsPrefab);
+		GameObject panelCharacterOption = Instantiate (panelSelectCharacterOptionsPrefab);
 		panelCharacterOption.GetComponent<PanelSelectCharacterOptionsPrefabScript> ().characterObject = characterObject;
 		// Passing false keeps the prefab's own layout instead of keeping its world position under
 		// PanelMain.

@@ -33,7 +33,7 @@ public class PanelHistoryPrefabScript : MonoBehaviour {
 	}
 	
 	public void VoteClick(){
-		GameObject panelVote = (GameObject)Instantiate (panelVotePrefab);
+		GameObject panelVote = Instantiate (panelVotePrefab);
 		panelVote.GetComponent<PanelVotePrefabScript> ().SetOptionsVote(new HistoryUtil().GetOptionsVote(actObject.Id));
 		panelVote.GetComponent<PanelVotePrefabScript> ().SetActObject (actObject, _canvas);
 		panelVote.GetComponent<PanelVotePrefabScript> ().SetBeforeScreen (gameObject);

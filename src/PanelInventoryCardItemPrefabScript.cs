@@ -33,7 +33,7 @@ public class PanelInventoryCardItemPrefabScript : MonoBehaviour {
 	}
 	
 	public void Click(){
-		GameObject panelStatsCard = (GameObject)Instantiate (panelInventoryStatsCardPrefab);
+		GameObject panelStatsCard = Instantiate (panelInventoryStatsCardPrefab);
 		panelStatsCard.GetComponent<PanelInventoryStatsCardScript> ().characterItemCardObject = characterItemCardObject;
 		panelStatsCard.GetComponent<PanelInventoryStatsCardScript> ().fromScreen = fromScreen;
 		

@@ -73,7 +73,7 @@ public class PanelInventoryItemScript : MonoBehaviour
         // on click.
         if (characterItemEquipmentObject != null && characterItemEquipmentObject.ItemEquipmentObject != null)
         {
-            GameObject panelStatsEquipmentGameObject = Instantiate(panelStatsEquipmentPrefab) as GameObject;
+            GameObject panelStatsEquipmentGameObject = Instantiate(panelStatsEquipmentPrefab);
             panelStatsEquipmentGameObject.GetComponent<PanelStatsEquipmentScript>().characterItemEquipmentObject = characterItemEquipmentObject;
             panelStatsEquipmentGameObject.GetComponent<PanelStatsEquipmentScript>().characterItemEquipmentObjectEquiped = characterItemEquipmentObjectEquipped;
             panelStatsEquipmentGameObject.GetComponent<PanelStatsEquipmentScript>().inventoryGameObject = Camera.main.gameObject;

@@ -36,7 +36,7 @@ public class PanelMessageItemPrefabScript : MonoBehaviour
 
     public void Click()
     {
-        GameObject panelViewMessageGameObject = Instantiate(this.panelViewMessagePrefab) as GameObject;
+        GameObject panelViewMessageGameObject = Instantiate(this.panelViewMessagePrefab);
         panelViewMessageGameObject.GetComponent<PanelViewMessagePrefabScript>().characterMessageObject = this.characterMessageObject;
         // Message type id 1 enables the reply button in the viewer.
         panelViewMessageGameObject.GetComponent<PanelViewMessagePrefabScript>().isPlayer = this.characterMessageObject.MessageTypeObject.Id == 1;

@@ -104,7 +104,7 @@ public class PanelPvpCharacterScript : MonoBehaviour
             yield break;
         }
 
-        GameObject panelShowDetailsCharacter = Instantiate(panelShowDetailsCharacterPrefab) as GameObject;
+        GameObject panelShowDetailsCharacter = Instantiate(panelShowDetailsCharacterPrefab);
         panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterObject = characterObject;
         panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterItemEquipmentObjects = characterItemEquipmentObjects;
         panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterItemCardObject = characterItemCardObject;

@@ -124,7 +124,7 @@ public class PanelPvpCharacterTopItemPrefabScript : MonoBehaviour
             yield break;
         }
 
-        GameObject panelShowDetailsCharacter = Instantiate(panelShowDetailsCharacterPrefab) as GameObject;
+        GameObject panelShowDetailsCharacter = Instantiate(panelShowDetailsCharacterPrefab);
         panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterObject = characterObject;
         panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterItemEquipmentObjects = characterItemEquipmentObjects;
         panelShowDetailsCharacter.GetComponent<PanelShowDetailsCharacterScript>().characterItemCardObject = characterItemCardObject;

@@ -94,7 +94,7 @@ public class PanelShowDetailsCharacterScript : MonoBehaviour {
 			for (int i = 0; i < GameObjectUtil.TYPE_EQUIP_COUNT; i++) {
 
 				equipmentTypeId = i + 1;
-				panelItem = Instantiate(panelEquipmentItemPrefab) as GameObject;
+				panelItem = Instantiate(panelEquipmentItemPrefab);
 				characterItemEquipmentObject = characterItemEquipmentObjects.Find(c => c.ItemEquipmentObject.EquipmentTypeObject.Id == equipmentTypeId);
 				panelItem.GetComponent<PanelInventoryItemScript>().characterItemEquipmentObject = characterItemEquipmentObject;
 				panelItem.GetComponent<PanelInventoryItemScript>().equipmentTypeId = equipmentTypeId;
@@ -110,7 +110,7 @@ public class PanelShowDetailsCharacterScript : MonoBehaviour {
 		// container.
 		if (characterItemCardObject != null) {
 			
-			panelItem = Instantiate(panelCardItemPrefab) as GameObject;
+			panelItem = Instantiate(panelCardItemPrefab);
 			panelItem.GetComponent<PanelInventoryCardItemPrefabScript>().quantity = characterItemCardObject.Quantity;
 			panelItem.GetComponent<PanelInventoryCardItemPrefabScript>().characterItemCardObject = characterItemCardObject;
 			panelItem.GetComponent<PanelInventoryCardItemPrefabScript>().fromScreen = GameObjectUtil.FROM_SCREEN.PVP;
@@ -170,7 +170,7 @@ public class PanelShowDetailsCharacterScript : MonoBehaviour {
 	/// CharacterIdSender, the values used to address the reply.
 	/// </summary>
 	public void MessageClick () {
-		GameObject panelWriteMessage = Instantiate(panelWriteMessagePrefab) as GameObject;
+		GameObject panelWriteMessage = Instantiate(panelWriteMessagePrefab);
 		CharacterMessageObject characterMessageObject = new CharacterMessageObject ();
 		characterMessageObject.CharacterNameSender = characterObject.Name;
 		characterMessageObject.CharacterIdSender = characterObject.Id;

@@ -149,10 +149,10 @@ public class PanelShowRankingListScript : MonoBehaviour {
 			
 			// Ranks 1 to 3 use the highlighted top-item prefab.
 			if (rankingObjects[i].Rank >= 1 && rankingObjects[i].Rank <= 3) {
-				panelRanking = Instantiate(panelPvpCharacterTopItemPrefab) as GameObject;
+				panelRanking = Instantiate(panelPvpCharacterTopItemPrefab);
 				panelRanking.GetComponent<PanelPvpCharacterTopItemPrefabScript>().rankingObject = rankingObjects[i];
 			} else {
-				panelRanking = Instantiate(panelPvpCharacterPrefab) as GameObject;
+				panelRanking = Instantiate(panelPvpCharacterPrefab);
 				panelRanking.GetComponent<PanelPvpCharacterScript>().rankingObject = rankingObjects[i];
 			}
 

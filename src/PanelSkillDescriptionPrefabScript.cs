@@ -68,7 +68,7 @@ public class PanelSkillDescriptionPrefabScript : MonoBehaviour {
 			AppManager.instance.StopLoadingAnimation();
 			AppManager.instance.ShowMessage(GameObject.Find("PanelMain"), resultWebserviceObject.Message);
 		} else {
-			GameObject panelMessageSkillUp = Instantiate(panelMessageSkillUpPrefab) as GameObject;
+			GameObject panelMessageSkillUp = Instantiate(panelMessageSkillUpPrefab);
 			panelMessageSkillUp.GetComponent<PanelSkillUpMessagePrefabScript>().nameSkill = skillObject.Name;
 			panelMessageSkillUp.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform, false);
 			// On success the server's skill points and skill lists replace the local state before

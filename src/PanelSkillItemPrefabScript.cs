@@ -31,7 +31,7 @@ public class PanelSkillItemPrefabScript : MonoBehaviour {
 
 	public void Click () {
 
-		GameObject panelSkillDescription = Instantiate(panelSkillDescriptionPrefab) as GameObject;
+		GameObject panelSkillDescription = Instantiate(panelSkillDescriptionPrefab);
 		panelSkillDescription.GetComponent<PanelSkillDescriptionPrefabScript>().skillObject = skillObject;
 		panelSkillDescription.GetComponent<PanelSkillDescriptionPrefabScript>().isSkillActive = isSkillActive;
 		panelSkillDescription.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);

@@ -21,7 +21,7 @@ public class PanelSkillToUseItemPrefabScript : MonoBehaviour {
 
 	public void Click () {
 
-		GameObject panelSkillToUseDescription = Instantiate(panelSkillToUseDescriptionPrefab) as GameObject;
+		GameObject panelSkillToUseDescription = Instantiate(panelSkillToUseDescriptionPrefab);
 		panelSkillToUseDescription.GetComponent<PanelSkillToUseDescriptionPrefabScript>().skillObject = skillObject;
 		panelSkillToUseDescription.GetComponent<RectTransform>().SetParent(_panelMain.transform, false);
 	}

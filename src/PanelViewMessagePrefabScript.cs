@@ -51,7 +51,7 @@ public class PanelViewMessagePrefabScript : MonoBehaviour
 
     public void ReplyClick()
     {
-        GameObject panelWriteMessage = Instantiate(this.panelWriteMessagePrefab) as GameObject;
+        GameObject panelWriteMessage = Instantiate(this.panelWriteMessagePrefab);
         panelWriteMessage.GetComponent<PanelWriteMessagePrefabScript>().characterMessageObject = this.characterMessageObject;
         // The viewer is passed on so it can be closed together with the writer after a send
         // succeeds.

@@ -127,7 +127,7 @@ public class SkillScript : MonoBehaviour
         GameObject spawnObject = null;
         for (int i = 0; i < skillObjects.Count; ++i)
         {
-            spawnObject = Instantiate(panelSkillItemPrefab) as GameObject;
+            spawnObject = Instantiate(panelSkillItemPrefab);
             spawnObject.GetComponent<PanelSkillItemPrefabScript>().skillObject = skillObjects[i];
             spawnObject.GetComponent<PanelSkillItemPrefabScript>().characterSkillObjects = characterSkillObjects;
             // Actives go under their attribute panel and passives go to one shared list. An active
@@ -232,7 +232,7 @@ public class SkillScript : MonoBehaviour
             {
                 if(characterSkillObjects.Find(x => x.SkillObject.Id == skillObjects[i].Id) != null)
                 {
-                    spawnObject = Instantiate(panelSkillToUseItemPrefab) as GameObject;
+                    spawnObject = Instantiate(panelSkillToUseItemPrefab);
                     spawnObject.GetComponent<PanelSkillToUseItemPrefabScript>().skillObject = skillObjects[i];
                     switch (skillObjects[i].AttributeTypeId)
                     {
