@@ -88,30 +88,30 @@ public class BlacksmithScript : MonoBehaviour
     {
         // Old rows are cleared first so a reload never shows duplicates.
         GameObjectUtil.CleanItemsPanel(this.contentFavoriteList);
-        GameObject go = null;
+        GameObject panelItemBlacksmith = null;
         for (int i = 0; i < this.characterProfessionObjectsFavoriteBlacksmith.Count; i++)
         {
-            go = Instantiate(this.panelItemBlacksmithPrefab);
-            go.GetComponent<PanelItemBlacksmithPrefabScript>().characterProfessionObject = this.characterProfessionObjectsFavoriteBlacksmith[i];
+            panelItemBlacksmith = Instantiate(this.panelItemBlacksmithPrefab);
+            panelItemBlacksmith.GetComponent<PanelItemBlacksmithPrefabScript>().characterProfessionObject = this.characterProfessionObjectsFavoriteBlacksmith[i];
             // Marks each row as belonging to the favourite tab so the row can tell which list it
             // sits in.
-            go.GetComponent<PanelItemBlacksmithPrefabScript>().isFavoriteTab = true;
+            panelItemBlacksmith.GetComponent<PanelItemBlacksmithPrefabScript>().isFavoriteTab = true;
             // The false argument keeps the prefab's own layout values instead of keeping its world
             // position under the new parent.
-            go.GetComponent<RectTransform>().SetParent(this.contentFavoriteList.transform, false);
+            panelItemBlacksmith.GetComponent<RectTransform>().SetParent(this.contentFavoriteList.transform, false);
         }
     }
 
     private void LoadBlacksmithsList()
     {
         GameObjectUtil.CleanItemsPanel(this.contentBlacksmithList);
-        GameObject go = null;
+        GameObject panelItemBlacksmith = null;
         for (int i = 0; i < this.characterProfessionObjects.Count; i++)
         {
-            go = Instantiate(this.panelItemBlacksmithPrefab);
-            go.GetComponent<PanelItemBlacksmithPrefabScript>().characterProfessionObject = this.characterProfessionObjects[i];
-            go.GetComponent<PanelItemBlacksmithPrefabScript>().isFavoriteTab = false;
-            go.GetComponent<RectTransform>().SetParent(this.contentBlacksmithList.transform, false);
+            panelItemBlacksmith = Instantiate(this.panelItemBlacksmithPrefab);
+            panelItemBlacksmith.GetComponent<PanelItemBlacksmithPrefabScript>().characterProfessionObject = this.characterProfessionObjects[i];
+            panelItemBlacksmith.GetComponent<PanelItemBlacksmithPrefabScript>().isFavoriteTab = false;
+            panelItemBlacksmith.GetComponent<RectTransform>().SetParent(this.contentBlacksmithList.transform, false);
         }
     }
 

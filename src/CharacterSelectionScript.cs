@@ -64,12 +64,12 @@ public class CharacterSelectionScript : MonoBehaviour
             
             // Old rows are cleared before rebuilding so a second load does not duplicate them.
             GameObjectUtil.CleanItemsPanel(this.panelCharacterChooserContent);
-            GameObject go = null;
+            GameObject panelCharacterChooserItem = null;
             for (int i = 0; i < characterObjects.Count; i++)
             {
-                go = Instantiate(this.panelCharacterChooserItemPrefab);
-                go.GetComponent<PanelCharacterChooserItemScript>().characterObject = characterObjects[i];
-                go.GetComponent<RectTransform>().SetParent(this.panelCharacterChooserContent.transform, false);
+                panelCharacterChooserItem = Instantiate(this.panelCharacterChooserItemPrefab);
+                panelCharacterChooserItem.GetComponent<PanelCharacterChooserItemScript>().characterObject = characterObjects[i];
+                panelCharacterChooserItem.GetComponent<RectTransform>().SetParent(this.panelCharacterChooserContent.transform, false);
             }
         }
     }

@@ -88,12 +88,12 @@ public class CraftScript : MonoBehaviour {
         }
         else if( resultWebserviceObject.CharacterItemMaterialObjects != null )
         {
-            GameObject go = null;
+            GameObject panelMaterialItemCraft = null;
             for( int i = 0 ; i < resultWebserviceObject.CharacterItemMaterialObjects.Count ; i++ )
             {
-                go = GameObject.Instantiate(panelMaterialItemCraftPrefab);
-                go.GetComponent<PanelMaterialItemCraftPrefabScript>().characterItemMaterialObject = resultWebserviceObject.CharacterItemMaterialObjects[i];
-                go.GetComponent<RectTransform>().SetParent( contentMaterialsList.transform , false );
+                panelMaterialItemCraft = GameObject.Instantiate(panelMaterialItemCraftPrefab);
+                panelMaterialItemCraft.GetComponent<PanelMaterialItemCraftPrefabScript>().characterItemMaterialObject = resultWebserviceObject.CharacterItemMaterialObjects[i];
+                panelMaterialItemCraft.GetComponent<RectTransform>().SetParent( contentMaterialsList.transform , false );
             }
         }
         

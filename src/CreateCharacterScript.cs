@@ -110,12 +110,12 @@ public class CreateCharacterScript : MonoBehaviour {
             _raceObjects = new List<RaceObject>();
         }
         
-        GameObject go = null;
+        GameObject panelRaceChooserItem = null;
         for( int i = 0 ; i < _raceObjects.Count ; i++ )
         {
-            go =  GameObject.Instantiate(panelRaceChooserItemPrefab);
-            go.GetComponent<PanelRaceChooserItemScript>().raceObject = _raceObjects[i];
-            go.GetComponent<RectTransform>().SetParent( panelRaceChooserContent.transform , false );
+            panelRaceChooserItem =  GameObject.Instantiate(panelRaceChooserItemPrefab);
+            panelRaceChooserItem.GetComponent<PanelRaceChooserItemScript>().raceObject = _raceObjects[i];
+            panelRaceChooserItem.GetComponent<RectTransform>().SetParent( panelRaceChooserContent.transform , false );
         }
         
         isFinishLoadingRace = true;
@@ -133,12 +133,12 @@ public class CreateCharacterScript : MonoBehaviour {
             _classObjects = new List<ClassObject>();
         }
         
-        GameObject go = null;
+        GameObject panelClassChooserItem = null;
         for( int i = 0 ; i < _classObjects.Count ; i++ )
         {
-            go =  GameObject.Instantiate(panelClassChooserItemPrefab);
-            go.GetComponent<PanelClassChooserItemScript>().classObject = _classObjects[i];
-            go.GetComponent<RectTransform>().SetParent( panelClassChooserContent.transform , false );
+            panelClassChooserItem =  GameObject.Instantiate(panelClassChooserItemPrefab);
+            panelClassChooserItem.GetComponent<PanelClassChooserItemScript>().classObject = _classObjects[i];
+            panelClassChooserItem.GetComponent<RectTransform>().SetParent( panelClassChooserContent.transform , false );
         }
         
         isFinishLoadingClass = true;
@@ -156,12 +156,12 @@ public class CreateCharacterScript : MonoBehaviour {
             _professionObjects = new List<ProfessionObject>();
         }
         
-        GameObject go = null;
+        GameObject panelProfessionChooserItem = null;
         for( int i = 0 ; i < _professionObjects.Count ; i++ )
         {
-            go =  GameObject.Instantiate(panelProfessionChooserItemPrefab);
-            go.GetComponent<PanelProfessionChooserItemScript>().professionObject = _professionObjects[i];
-            go.GetComponent<RectTransform>().SetParent( panelProfessionChooserContent.transform , false );
+            panelProfessionChooserItem =  GameObject.Instantiate(panelProfessionChooserItemPrefab);
+            panelProfessionChooserItem.GetComponent<PanelProfessionChooserItemScript>().professionObject = _professionObjects[i];
+            panelProfessionChooserItem.GetComponent<RectTransform>().SetParent( panelProfessionChooserContent.transform , false );
         }
         
         isFinishLoadingProfession = true;

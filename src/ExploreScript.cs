@@ -63,24 +63,24 @@ public class ExploreScript : MonoBehaviour {
         }
         else
         {
-            GameObject go = null;
+            GameObject panelItem = null;
             GameObjectUtil.CleanItemsPanel(content);
             
-            go = GameObject.Instantiate( panelExpItemPrefab );
-            go.GetComponentInChildren<Text>().text = postWebserviceObject.Exp + "";
-            go.GetComponent<RectTransform>().SetParent( content.transform , false );
+            panelItem = GameObject.Instantiate( panelExpItemPrefab );
+            panelItem.GetComponentInChildren<Text>().text = postWebserviceObject.Exp + "";
+            panelItem.GetComponent<RectTransform>().SetParent( content.transform , false );
                            
-            go = GameObject.Instantiate( panelGoldItemPrefab );
-            go.GetComponentInChildren<Text>().text = postWebserviceObject.Gold + "";
-            go.GetComponent<RectTransform>().SetParent( content.transform , false );
+            panelItem = GameObject.Instantiate( panelGoldItemPrefab );
+            panelItem.GetComponentInChildren<Text>().text = postWebserviceObject.Gold + "";
+            panelItem.GetComponent<RectTransform>().SetParent( content.transform , false );
                   
             if( postWebserviceObject.CharacterItemEquipmentObjects != null )
             {
                 for( int i = 0 ; i < postWebserviceObject.CharacterItemEquipmentObjects.Count ; i++ )
                 {
-                    go = GameObject.Instantiate(panelEquipmentItemPrefab);
-                    go.GetComponent<PanelEquipmentItemPrefabScript>().characterItemEquipmentObject = postWebserviceObject.CharacterItemEquipmentObjects[i];
-                    go.GetComponent<RectTransform>().SetParent( content.transform , false );
+                    panelItem = GameObject.Instantiate(panelEquipmentItemPrefab);
+                    panelItem.GetComponent<PanelEquipmentItemPrefabScript>().characterItemEquipmentObject = postWebserviceObject.CharacterItemEquipmentObjects[i];
+                    panelItem.GetComponent<RectTransform>().SetParent( content.transform , false );
                     
                     yield return new WaitForSeconds(0.1f);
                 }
@@ -90,10 +90,10 @@ public class ExploreScript : MonoBehaviour {
             {
                 for( int i = 0 ; i < postWebserviceObject.CharacterItemCardObjects.Count ; i++ )
                 {
-                    go = GameObject.Instantiate(panelCardItemPrefab);
-                    go.GetComponent<PanelInventoryCardItemPrefabScript>().characterItemCardObject = postWebserviceObject.CharacterItemCardObjects[i];
-                    go.GetComponent<PanelInventoryCardItemPrefabScript>().fromScreen = GameObjectUtil.FROM_SCREEN.EXPLORER;
-                    go.GetComponent<RectTransform>().SetParent( content.transform , false );
+                    panelItem = GameObject.Instantiate(panelCardItemPrefab);
+                    panelItem.GetComponent<PanelInventoryCardItemPrefabScript>().characterItemCardObject = postWebserviceObject.CharacterItemCardObjects[i];
+                    panelItem.GetComponent<PanelInventoryCardItemPrefabScript>().fromScreen = GameObjectUtil.FROM_SCREEN.EXPLORER;
+                    panelItem.GetComponent<RectTransform>().SetParent( content.transform , false );
                     
                     yield return new WaitForSeconds(0.1f);
                 }
