@@ -12,14 +12,14 @@ public class AchievementsScript : MonoBehaviour {
 	}
 	
 	public void ClickEnemies () {
-		GameObject g = Instantiate (panelAchievementsPrefab);
-		g.GetComponent<PanelAchievementsPrefabScript> ().typeAchievement = GameObjectUtil.TYPE_ACHIEVEMENT.ENEMIES;
-		GameObjectUtil.SetParent (g, panelMain);
+		GameObject panelAchievements = Instantiate (panelAchievementsPrefab);
+		panelAchievements.GetComponent<PanelAchievementsPrefabScript> ().typeAchievement = GameObjectUtil.TYPE_ACHIEVEMENT.ENEMIES;
+		GameObjectUtil.SetParent (panelAchievements, panelMain);
 	}
 	
 	public void ClickQuests () {
-		GameObject g = Instantiate (panelAchievementsPrefab);
-		g.GetComponent<PanelAchievementsPrefabScript> ().typeAchievement = GameObjectUtil.TYPE_ACHIEVEMENT.QUESTS;
-		GameObjectUtil.SetParent (g, panelMain);
+		GameObject panelAchievements = Instantiate (panelAchievementsPrefab);
+		panelAchievements.GetComponent<PanelAchievementsPrefabScript> ().typeAchievement = GameObjectUtil.TYPE_ACHIEVEMENT.QUESTS;
+		GameObjectUtil.SetParent (panelAchievements, panelMain);
 	}
 }

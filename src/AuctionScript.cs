@@ -266,34 +266,34 @@ public class AuctionScript : MonoBehaviour {
 	/// A null list means no items of this kind and adds no rows; rows keep the list's order.
 	/// </summary>
 	private void ShowCharacterItemEquipmentObjectsInList(){
-		GameObject gameObjectPrefab = null;
+		GameObject panelSellItemEquipment = null;
 		if (characterItemEquipmentObjects != null) {
 			for (int i = 0; i < characterItemEquipmentObjects.Count; i++) {
-				gameObjectPrefab = Instantiate (panelSellItemEquipmentPrefab);
-				gameObjectPrefab.GetComponent<PanelSellItemEquipmentPrefabScript> ().characterItemEquipmentObject = characterItemEquipmentObjects [i];
-				gameObjectPrefab.GetComponent<RectTransform> ().SetParent (contentListItemsToSell.transform, false);
+				panelSellItemEquipment = Instantiate (panelSellItemEquipmentPrefab);
+				panelSellItemEquipment.GetComponent<PanelSellItemEquipmentPrefabScript> ().characterItemEquipmentObject = characterItemEquipmentObjects [i];
+				panelSellItemEquipment.GetComponent<RectTransform> ().SetParent (contentListItemsToSell.transform, false);
 			}
 		}
 	}
 
 	private void ShowCharacterItemCardObjectsInList(){
-		GameObject gameObjectPrefab = null;
+		GameObject panelSellItemCard = null;
 		if (characterItemCardObjects != null) {
 			for (int i = 0; i < characterItemCardObjects.Count; i++) {
-                gameObjectPrefab = Instantiate(panelSellItemCardPrefab);
-                gameObjectPrefab.GetComponent<PanelSellItemCardPrefabScript>().characterItemCardObject = characterItemCardObjects[i];
-                gameObjectPrefab.GetComponent<RectTransform>().SetParent(contentListItemsToSell.transform, false);
+                panelSellItemCard = Instantiate(panelSellItemCardPrefab);
+                panelSellItemCard.GetComponent<PanelSellItemCardPrefabScript>().characterItemCardObject = characterItemCardObjects[i];
+                panelSellItemCard.GetComponent<RectTransform>().SetParent(contentListItemsToSell.transform, false);
 			}
 		}
 	}
 
 	private void ShowCharacterItemMaterialObjectsList(){
-		GameObject gameObjectPrefab = null;
+		GameObject panelSellItemMaterial = null;
 		if (characterItemMaterialObjects != null) {
 			for (int i = 0; i < characterItemMaterialObjects.Count; i++) {
-				gameObjectPrefab = Instantiate (panelSellItemMaterialPrefab);
-				gameObjectPrefab.GetComponent<PanelSellItemMaterialPrefabScript> ().characterItemMaterialObject = characterItemMaterialObjects [i];
-				gameObjectPrefab.GetComponent<RectTransform> ().SetParent (contentListItemsToSell.transform, false);
+				panelSellItemMaterial = Instantiate (panelSellItemMaterialPrefab);
+				panelSellItemMaterial.GetComponent<PanelSellItemMaterialPrefabScript> ().characterItemMaterialObject = characterItemMaterialObjects [i];
+				panelSellItemMaterial.GetComponent<RectTransform> ().SetParent (contentListItemsToSell.transform, false);
 			}
 		}
 	}
@@ -332,11 +332,11 @@ public class AuctionScript : MonoBehaviour {
 	/// and does not update a panel already open.
 	/// </summary>
 	public void ClickMySales(){
-		GameObject gameObjectPrefab = Instantiate (panelItemsOnSalePrefab);
-		gameObjectPrefab.GetComponent<PanelItemsOnSalePrefabScript> ().characterItemEquipmentAuctionObjects = characterItemEquipmentAuctionObjects;
-		gameObjectPrefab.GetComponent<PanelItemsOnSalePrefabScript> ().characterItemCardAuctionObjects = characterItemCardAuctionObjects;
-		gameObjectPrefab.GetComponent<PanelItemsOnSalePrefabScript> ().characterItemMaterialAuctionObjects = characterItemMaterialAuctionObjects;
-		gameObjectPrefab.GetComponent<RectTransform> ().SetParent (panelMain.transform, false);
+		GameObject panelItemsOnSale = Instantiate (panelItemsOnSalePrefab);
+		panelItemsOnSale.GetComponent<PanelItemsOnSalePrefabScript> ().characterItemEquipmentAuctionObjects = characterItemEquipmentAuctionObjects;
+		panelItemsOnSale.GetComponent<PanelItemsOnSalePrefabScript> ().characterItemCardAuctionObjects = characterItemCardAuctionObjects;
+		panelItemsOnSale.GetComponent<PanelItemsOnSalePrefabScript> ().characterItemMaterialAuctionObjects = characterItemMaterialAuctionObjects;
+		panelItemsOnSale.GetComponent<RectTransform> ().SetParent (panelMain.transform, false);
     }
 
 	/// <summary>

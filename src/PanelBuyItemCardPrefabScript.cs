@@ -40,12 +40,12 @@ public class PanelBuyItemCardPrefabScript : MonoBehaviour {
     public void Click() {
         // The purchase screen is parented under the object named PanelMain rather than under this
         // row, so it outlives the list rows.
-        GameObject gObject = Instantiate(panelBuyItemCardStatsPrefab);
+        GameObject panelBuyItemCardStats = Instantiate(panelBuyItemCardStatsPrefab);
         //Seta os dados necessarios para a tela do panelBuyItemCardStatsPrefab
-        gObject.GetComponent<PanelBuyItemCardStatsPrefabScript>().characterItemCardAuctionObject = characterItemCardAuctionObject;
+        panelBuyItemCardStats.GetComponent<PanelBuyItemCardStatsPrefabScript>().characterItemCardAuctionObject = characterItemCardAuctionObject;
         // Passing false to SetParent keeps the prefab's own layout instead of keeping its world
         // position.
-        gObject.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform, false);
+        panelBuyItemCardStats.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform, false);
     }
 
     #endregion

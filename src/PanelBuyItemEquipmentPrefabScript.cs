@@ -45,15 +45,15 @@ public class PanelBuyItemEquipmentPrefabScript : MonoBehaviour {
     /// Click this instance.
     /// </summary>
     public void Click() {
-        GameObject gObject = Instantiate(panelBuyItemEquipmentStatsPrefab);
+        GameObject panelBuyItemEquipmentStats = Instantiate(panelBuyItemEquipmentStatsPrefab);
         // Seta os dados necessarios para a tela do panelBuyItemEquipmentStatsPrefab
-        gObject.GetComponent<PanelBuyItemEquipmentStatsPrefabScript>().characterItemEquipmentAuctionObject = characterItemEquipmentAuctionObject;
+        panelBuyItemEquipmentStats.GetComponent<PanelBuyItemEquipmentStatsPrefabScript>().characterItemEquipmentAuctionObject = characterItemEquipmentAuctionObject;
         // The currently equipped item is handed over as well, so the purchase screen can work with
         // it alongside the offer.
-        gObject.GetComponent<PanelBuyItemEquipmentStatsPrefabScript>().characterItemEquipmentObjectEquiped = characterItemEquipmentObjectsEquipped;
+        panelBuyItemEquipmentStats.GetComponent<PanelBuyItemEquipmentStatsPrefabScript>().characterItemEquipmentObjectEquiped = characterItemEquipmentObjectsEquipped;
         // Like the other auction rows, the new screen is attached to PanelMain with its local
         // layout kept.
-        gObject.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform, false);
+        panelBuyItemEquipmentStats.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform, false);
     }
 
     #endregion

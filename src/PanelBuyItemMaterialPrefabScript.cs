@@ -40,13 +40,13 @@ public class PanelBuyItemMaterialPrefabScript : MonoBehaviour {
     /// </summary>
     public void Click() {
         // Materials skip a stats screen and open the payment choice directly.
-        GameObject gObject = Instantiate(panelBuyOptionToPayPrefab);
+        GameObject panelBuyOptionToPay = Instantiate(panelBuyOptionToPayPrefab);
         //Seta os dados necessarios para a tela do panelBuyOptionToPayPrefab
-        gObject.GetComponent<PanelBuyOptionToPayPrefabScript>().characterItemMaterialAuctionObject = characterItemMaterialAuctionObject;
+        panelBuyOptionToPay.GetComponent<PanelBuyOptionToPayPrefabScript>().characterItemMaterialAuctionObject = characterItemMaterialAuctionObject;
         // This row is handed over as the previous screen, so the payment panel can refer back to
         // the entry that opened it.
-        gObject.GetComponent<PanelBuyOptionToPayPrefabScript>().beforeScreen = gameObject;
-        gObject.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform, false);
+        panelBuyOptionToPay.GetComponent<PanelBuyOptionToPayPrefabScript>().beforeScreen = gameObject;
+        panelBuyOptionToPay.GetComponent<RectTransform>().SetParent(GameObject.Find("PanelMain").transform, false);
     }
 
     #endregion
