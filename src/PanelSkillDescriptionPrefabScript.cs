@@ -41,7 +41,7 @@ public class PanelSkillDescriptionPrefabScript : MonoBehaviour {
 				StartCoroutine("LearnSkillCoroutine");
 			}
 		} else {
-			AppManager.instance.ShowMessage(_canvas, "You do not have enough skill points");
+			AppManager.instance.ShowMessage(_canvas, MessagesUtil.ERROR_SKILL_POINTS_NOT_ENOUGH);
 		}
 	}
 

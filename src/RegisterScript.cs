@@ -54,7 +54,7 @@ public class RegisterScript : MonoBehaviour
 
         if (!InternetUtil.IsConnectedToInternet())
         {
-            AppManager.instance.ShowMessage(canvas, "Do not have internet connection");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.NO_CONNECTION);
         }
         else
         {
@@ -73,7 +73,7 @@ public class RegisterScript : MonoBehaviour
             // A reply that cannot be parsed is reported as a connection error.
             if (newUser == null)
             {
-                AppManager.instance.ShowMessage(canvas, "Error connecting to the server");
+                AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_CONNECTION_SERVER);
             }
             else if (newUser.WsError)
             {
@@ -98,51 +98,51 @@ public class RegisterScript : MonoBehaviour
         string userName = inputFieldUserName.text;
         if (string.IsNullOrEmpty(userName))
         {
-            AppManager.instance.ShowMessage(canvas, "User name field is empty");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_USER_NAME_EMPTY);
             return false;
         }
 
         if (userName.Contains(" ") || !StringUtil.IsValidString(userName))
         {
-            AppManager.instance.ShowMessage(canvas, "The field username can not contain accents, special characters and white space, verify");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_USER_NAME_INVALID);
             return false;
         }
 
         string password = inputFieldPassword.text;
         if (string.IsNullOrEmpty(password))
         {
-            AppManager.instance.ShowMessage(canvas, "Password field is empty");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_PASSWORD_EMPTY);
             return false;
         }
 
         // Passwords shorter than 7 characters are rejected before the character check.
         if (password.Length < 7)
         {
-            AppManager.instance.ShowMessage(canvas, "The field password must have at least 7 characters.");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_PASSWORD_SHORT);
             return false;
         }
 
         if (!IsCorrectFormartPassword(password))
         {
-            AppManager.instance.ShowMessage(canvas, "The password is not in the correct format, verify. More details are in the tutorial");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_PASSWORD_INCORRECT_FORMAT);
             return false;
         }
 
         if (string.IsNullOrEmpty(inputFieldConfirmPassword.text))
         {
-            AppManager.instance.ShowMessage(canvas, "Confirm password field is empty");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_CONFIRM_PASSWORD_EMPTY);
             return false;
         }
 
         if (password.Contains(" "))
         {
-            AppManager.instance.ShowMessage(canvas, "The field password can not contain accents, special characters and white space, verify");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_PASSWORD_INVALID);
             return false;
         }
 
         if (!password.Equals(inputFieldConfirmPassword.text))
         {
-            AppManager.instance.ShowMessage(canvas, "The passwords are not equal, verify");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_PASSWORDS_NOT_EQUAL);
             return false;
         }
 
@@ -150,33 +150,33 @@ public class RegisterScript : MonoBehaviour
 
         if (string.IsNullOrEmpty(email))
         {
-            AppManager.instance.ShowMessage(canvas, "Email field is empty");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_EMAIL_EMPTY);
             return false;
         }
 
         if (!StringUtil.IsValidEmail(email))
         {
-            AppManager.instance.ShowMessage(canvas, "Email invalid, verify");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_EMAIL_INVALID);
             return false;
         }
 
         string nickname = inputFieldNickname.text;
         if (string.IsNullOrEmpty(nickname))
         {
-            AppManager.instance.ShowMessage(canvas, "Nickname field is empty");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_NICKNAME_EMPTY);
             return false;
         }
 
         if (nickname.Contains(" ") || !StringUtil.IsValidString(nickname))
         {
-            AppManager.instance.ShowMessage(canvas, "The field Nickname can not contain accents, special characters and white space, verify");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_NICKNAME_INVALID);
             return false;
         }
 
         // Comparison ignores case, so "Hero" and "hero" count as equal.
         if (nickname.ToLower().Equals(userName.ToLower()))
         {
-            AppManager.instance.ShowMessage(canvas, "User name and Nickname can't be equal.");
+            AppManager.instance.ShowMessage(canvas, MessagesUtil.ERROR_NICKNAME_USERNAME_EQUALS);
             return false;
         }
 
